@@ -16,7 +16,7 @@ namespace CALBEREL.Atlas.User
     /// <summary>
     /// Helperclass for accessing resources.
     /// </summary>
-    internal sealed class ResX
+    internal sealed partial class ResX
     {
         
         #region Message methods ...
