@@ -161,7 +161,7 @@ namespace CALBEREL.Atlas.User
 		{
 			try
 			{
-				if (UMMain.Instance.UserExists(a_configGroupGuid, ATUserIncludeFlag.TYPE_SECGROUPS_ONLY, false, ATUserIncludeFlag.TYPE_PERSON))
+				if (UMMain.Instance.GroupExists(a_configGroupGuid))
 				{
 					return a_configGroupGuid;
 				}
@@ -190,7 +190,7 @@ namespace CALBEREL.Atlas.User
 		{
 			try
 			{
-				if (UMMain.Instance.UserExists(a_userSecGroupGuid, ATUserIncludeFlag.TYPE_SECGROUPS_ONLY, false, ATUserIncludeFlag.TYPE_PERSON))
+				if (!UMMain.Instance.GroupExists(a_userSecGroupGuid))
 				{
 					return a_userSecGroupGuid;
 				}
@@ -343,10 +343,10 @@ namespace CALBEREL.Atlas.User
 			List<ATGuid> excludedGroups = oldMembersGroups.Cast<ATGuid>().Where(a_guid => !newMembersSet.Contains(a_guid)).ToList();
 
 			HashSet<ATGuid> oldUsersSet = new HashSet<ATGuid>(oldMembersUsers.Cast<ATGuid>());
-			List<ATGuid> newUsers = a_currentMembers.Where(a_user => !oldUsersSet.Contains(a_user) && UMMain.Instance.UserExists(a_user, ATUserIncludeFlag.TYPE_SECGROUPS_ONLY)).ToList();
+			List<ATGuid> newUsers = a_currentMembers.Where(a_user => !oldUsersSet.Contains(a_user) && UMMain.Instance.UserExists(a_user, ATUserIncludeFlag.NormalUser)).ToList();
 
 			HashSet<ATGuid> oldGroupsSet = new HashSet<ATGuid>(oldMembersGroups.Cast<ATGuid>());
-			List<ATGuid> newGroups = a_currentMembers.Where(a_group => !oldGroupsSet.Contains(a_group) && !UMMain.Instance.UserExists(a_group, ATUserIncludeFlag.TYPE_SECGROUPS_ONLY)).ToList();
+			List<ATGuid> newGroups = a_currentMembers.Where(a_group => !oldGroupsSet.Contains(a_group) && !UMMain.Instance.UserExists(a_group, ATUserIncludeFlag.NormalUser)).ToList();
 
 			var result = new ATChangedGroupResult(new ATGroupMembers(newUsers, newGroups),
 				new ATGroupMembers(excludedUsers, excludedGroups));

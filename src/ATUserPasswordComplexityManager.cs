@@ -49,7 +49,7 @@ namespace CALBEREL.Atlas.User
     public static ATUserPasswordComplexity CheckWithException(string a_password, ATGuid a_ownerGuid)
     {
       // The requirement is read before the password is measured. If the owner has no usable
-      // template, the requirement is Unspecified and the password is compared against that level.
+      // template, the requirement is NoSecurity and the password is compared against that level.
       ATUserPasswordComplexity required = GetRequiredComplexityForUser(a_ownerGuid);
       //Komplexität des als Parameter angegebenen Passwortes ermitteln.
       ATUserPasswordComplexity result = ATUserPasswordComplexityHelper.GetPasswordComplexity(a_password);
@@ -106,7 +106,7 @@ namespace CALBEREL.Atlas.User
     {
       // Stays the result when the owner has no template of this category, or when its level unit
       // is missing or empty.
-      ATUserPasswordComplexity required = ATUserPasswordComplexity.Unspecified;
+      ATUserPasswordComplexity required = ATUserPasswordComplexity.NoSecurity;
 
       ATUserPasswordComplexityTemplate template = GetTemplateForUser(a_ownerGuid);
       if (template != null)
@@ -343,7 +343,7 @@ namespace CALBEREL.Atlas.User
           ATUserPasswordComplexityTemplate template = new ATUserPasswordComplexityTemplate(a_template.Guid);
           template.Name = a_template.Name;
           template.Description = a_template.Description;
-          // A value that is not an integer string becomes Unspecified through StringToComplexity.
+          // A value that is not an integer string becomes NoSecurity through StringToComplexity.
           template.Complexity = StringToComplexity(unit.Values[0]);
           
           return  template;
@@ -421,7 +421,7 @@ namespace CALBEREL.Atlas.User
       }
       // Reached only when parsing failed, for example on "abc", an empty string or a number out of
       // Int32 range.
-      return ATUserPasswordComplexity.Unspecified;
+      return ATUserPasswordComplexity.NoSecurity;
     }
   }
 }

@@ -75,7 +75,7 @@ namespace CALBEREL.Atlas.User
 
                 try
                 {
-                    string password = ATPasswordGenerator.CreatePassword(ATUserPasswordComplexity.AgainstDictionaryAndDevice, 8);
+                    string password = ATPasswordGenerator.CreatePassword(ATUserPasswordComplexity.HighSecure, 8);
                     UserResetPassword(userGuid, password);
                     user.AddToChangeLog_UserResetPassword(clientIdentityFullname, isAdmin, cultureInfo, null);
 
@@ -165,8 +165,8 @@ namespace CALBEREL.Atlas.User
             lock (MuxDBWrite)
             {
                 // Check ob das Objekt in der Verwaltung ist?
-                USRUser oUserExist = Cfg.CollectUser.GetUserFromMap(a_guid, ATUserIncludeFlag.Internal);
-                if (oUserExist != null)
+                USRUser oUserExist = Cfg.CollectUser.GetUserFromMap(a_guid, ATUserIncludeFlag.NormalUser);
+                if (oUserExist != null && oUserExist.InternalUser)
                 {
                     throw new ATUserException(ResX.Ids_UserResetPasswordExceptionObj(ATUserCltServices.BuildUserName(oUserExist.FirstName, oUserExist.LastName)));
                 }
@@ -205,7 +205,7 @@ namespace CALBEREL.Atlas.User
         public string UserGetPassword(ATGuid a_guid)
         {
             // Benutzer im Verzeichnis holen
-            USRUser oUser = Cfg.CollectUser.GetUserFromMapWithException(a_guid, "UserManager.UserGetPasswordHash", ATUserIncludeFlag.Children);
+            USRUser oUser = Cfg.CollectUser.GetUserFromMapWithException(a_guid, "UserManager.UserGetPasswordHash", ATUserIncludeFlag.NormalUser);
 
             return oUser.Password;
         }
@@ -215,7 +215,7 @@ namespace CALBEREL.Atlas.User
         /// </summary>
         /// <param name="a_guid">Guid des Benutzers</param>
         /// <exception cref="ATUserException">allgemeiner Fehler im UserManagement-Dienst</exception>
-        public string UserGetLanguage(ATGuid a_guid, ATUserIncludeFlag a_userIncludeFlag = ATUserIncludeFlag.Children)
+        public string UserGetLanguage(ATGuid a_guid, ATUserIncludeFlag a_userIncludeFlag = ATUserIncludeFlag.NormalUser)
         {
             // Benutzer im Verzeichnis holen
             USRUser oUser = Cfg.CollectUser.GetUserFromMap(a_guid, a_userIncludeFlag);
@@ -234,7 +234,7 @@ namespace CALBEREL.Atlas.User
         public byte[] UserGetPasswordHash(ATGuid a_guid, int a_format)
         {
             // Benutzer im Verzeichnis holen
-            USRUser oUser = Cfg.CollectUser.GetUserFromMapWithException(a_guid, "UserManager.UserGetPasswordHash", ATUserIncludeFlag.Children);
+            USRUser oUser = Cfg.CollectUser.GetUserFromMapWithException(a_guid, "UserManager.UserGetPasswordHash", ATUserIncludeFlag.NormalUser);
 
             return oUser.GetPasswordHash(a_format);
         }
@@ -514,8 +514,8 @@ namespace CALBEREL.Atlas.User
                 ATConfigGroup oldConfigGroup = null;
                 try
                 {
-                    newConfigGroup = GetConfigGroupFromCacheNoLock(aNewParentGuid);
-                    oldConfigGroup = GetConfigGroupFromCacheNoLock(oUserGuidParentOld);
+                    newConfigGroup = GetConfigGroupFromCacheNoLock(aNewParentGuid, true);
+                    oldConfigGroup = GetConfigGroupFromCacheNoLock(oUserGuidParentOld, true);
                 }
                 catch (Exception ex)
                 {
@@ -707,7 +707,7 @@ namespace CALBEREL.Atlas.User
                     // Hole Konfigurationsobjekt
                     try
                     {
-                        oConfigGroup = GetConfigGroupFromCacheNoLock(oUserCopy.ParentObjectGuid);
+                        oConfigGroup = GetConfigGroupFromCacheNoLock(oUserCopy.ParentObjectGuid, true);
                     }
                     catch (Exception ex)
                     {

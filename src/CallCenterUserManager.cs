@@ -48,7 +48,7 @@ namespace CALBEREL.Atlas.User
 					throw new ArgumentOutOfRangeException(nameof(a_account));
 
 			var telephoneNumbers = new List<string>();
-			a_telephoneNumbers?.ForEach((x) => telephoneNumbers.Add(x ?? string.Empty));
+			a_telephoneNumbers?.ToList().ForEach((x) => telephoneNumbers.Add(x ?? string.Empty));
 			while (telephoneNumbers.Count < 4)
 				telephoneNumbers.Add(string.Empty);
 
@@ -112,7 +112,7 @@ namespace CALBEREL.Atlas.User
 
 					if (changed)
 					{
-						a_main.UserSave(existingUser);
+						a_main.UserSave(existingUser, ATUserSaveFlag.None);
 					}
 					
 
@@ -133,7 +133,7 @@ namespace CALBEREL.Atlas.User
 
 					var newUser = new ATUserSerial(configGroupGuid, a_guid);
 					newUser.AccountName = a_account.Value;
-					newUser.Password = ATPasswordGenerator.CreatePassword(ATUserPasswordComplexity.High, 12);
+					newUser.Password = ATPasswordGenerator.CreatePassword(ATUserPasswordComplexity.HighSecure, 12);
 					newUser.TelephoneNumber = telephoneNumbers[0];
 					newUser.MobileTelephoneNumber = telephoneNumbers[1];
 					newUser.HomeOfficeNumber = telephoneNumbers[2];
@@ -147,7 +147,7 @@ namespace CALBEREL.Atlas.User
 					newUser.InternalUser = false;
 					newUser.IsCallCenterUser = true;
 					newUser.IsAdmin = false;
-					newUser.LoginMode = ATUserLoginMode.Normal;
+					newUser.LoginMode = (int)ATUserLoginMode.Normal;
 					newUser.SortPrefix = "1";
 					newUser.ProviderInfo = a_providerInfo;
 
@@ -305,7 +305,7 @@ namespace CALBEREL.Atlas.User
 				// set password complexity to minimal
 				var configGroup = a_main.GetConfigGroupFromCacheNoLock(objBranch.GuidConfigGroupDefault, false);
 				var templateUser = ATUserPasswordComplexityManager.GetTemplate(configGroup.GuidPasswordComplexity);
-				templateUser.Complexity = ATUserPasswordComplexity.Minimal;
+				templateUser.Complexity = ATUserPasswordComplexity.LowSecure;
 				ATUserPasswordComplexityManager.SaveTemplate(configGroup.GuidPasswordComplexity, templateUser);
 
 				// disable client functions
@@ -318,13 +318,13 @@ namespace CALBEREL.Atlas.User
 
 				// set ContactListTemplate
 				var templateManager = a_main.GetContactListTemplateManager();
-				var contactListTemplates = templateManager.TemplateQuery(ATTemplateQueryParam.Guid, configGroup.GuidContactList.ToString());
+				var contactListTemplates = templateManager.TemplateQuery(ATTemplateQueryParam.ATTemplateGuid, configGroup.GuidContactList.ToString());
 				if (contactListTemplates == null || contactListTemplates.Count != 1)
 					throw new Exception("ContactListTemplate not found.");
 				var contactListTemplate = contactListTemplates[0];
-				contactListTemplate.DefaultRelationshipForExternal = ATUserRelationshipType.Denied;
-				contactListTemplate.DefaultRelationshipForOtherBranches = ATUserRelationshipType.Denied;
-				contactListTemplate.DefaultRelationshipForOwnBranch = ATUserRelationshipType.Denied;
+				contactListTemplate.DefaultRelationshipForExternal = ATUserRelationshipType.BlockedPerson;
+				contactListTemplate.DefaultRelationshipForOtherBranches = ATUserRelationshipType.BlockedPerson;
+				contactListTemplate.DefaultRelationshipForOwnBranch = ATUserRelationshipType.BlockedPerson;
 				templateManager.TemplateSave(contactListTemplate, false, false);
 
 				UserLogServices.LOG_DEBUG("CallCenterUserManager.CreateBranch", "Branch  {0}, '{1}' successfully created", objBranch.ObjectGuid, objBranch.Name);

@@ -62,7 +62,7 @@ namespace CALBEREL.Atlas.User
 				UserLogServices.LOG_DEBUG("FederationExtUserManager.DeleteExpiredUsers", "Begin");
 
 				ATGuid[] _oUserGuidsAll = a_main.Cfg.CollectUser.GetAllUserGuidsFromMap(
-					ATUserIncludeFlag.ExtUser, ATUserIncludeFlag.None);
+					ATUserIncludeFlag.FederationExtUser, ATUserIncludeFlag.None);
 
 				if ((_oUserGuidsAll == null) || (_oUserGuidsAll.Length == 0))
 				{
@@ -74,7 +74,7 @@ namespace CALBEREL.Atlas.User
 				foreach (ATGuid _oUserGuid in _oUserGuidsAll)
 				{
 					USRUser _oUser = a_main.Cfg.CollectUser.GetUserFromMap(
-						_oUserGuid, ATUserIncludeFlag.ExtUser, false, ATUserIncludeFlag.None);
+						_oUserGuid, ATUserIncludeFlag.FederationExtUser, false, ATUserIncludeFlag.None);
 					if (_oUser == null)
 					{
 						continue;
@@ -166,7 +166,7 @@ namespace CALBEREL.Atlas.User
 				ATConfigGroup _oConfigGroup = a_main.GetConfigGroupFromCacheNoLock(_oBranch.GuidConfigGroupDefault, false);
 
 				ATUserPasswordComplexityTemplate _oPWDComplexityTemplate = ATUserPasswordComplexityManager.GetTemplate(_oConfigGroup.GuidPasswordComplexity);
-				_oPWDComplexityTemplate.Complexity = ATUserPasswordComplexity.Simple;
+				_oPWDComplexityTemplate.Complexity = ATUserPasswordComplexity.LowSecure;
 				ATUserPasswordComplexityManager.SaveTemplate(_oConfigGroup.GuidPasswordComplexity, _oPWDComplexityTemplate);
 
 				// Client Config
@@ -184,7 +184,7 @@ namespace CALBEREL.Atlas.User
 				// Contact List
 				IATCLTemplateManager _oCLTemplateManager = a_main.GetContactListTemplateManager();
 				List<ATCLContactListTemplateSerial> _oTemplates =
-					_oCLTemplateManager.TemplateQuery(ATTemplateQueryParam.ByObjectGuid, _oConfigGroup.GuidContactList.ToString());
+					_oCLTemplateManager.TemplateQuery(ATTemplateQueryParam.ATTemplateGuid, _oConfigGroup.GuidContactList.ToString());
 				if (_oTemplates?.Count != 1)
 				{
 					throw new Exception("ContactListTemplate not found.");
@@ -267,7 +267,7 @@ namespace CALBEREL.Atlas.User
 								$"{_oUserGuid}", false, false, null, false);
 
 				// Generate random password
-				_oUserSerial.Password = ATPasswordGenerator.CreatePassword(ATUserPasswordComplexity.Default, 12);
+				_oUserSerial.Password = ATPasswordGenerator.CreatePassword(ATUserPasswordComplexity.MidSecure, 12);
 
 				// FirstName, LastName
 				if (!string.IsNullOrEmpty(a_firstName))
@@ -395,7 +395,7 @@ namespace CALBEREL.Atlas.User
 				}
 
 				USRUser _oUser = a_main.Cfg.CollectUser.GetUserFromMap(a_guid, 
-					ATUserIncludeFlag.ExtUser, false, ATUserIncludeFlag.None);
+					ATUserIncludeFlag.FederationExtUser, false, ATUserIncludeFlag.None);
 				if (_oUser == null)
 				{
 					return;
@@ -485,7 +485,7 @@ namespace CALBEREL.Atlas.User
 				{
 					return null;
 				}
-				return a_main.UserGet(usr.ObjectGuid, ATUserIncludeFlag.ExtUser, false, ATUserIncludeFlag.None);
+				return a_main.UserGet(usr.ObjectGuid, ATUserIncludeFlag.FederationExtUser, false, ATUserIncludeFlag.None);
 			}
 			catch (Exception e)
 			{
@@ -537,7 +537,7 @@ namespace CALBEREL.Atlas.User
 				UserLogServices.LOG_DEBUG("FederationExtUserManager.UserDeleteAll", "Begin");
 
 				ATGuid[] _oUserGuidsAll = a_main.Cfg.CollectUser.GetAllUserGuidsFromMap(
-					ATUserIncludeFlag.ExtUser, ATUserIncludeFlag.None);
+					ATUserIncludeFlag.FederationExtUser, ATUserIncludeFlag.None);
 
 				if ((_oUserGuidsAll == null) || (_oUserGuidsAll.Length == 0))
 				{
@@ -612,7 +612,7 @@ namespace CALBEREL.Atlas.User
 				lock (UMMain.MuxDBWrite)
 				{
 					USRUser usr = a_main.Cfg.CollectUser.GetUserFromMapWithException(a_guid,
-						"FederationExtUserManager.DeleteUserByGuid", ATUserIncludeFlag.ExtUser,
+						"FederationExtUserManager.DeleteUserByGuid", ATUserIncludeFlag.FederationExtUser,
 						false, ATUserIncludeFlag.None);
 					string acctName = usr.AccountName;
 					string xmppAddr = usr.XmppAddress;
@@ -677,11 +677,11 @@ namespace CALBEREL.Atlas.User
 
 				a_main.RelationshipUserRemoveContact(gPytlak, uriKafka);
 
-				var usrPytlak = a_main.Cfg.CollectUser.GetUserFromMap(gPytlak, ATUserIncludeFlag.Basic, false, ATUserIncludeFlag.None);
+				var usrPytlak = a_main.Cfg.CollectUser.GetUserFromMap(gPytlak, ATUserIncludeFlag.NormalUser, false, ATUserIncludeFlag.None);
 				var usrKafka = a_main.Cfg.CollectUser.GetUserFromMap(gKafka,
-					ATUserIncludeFlag.ExtUser, false, ATUserIncludeFlag.None);
+					ATUserIncludeFlag.FederationExtUser, false, ATUserIncludeFlag.None);
 				var usrTest = a_main.Cfg.CollectUser.GetUserFromMap(testGuid,
-					ATUserIncludeFlag.ExtUser, false, ATUserIncludeFlag.None);
+					ATUserIncludeFlag.FederationExtUser, false, ATUserIncludeFlag.None);
 
 				var ret1 = a_main.RelationshipUserGetContactV6(usrPytlak.ObjectGuid, uriKafka);
 
@@ -817,7 +817,7 @@ namespace CALBEREL.Atlas.User
 					case 1:
 						{
 							var usrPytlak = a_main.Cfg.CollectUser.GetUserFromMap(gPytlak,
-								ATUserIncludeFlag.Basic, false, ATUserIncludeFlag.None);
+								ATUserIncludeFlag.NormalUser, false, ATUserIncludeFlag.None);
 
 							// Make references in users rolesmap, to simulate hasAccess as the external user
 							ATAuthenticationServices.ImpersonateUser(gKafka, true);
@@ -844,7 +844,7 @@ namespace CALBEREL.Atlas.User
 							ATAuthenticationServices.RevertUser();
 
 							var usrKafka = a_main.Cfg.CollectUser.GetUserFromMap(gKafka,
-								ATUserIncludeFlag.ExtUser, false, ATUserIncludeFlag.None);
+								ATUserIncludeFlag.FederationExtUser, false, ATUserIncludeFlag.None);
 							ATUri xmppKafka = new ATUri(usrKafka.XmppAddress, ATUri.UriKind.Xmpp);
 
 							var ret1 = a_main.RelationshipUserGetContactV6(usrPytlak.ObjectGuid, xmppKafka);
@@ -853,7 +853,7 @@ namespace CALBEREL.Atlas.User
 					case 2:
 						{
 							var usrKafka = a_main.Cfg.CollectUser.GetUserFromMap(gKafka,
-								ATUserIncludeFlag.ExtUser, false, ATUserIncludeFlag.None);
+								ATUserIncludeFlag.FederationExtUser, false, ATUserIncludeFlag.None);
 							ATUri xmppKafka = new ATUri(usrKafka.XmppAddress, ATUri.UriKind.Xmpp);
 							a_main.RelationshipUserAddContact(gPytlak, ATUserRelationshipType.RelMutuallyBlocked,
 								xmppKafka);
@@ -862,7 +862,7 @@ namespace CALBEREL.Atlas.User
 					case 3:
 						{
 							var usrPytlak = a_main.Cfg.CollectUser.GetUserFromMap(gPytlak,
-								ATUserIncludeFlag.Basic, false, ATUserIncludeFlag.None);
+								ATUserIncludeFlag.NormalUser, false, ATUserIncludeFlag.None);
 
 							// Make references in users rolesmap, to simulate hasAccess as the external user
 							ATAuthenticationServices.ImpersonateUser(gKafka, true);
@@ -914,7 +914,7 @@ namespace CALBEREL.Atlas.User
 							ATAuthenticationServices.RevertUser();
 
 							var usrKafka = a_main.Cfg.CollectUser.GetUserFromMap(gKafka,
-								ATUserIncludeFlag.ExtUser, false, ATUserIncludeFlag.None);
+								ATUserIncludeFlag.FederationExtUser, false, ATUserIncludeFlag.None);
 							ATUri xmppKafka = new ATUri(usrKafka.XmppAddress, ATUri.UriKind.Xmpp);
 
 							var ret1 = a_main.RelationshipUserGetContactV6(usrPytlak.ObjectGuid, xmppKafka);
@@ -959,7 +959,7 @@ namespace CALBEREL.Atlas.User
 							UserLogServices.LOG_WARNING("UserManager.Test", "ids_EmptyResource",
 								$"BEGIN TEST: HasAccess für {externalUserGuids.Count} externe Benutzer");
 							var usrPytlak = a_main.Cfg.CollectUser.GetUserFromMap(gPytlak,
-								ATUserIncludeFlag.Basic, false, ATUserIncludeFlag.None);
+								ATUserIncludeFlag.NormalUser, false, ATUserIncludeFlag.None);
 
 							stopwatch.Reset();
 							stopwatch.Start();

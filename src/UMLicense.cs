@@ -316,8 +316,8 @@ namespace CALBEREL.Atlas.User
             int iCntRequest = 0;
             foreach (ATGuid user in acUserGuids)
             {
-                USRUser u = aMain.Cfg.CollectUser.GetUserFromMap(user, ATUserIncludeFlag.ATTRIBUTES,
-                    false, ATUserIncludeFlag.PRIVATE_NUMBERS);
+                USRUser u = aMain.Cfg.CollectUser.GetUserFromMap(user, ATUserIncludeFlag.NormalUser,
+                    false, ATUserIncludeFlag.SystemUser);
                 if (u == null || u.IsAdmin || u.InternalUser || u.IsCallCenterUser || u.GetInterlock())
                 {
                     continue;
@@ -424,8 +424,8 @@ namespace CALBEREL.Atlas.User
             int iCntRequest = 0;
             foreach (ATGuid user in acUserGuids)
             {
-                USRUser u = aMain.Cfg.CollectUser.GetUserFromMap(user, ATUserIncludeFlag.ATTRIBUTES,
-                    false, ATUserIncludeFlag.PRIVATE_NUMBERS);
+                USRUser u = aMain.Cfg.CollectUser.GetUserFromMap(user, ATUserIncludeFlag.NormalUser,
+                    false, ATUserIncludeFlag.SystemUser);
                 if (u == null || u.IsAdmin || u.InternalUser || u.IsCallCenterUser)
                 {
                     continue;
@@ -509,8 +509,8 @@ namespace CALBEREL.Atlas.User
             int iCntRequest = 0;
             foreach (ATGuid user in acUserGuids)
             {
-                USRUser u = aMain.Cfg.CollectUser.GetUserFromMap(user, ATUserIncludeFlag.ATTRIBUTES,
-                    false, ATUserIncludeFlag.PRIVATE_NUMBERS);
+                USRUser u = aMain.Cfg.CollectUser.GetUserFromMap(user, ATUserIncludeFlag.NormalUser,
+                    false, ATUserIncludeFlag.SystemUser);
                 if (u == null || u.IsAdmin || u.InternalUser || u.IsCallCenterUser ||
                     aConfigGroup.ObjectGuid != u.ParentObjectGuid)
                 {

@@ -240,7 +240,7 @@ namespace CALBEREL.Atlas.User
 				}
 
 				List<ATBranch> branchesAdmin;
-				if ((a_admin.AdminRole & ATAdminRoles.Master) == ATAdminRoles.Master)
+				if ((a_admin.AdminRole & ATAdminRoleEnum.Root) == ATAdminRoleEnum.Root)
 				{
 					branchesAdmin = branches;
 				}

@@ -48,7 +48,7 @@ namespace CALBEREL.Atlas.User
 					lock (MuxDBWrite)
 					{
 						// user object in db
-						ATUserSerial gObj2 = UserGet(aObject.ObjectGuid, ATUserIncludeFlag.AdministratorInfo, false, ATUserIncludeFlag.None);
+						ATUserSerial gObj2 = UserGet(aObject.ObjectGuid, ATUserIncludeFlag.NormalUser, false, ATUserIncludeFlag.None);
 						// check subadmins, not admins
 						CheckSubAdminRole(aObject);
 						// pass also multiple branches via cache
@@ -58,7 +58,7 @@ namespace CALBEREL.Atlas.User
 						{
 							UserResetPassword(aObject.ObjectGuid, aObject.Password);
 							// name changed, but not the guid, having gObj2 anyway
-							gObj2 = UserGet(aObject.ObjectGuid, ATUserIncludeFlag.AdministratorInfo, false, ATUserIncludeFlag.None);
+							gObj2 = UserGet(aObject.ObjectGuid, ATUserIncludeFlag.NormalUser, false, ATUserIncludeFlag.None);
 						}
 						//
 						aObject.CopyMembersTo(gObj2);

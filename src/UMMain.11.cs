@@ -372,7 +372,7 @@ public sealed partial class UMMain : IUMInternal,
         {
           CreateBranch_Step1(aObject, ref a_params);
           CreateBranch_Step2_StandardConfigGroup(ref a_params);
-          AddTemplatesToConfigGroup(a_params.objCfgGroupStandard, GetDefaultUserLanguage(), ATUserPasswordComplexity.Low,
+          AddTemplatesToConfigGroup(a_params.objCfgGroupStandard, GetDefaultUserLanguage(), ATUserPasswordComplexity.LowSecure,
                                     GetDefaultAnnouncementLanguage(), true, "UserManager.BranchCreateNew");
           UpdateWorkstationTemplateFunctions(a_params.objCfgGroupStandard, aObject.Functions,
                                              new List<string>(), "UserManager.BranchCreateNew");

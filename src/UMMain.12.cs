@@ -14,7 +14,6 @@ namespace CALBEREL.Atlas.User
     using CALBEREL.Atlas.Template;
     using CALBEREL.Atlas.User.Contact;
     using CALBEREL.Atlas.User.Export;
-    using CALBEREL.Atlas.User.Federation;
 
     /// <summary>
     /// Atlas User Manager.
@@ -56,7 +55,7 @@ namespace CALBEREL.Atlas.User
                     // Wenn der Name der Branch geändert wird, prüfen ob der neue Name schon existiert
                     var priv_name_changed_1 = (aObject.Name != priv_result_1.Name);
 
-                    foreach (var priv_branch_1 in this.BranchQueryAll(aPageOn: false, aNoRootBranch: false, aSupportDomainGuid: true))
+                    foreach (var priv_branch_1 in this.BranchQueryAll(aUserCount: false, aFunctions: false, aIncludeWellKnown: true))
                     {
                         if ((priv_branch_1.ObjectGuid != aObject.ObjectGuid)
                             && (priv_branch_1.Name == aObject.Name))
@@ -257,7 +256,7 @@ namespace CALBEREL.Atlas.User
                             try
                             {
                                 if (priv_delete_configGroup_1.ObjectGuid != priv_result_1.GuidConfigGroupDefault) {
-                                    this.Priv_ConfigGroupDelete(priv_delete_configGroup_1.ObjectGuid, aCheckDefaultGroup: false);
+                                    this.Priv_ConfigGroupDelete(priv_delete_configGroup_1.ObjectGuid, a_bUpdateAuthMap: false);
                                 }
                             }
                             catch
@@ -268,7 +267,7 @@ namespace CALBEREL.Atlas.User
 
                         try
                         {
-                            this.Priv_ConfigGroupDelete(priv_result_1.GuidConfigGroupDefault, aCheckDefaultGroup: false);
+                            this.Priv_ConfigGroupDelete(priv_result_1.GuidConfigGroupDefault, a_bUpdateAuthMap: false);
                         }
                         catch
                         {
@@ -466,7 +465,7 @@ namespace CALBEREL.Atlas.User
                         result.Functions = this.GetWorkstationTemplateFunctions(result, $"UserManager.{nameof(this.GetConfigGroupFromCache)}");
                         if (result.Type == "default")
                         {
-                            var priv_branch_1 = BranchQuery(result.ParentObjectGuid, aSupportDomainGuid: false);
+                            var priv_branch_1 = BranchQuery(result.ParentObjectGuid);
                             result.FunctionsAllowed = this.GetWorkstationTemplateFunctions(priv_branch_1, "UserManager.GetConfigGroupFromCache");
                             result.FunctionsIndividual = result.Functions;
                             result.FunctionsDefaultGroup = result.FunctionsAllowed;
@@ -483,7 +482,7 @@ namespace CALBEREL.Atlas.User
                                 throw new ATContainerExceptionContainerNotFound(priv_res_1);
                             }
 
-                            var priv_branch_1 = BranchQuery(priv_defaultGroup_1.ParentObjectGuid, aSupportDomainGuid: false);
+                            var priv_branch_1 = BranchQuery(priv_defaultGroup_1.ParentObjectGuid);
 
                             result.FunctionsAllowed = this.GetWorkstationTemplateFunctions(priv_branch_1, "UserManager.GetConfigGroupFromCache");
                             result.FunctionsIndividual = this.GetTemplateCollectorList(result, "UserManager.GetConfigGroupFromCache");

@@ -508,7 +508,7 @@ namespace CALBEREL.Atlas.User
                         CreateConfigGroup_Step1(branchObj.GuidConfigGroupDefault, aObject, ref creParams);
 
                         /// Add standard configgroup templates *before* security related template/group creation
-                        AddTemplatesToConfigGroup(aObject, GetDefaultUserLanguage(), CALBEREL.Atlas.User.ATUserPasswordComplexity.PWD_MIN, GetDefaultAnnouncementLanguage(), false, "UserManager.ConfigGroupCreateNew");
+                        AddTemplatesToConfigGroup(aObject, GetDefaultUserLanguage(), CALBEREL.Atlas.User.ATUserPasswordComplexity.LowSecure, GetDefaultAnnouncementLanguage(), false, "UserManager.ConfigGroupCreateNew");
 
                         /// step 2: create group for standard users, set config group properties
                         CreateConfigGroup_Step2_Security(branchObj, aObject, cfgGroupDefaultObj.GuidContactList, ref creParams);

@@ -56,7 +56,7 @@ namespace CALBEREL.Atlas.User {
 
                             if (licencedFunctionsChanged)
                             {
-                                changedServerSections |= CALBEREL.Atlas.ClientConfig.CCServerSectionType.GeneralSettingsSection | CALBEREL.Atlas.ClientConfig.CCServerSectionType.PhoneSettingsSection;
+                                changedServerSections |= CALBEREL.Atlas.ClientConfig.CCServerSectionType.General | CALBEREL.Atlas.ClientConfig.CCServerSectionType.Units;
                             }
 
                             UpdateWorkstationTemplateFunctions(objConfigGroup, functions, null, "UserManager.ConfigGroupUpdate");
@@ -194,7 +194,7 @@ namespace CALBEREL.Atlas.User {
 
                             if (licencedFunctionsChanged)
                             {
-                                changedServerSections |= CALBEREL.Atlas.ClientConfig.CCServerSectionType.GeneralSettingsSection | CALBEREL.Atlas.ClientConfig.CCServerSectionType.PhoneSettingsSection;
+                                changedServerSections |= CALBEREL.Atlas.ClientConfig.CCServerSectionType.General | CALBEREL.Atlas.ClientConfig.CCServerSectionType.Units;
                             }
 
                             UpdateWorkstationTemplateFunctions(objConfigGroup, functions, inheritedFunctions, "UserManager.ConfigGroupUpdate");
@@ -542,7 +542,7 @@ namespace CALBEREL.Atlas.User {
                     {
                         try
                         {
-                            GroupMemberRemoveGroup(objConfigGroup.GuidSecGroupBranchUsers, objConfigGroup.GuidSecGroupUsers, aForced: false);
+                            GroupMemberRemoveGroup(objConfigGroup.GuidSecGroupBranchUsers, objConfigGroup.GuidSecGroupUsers, a_bUpdateAuthMap: false);
                         }
                         catch (System.Exception ex)
                         {

@@ -377,7 +377,7 @@ namespace CALBEREL.Atlas.User
 		{
 			if (a_rights.Length == 0) throw new ArgumentOutOfRangeException("a_rights");
 
-			USRUser user = Cfg.CollectUser.GetUserFromMapWithException(a_user, "UserManager.HasAccess", UserIncludeFlags.AllNormalUser, true);
+			USRUser user = Cfg.CollectUser.GetUserFromMapWithException(a_user, "UserManager.HasAccess", ATUserIncludeFlag.NormalUser, true);
 			
 
 			if (a_accessor != null)
@@ -470,7 +470,7 @@ namespace CALBEREL.Atlas.User
 		/// </summary>
 		public Byte[] PhotoGet(ATGuid aUserGuid)
 		{
-			USRUser user = Cfg.CollectUser.GetUserFromMapWithException(aUserGuid, "UserManager.PhotoGet", UserIncludeFlags.OwnSettingsGuid | UserIncludeFlags.Photo);
+			USRUser user = Cfg.CollectUser.GetUserFromMapWithException(aUserGuid, "UserManager.PhotoGet", ATUserIncludeFlag.All);
 
 			// Liefert ein Foto. Wirft eine ATDirectoryException wenn nicht gefunden werden kann.
 			return Priv_GetPhoto(aUserGuid);
@@ -483,7 +483,7 @@ namespace CALBEREL.Atlas.User
 		{
 			lock (MuxDBWrite)
 			{
-				USRUser user = Cfg.CollectUser.GetUserFromMapWithException(aUserGuid, "UserManager.PhotoSave", UserIncludeFlags.OwnSettingsGuid);
+				USRUser user = Cfg.CollectUser.GetUserFromMapWithException(aUserGuid, "UserManager.PhotoSave", ATUserIncludeFlag.NormalUser);
 
 				// Speichert ein Foto. Wirft eine ATDirectoryException, wenn nicht gespeichert werden kann.
 				Priv_SavePhoto(user.ObjectGuid, user.OwnSettings, aPhoto, aFlags);
@@ -622,7 +622,7 @@ namespace CALBEREL.Atlas.User
 					{
 						try
 						{
-							var user = UserGet(gid, UserIncludeFlags.OwnSettingsGuid);
+							var user = UserGet(gid, ATUserIncludeFlag.NormalUser);
 
 							if (user.IsAdmin == false) 
 								return false;
@@ -769,7 +769,7 @@ namespace CALBEREL.Atlas.User
 			// Gast-Benutzer haben keine Custom Clientdaten.
 			if (this.IsWebUserCreated(aUserGuid)) return new Dictionary<string, string>();
 
-			USRUser user = Cfg.CollectUser.GetUserFromMapWithException(aUserGuid, "UserManager.ClientDataGet", UserIncludeFlags.OwnSettingsGuid);
+			USRUser user = Cfg.CollectUser.GetUserFromMapWithException(aUserGuid, "UserManager.ClientDataGet", ATUserIncludeFlag.NormalUser);
 
 			return Priv_GetClientData(aUserGuid);
 		}
@@ -787,7 +787,7 @@ namespace CALBEREL.Atlas.User
 
 			lock (MuxDBWrite)
 			{
-				USRUser user = Cfg.CollectUser.GetUserFromMapWithException(aUserGuid, "UserManager.ClientDataSave", UserIncludeFlags.OwnSettingsGuid);
+				USRUser user = Cfg.CollectUser.GetUserFromMapWithException(aUserGuid, "UserManager.ClientDataSave", ATUserIncludeFlag.NormalUser);
 
 				Priv_SaveClientData(user.ObjectGuid, user.OwnSettings, aData, aMergeData);
 			}
@@ -807,7 +807,7 @@ namespace CALBEREL.Atlas.User
 
 			lock (MuxDBWrite)
 			{
-				USRUser user = Cfg.CollectUser.GetUserFromMapWithException(aUserGuid, "UserManager.ClientDataSave", UserIncludeFlags.OwnSettingsGuid);
+				USRUser user = Cfg.CollectUser.GetUserFromMapWithException(aUserGuid, "UserManager.ClientDataSave", ATUserIncludeFlag.NormalUser);
 
 				var clientData = Priv_GetClientData(aUserGuid);
 

@@ -405,7 +405,7 @@ namespace CALBEREL.Atlas.User
                 if (a_userGuid.IsEmptyGuid)
                     return "<anonymous>";
 
-                var v_user = Cfg.CollectUser.GetUserFromMapWithException(a_userGuid, "UserManager.GetUserLogInfo", ATUserIncludeFlag.Personal, false);
+                var v_user = Cfg.CollectUser.GetUserFromMapWithException(a_userGuid, "UserManager.GetUserLogInfo", ATUserIncludeFlag.All, false);
 
                 var fullName = (v_user.FirstName + " " + v_user.LastName).Trim();
                 return string.Format("{0} {1} {2}", fullName, v_user.AccountName, a_userGuid).Trim();

@@ -32,7 +32,7 @@ namespace CALBEREL.Atlas.User {
 			CheckNullArgumentWithException(a_cryptString, "UserManager.UserChangePassword");
 			UserLogServices.LOG_DEBUG("UserManager.UserChangePassword", "Begin: Password ändern {0}.", a_guid);
 			lock (MuxDBWrite) {
-				USRUser user = Cfg.CollectUser.GetUserFromMapWithException(a_guid, "UserManager.UserChangePassword", ATUserIncludeFlag.ATUserIncludeFlag_IsNormalUser, false, ATUserIncludeFlag.ATUserIncludeFlag_Default);
+				USRUser user = Cfg.CollectUser.GetUserFromMapWithException(a_guid, "UserManager.UserChangePassword", ATUserIncludeFlag.NormalUser, false, ATUserIncludeFlag.None);
 				string newPassword;
 				if (!ATCryptographyServices.DecryptNewPassword(a_cryptString, user.Password, out newPassword)) {
 					ATResourceString message = ResX.Ids_ExceptionWrongPasswordObj(user.TemporaryObjectName);
@@ -66,7 +66,7 @@ namespace CALBEREL.Atlas.User {
 			ref HashSet<ATGuid> a_userSet, ref HashSet<ATGuid> a_groupSet)
 		{
 			try {
-				if (UserExists(a_groupGuid, ATUserIncludeFlag.ATUserIncludeFlag_IsNormalUser, false, ATUserIncludeFlag.ATUserIncludeFlag_Default)) {
+				if (UserExists(a_groupGuid, ATUserIncludeFlag.NormalUser, false, ATUserIncludeFlag.None)) {
 					a_userSet.Add(a_groupGuid);
 				} else if (GroupExists(a_groupGuid)) {
 					ArrayList al_users = new ArrayList();
@@ -202,18 +202,18 @@ namespace CALBEREL.Atlas.User {
 				var id = ATGuid.NewGuid();
 
 				CCUserAddOrUpdate(
-					pId:			id,
-					pLogId:			null,
-					pFirstname:		aUser.FirstName,
-					pLastname:		aUser.LastName,
-					pPhoneNumbers:	new string[] {
+					a_guid:		id,
+					a_account:		null,
+					a_firstName:		aUser.FirstName,
+					a_lastName:		aUser.LastName,
+					a_telephoneNumbers:	new string[] {
 									aUser.TelephoneNumber,
 									aUser.MobileTelephoneNumber,
 									aUser.HomeOfficeNumber,
 									aUser.HomePhoneNumber
 								},
-					pDescription:	aUser.Description,
-					pProvider:		aUser.ProviderInfo
+					a_description:	aUser.Description,
+					a_providerInfo:		aUser.ProviderInfo
 				);
 
 				return id;
@@ -251,7 +251,7 @@ namespace CALBEREL.Atlas.User {
 				, aUser.IsAdmin, aUser.InternalUser);
 
 			// Check Password Rules
-			if ((aUser.LoginMode & (int)ATLoginMode.UserPassword) > 0) {
+			if ((aUser.LoginMode & (int)ATUserAuthenticationMode.Standard) > 0) {
 				ATUserPasswordComplexityManager.CheckWithException(aUser.Password, aNewParentGuid);
 			}
 
@@ -601,7 +601,7 @@ namespace CALBEREL.Atlas.User {
 
 			try {
 				if (aBranchGuid == ATServices.WebMeetingBranchGuid) {
-					ATGuid[] guids = this.Cfg.CollectUser.GetAllUserGuidsFromMap(ATUserIncludeFlag.IsWebUser, ATUserIncludeFlag.ATUserIncludeFlag_Default);
+					ATGuid[] guids = this.Cfg.CollectUser.GetAllUserGuidsFromMap(ATUserIncludeFlag.WebUser, ATUserIncludeFlag.None);
 					if ((null == guids) || (0 == guids.Length)) {
 						UserLogServices.LOG_DEBUG("UserManager.UserGetByBranch", "End {0}. No web users found", aBranchGuid);
 						return ret;
@@ -609,7 +609,7 @@ namespace CALBEREL.Atlas.User {
 
 					foreach (ATGuid guid in guids) {
 						try {
-							USRUser user = this.Cfg.CollectUser.GetUserFromMap(guid, ATUserIncludeFlag.IsWebUser, false, ATUserIncludeFlag.ATUserIncludeFlag_Default);
+							USRUser user = this.Cfg.CollectUser.GetUserFromMap(guid, ATUserIncludeFlag.WebUser, false, ATUserIncludeFlag.None);
 							if ((null == user) || user.IsAdmin || user.InternalUser) {
 								continue;
 							}
@@ -632,7 +632,7 @@ namespace CALBEREL.Atlas.User {
 				} // WebMeetingBranchGuid
 
 				if (aBranchGuid == ATServices.FederationExtBranchGuid && ATConfigFile.IsFederationActivated) {
-					ATGuid[] guids = this.Cfg.CollectUser.GetAllUserGuidsFromMap(ATUserIncludeFlag.IsExtFederationUser, ATUserIncludeFlag.ATUserIncludeFlag_Default);
+					ATGuid[] guids = this.Cfg.CollectUser.GetAllUserGuidsFromMap(ATUserIncludeFlag.FederationExtUser, ATUserIncludeFlag.None);
 
 					if ((null == guids) || (0 == guids.Length)) {
 						UserLogServices.LOG_DEBUG("UserManager.UserGetByBranch", "End {0}. No external federation users found", aBranchGuid);
@@ -641,7 +641,7 @@ namespace CALBEREL.Atlas.User {
 
 					foreach (ATGuid guid in guids) {
 						try {
-							USRUser user = this.Cfg.CollectUser.GetUserFromMap(guid, ATUserIncludeFlag.IsExtFederationUser, false, ATUserIncludeFlag.ATUserIncludeFlag_Default);
+							USRUser user = this.Cfg.CollectUser.GetUserFromMap(guid, ATUserIncludeFlag.FederationExtUser, false, ATUserIncludeFlag.None);
 							if ((null == user) || user.IsAdmin || user.InternalUser) {
 								continue;
 							}

@@ -37,7 +37,7 @@ namespace CALBEREL.Atlas.User
 		{
 			UserLogServices.LOG_DEBUG("UserManager.UserGetAll", "Begin: Benutzer holen (alle).", null);
 			ArrayList ret = new ArrayList();
-			ATGuid[] arr = Cfg.CollectUser.GetAllUserGuidsFromMap(ATUserIncludeFlag.IncludeNormal, a_userExcludeFlag);
+			ATGuid[] arr = Cfg.CollectUser.GetAllUserGuidsFromMap(ATUserIncludeFlag.NormalUser, a_userExcludeFlag);
 			if (arr == null || arr.Length == 0)
 			{
 				UserLogServices.LOG_DEBUG("UserManager.UserGetAll", "End: Benutzer holen (alle). Keine Benutzer.", null);
@@ -48,7 +48,7 @@ namespace CALBEREL.Atlas.User
 			{
 				try
 				{
-					ATUserSerial user = UserGet(g, ATUserIncludeFlag.IncludeNormal, false, ATUserIncludeFlag.None);
+					ATUserSerial user = UserGet(g, ATUserIncludeFlag.NormalUser, false, ATUserIncludeFlag.None);
 					if (user == null || user.IsAdmin || user.InternalUser)
 					{
 						// Admin-Benutzer und interne Benutzer sind hier nicht gewünscht
@@ -120,7 +120,7 @@ namespace CALBEREL.Atlas.User
 			{
 				try
 				{
-					ATUserSerial user = UserGet(g, ATUserIncludeFlag.IncludeNormal, false, ATUserIncludeFlag.None);
+					ATUserSerial user = UserGet(g, ATUserIncludeFlag.NormalUser, false, ATUserIncludeFlag.None);
 					if (user == null || user.IsAdmin || user.InternalUser)
 					{
 						// Admin-Benutzer und interne Benutzer sind hier nicht gewünscht
@@ -320,7 +320,7 @@ namespace CALBEREL.Atlas.User
 			{
                 try
                 {
-					ATUserSerial user = UserGet(g, ATUserIncludeFlag.IncludeNormal, false, ATUserIncludeFlag.None);
+					ATUserSerial user = UserGet(g, ATUserIncludeFlag.NormalUser, false, ATUserIncludeFlag.None);
 					if (user == null || user.IsAdmin || user.InternalUser)
 					{
 						// Admin-Benutzer und interne Benutzer sind hier nicht gewünscht
@@ -476,7 +476,7 @@ namespace CALBEREL.Atlas.User
 				try
 				{
 					USRUser user = Cfg.CollectUser.GetUserFromMap(key, a_userIncludeFlag, false, ATUserIncludeFlag.None);
-					if (user == null || user.IsAdmin || user.InternalUser || ((user.IsCallCenterUser && checkGuids.Count != 1) && ((a_userIncludeFlag & ATUserIncludeFlag.IncludeCallCenterAgent) == 0)))
+					if (user == null || user.IsAdmin || user.InternalUser || ((user.IsCallCenterUser && checkGuids.Count != 1) && ((a_userIncludeFlag & ATUserIncludeFlag.SystemUser) == 0)))
 					{
 						// Admin-Benutzer, internt Benutzer, werden hier nicht gewünscht
 						continue;
@@ -774,7 +774,7 @@ namespace CALBEREL.Atlas.User
 		/// <param name="a_bSoftDeletedWebUser">Ist der zu prüfende Benutzer gelöscht.</param>
 		/// <param name="a_userExcludeFlag">Flags für interne, normale Deaktivierten Anwendungen und Call-Center-Agent(en), die NICHT gewünscht sind. </param>
 		/// <returns>True, wenn der Benutzer existiert.</returns>
-		public bool UserExists(ATGuid aUserGuid, ATUserIncludeFlag a_userIncludeFlag = ATUserIncludeFlag.IncludeNormal, bool a_bSoftDeletedWebUser = false, ATUserIncludeFlag a_userExcludeFlag = ATUserIncludeFlag.None)
+		public bool UserExists(ATGuid aUserGuid, ATUserIncludeFlag a_userIncludeFlag = ATUserIncludeFlag.NormalUser, bool a_bSoftDeletedWebUser = false, ATUserIncludeFlag a_userExcludeFlag = ATUserIncludeFlag.None)
 		{
 			USRUser user = Cfg.CollectUser.GetUserFromMap(aUserGuid, a_userIncludeFlag, a_bSoftDeletedWebUser, a_userExcludeFlag);
 			if (user == null)
@@ -793,7 +793,7 @@ namespace CALBEREL.Atlas.User
 		/// <param name="aUserDn">Readable-Dn des Benutzers.</param>
 		/// <param name="a_userIncludeFlag">Flags für interne, normale Deaktivierten Benutzer und Anwendungen. </param>
 		/// <returns>True, wenn der Benutzer oder Admin-Benutzer vorhanden ist.</returns>
-		public bool UserOrAdminExists(ATGuid aUserGuid, out ATGuid aUserParentGuid, out String aUserDn, ATUserIncludeFlag a_userIncludeFlag = ATUserIncludeFlag.IncludeNormal)
+		public bool UserOrAdminExists(ATGuid aUserGuid, out ATGuid aUserParentGuid, out String aUserDn, ATUserIncludeFlag a_userIncludeFlag = ATUserIncludeFlag.NormalUser)
 		{
 			aUserParentGuid = ATGuid.EmptyGuid();
 			aUserDn = String.Empty;
@@ -817,7 +817,7 @@ namespace CALBEREL.Atlas.User
 		{
 			try
 			{
-				USRUser user = Cfg.CollectUser.GetUserFromMap(a_userGuid, ATUserIncludeFlag.IncludeNormal, false, ATUserIncludeFlag.None);
+				USRUser user = Cfg.CollectUser.GetUserFromMap(a_userGuid, ATUserIncludeFlag.NormalUser, false, ATUserIncludeFlag.None);
 				if (user == null)
 				{
 					return false;
@@ -849,7 +849,7 @@ namespace CALBEREL.Atlas.User
 		/// <param name="aUserGuid">GUID des Benutzers</param>
 		/// <param name="a_userIncludeFlag">Flags für interne, normale Deaktivierten Benutzer Anwendungen und Call-Center-Agent(en). </param>
 		/// <returns>True, wenn Benutzer vorhanden (existiert) und kein Admin.</returns>
-		public bool UserExistsExceptAdmin(ATGuid aUserGuid, ATUserIncludeFlag a_userIncludeFlag = ATUserIncludeFlag.IncludeNormal)
+		public bool UserExistsExceptAdmin(ATGuid aUserGuid, ATUserIncludeFlag a_userIncludeFlag = ATUserIncludeFlag.NormalUser)
 		{
 			USRUser user = Cfg.CollectUser.GetUserFromMap(aUserGuid, a_userIncludeFlag, false, ATUserIncludeFlag.None);
 			if (user == null)
@@ -874,7 +874,7 @@ namespace CALBEREL.Atlas.User
 		/// <param name="aConfigGroup">Organisatinseinheit (ATContainerGroup)</param>
 		/// <param name="a_userIncludeFlag">Flags für interne, normale Deaktivierten Benutzer Anwendungen und Call-Center-Agent(en). </param>
 		/// <returns>True, wenn der Benutzer existiert.</returns>
-		public bool UserExists(ATGuid aUserGuid, out ATGuid aBranchGuid, out ATConfigGroup aConfigGroup, ATUserIncludeFlag a_userIncludeFlag = ATUserIncludeFlag.IncludeNormal)
+		public bool UserExists(ATGuid aUserGuid, out ATGuid aBranchGuid, out ATConfigGroup aConfigGroup, ATUserIncludeFlag a_userIncludeFlag = ATUserIncludeFlag.NormalUser)
 		{
 			aBranchGuid = ATGuid.EmptyGuid();
 			aConfigGroup = null;

@@ -33,7 +33,7 @@ namespace CALBEREL.Atlas.User
         /// <param name="aLicenseTimestamp">Letzter Lizenz-Timestamp des Benutzers (out), nur gültig wenn Rückgabewert true</param>
         /// <param name="a_userIncludeFlag">flags</param>
         /// <returns>Gibt true zurück wenn der Benutzer im System existiert, false sonst</returns>
-        public bool UserExists(ATGuid aUserGuid, out ATGuid aBranchGuid, out string aLicenseTimestamp, ATUserIncludeFlag a_userIncludeFlag = ATUserIncludeFlag.AccountName)
+        public bool UserExists(ATGuid aUserGuid, out ATGuid aBranchGuid, out string aLicenseTimestamp, ATUserIncludeFlag a_userIncludeFlag = ATUserIncludeFlag.NormalUser)
         {
             aBranchGuid = ATGuid.EmptyGuid();
             aLicenseTimestamp = string.Empty;
@@ -69,7 +69,7 @@ namespace CALBEREL.Atlas.User
         /// <returns>Guid des Containers. Leer bei Fehler.</returns>
         public ATGuid UserGetPublicContainer(ATGuid aGuid)
         {
-            USRUser user = Cfg.CollectUser.GetUserFromMapWithException(aGuid, "UserManager.UserGetPublicContainer", ATUserIncludeFlag.AccountName);
+            USRUser user = Cfg.CollectUser.GetUserFromMapWithException(aGuid, "UserManager.UserGetPublicContainer", ATUserIncludeFlag.NormalUser);
             return user.PublicContainer;
         }
 
@@ -177,7 +177,7 @@ namespace CALBEREL.Atlas.User
         /// <param name="a_userIncludeFlag">flags</param>
         /// <param name="a_bSoftDeletedWebUser">soft-deleted WebUser suchen</param>
         /// <returns>Der Xmpp Benutzername.</returns>
-        public string UserGetXmppAddress(ATGuid a_guid, ATUserIncludeFlag a_userIncludeFlag = ATUserIncludeFlag.AccountName | ATUserIncludeFlag.Guid, bool a_bSoftDeletedWebUser = true)
+        public string UserGetXmppAddress(ATGuid a_guid, ATUserIncludeFlag a_userIncludeFlag = ATUserIncludeFlag.All, bool a_bSoftDeletedWebUser = true)
         {
             USRUser user = Cfg.CollectUser.GetUserFromMapWithException(a_guid, "UserManager.UserGetXmppAddress", a_userIncludeFlag, a_bSoftDeletedWebUser);
             return user.XmppAddress;
@@ -199,7 +199,7 @@ namespace CALBEREL.Atlas.User
             }
             else
             {
-                user = Cfg.CollectUser.GetUserFromMap(aGuid);
+                user = Cfg.CollectUser.GetUserFromMap(aGuid, ATUserIncludeFlag.NormalUser);
                 if(user == null)
                     return string.Empty;
 
@@ -223,7 +223,7 @@ namespace CALBEREL.Atlas.User
             }
             else
             {
-                user = Cfg.CollectUser.GetUserFromMap(aGuid);
+                user = Cfg.CollectUser.GetUserFromMap(aGuid, ATUserIncludeFlag.NormalUser);
                 if (user == null)
                     return string.Empty;
 
@@ -276,7 +276,7 @@ namespace CALBEREL.Atlas.User
         /// <param name="a_userIncludeFlag">flags</param>
         /// <param name="a_bSoftDeletedWebUser">soft-deleted WebUser suchen</param>
         /// <returns>null wenn a_xmppAddress bereits ein gültiger Xmpp Benutzername ist.</returns>
-        public bool? UserConvertToXmppAddress(string a_xmppAddress, out string a_xmppAddressValidated, ATUserIncludeFlag a_userIncludeFlag = ATUserIncludeFlag.AccountName | ATUserIncludeFlag.Guid, bool a_bSoftDeletedWebUser = true)
+        public bool? UserConvertToXmppAddress(string a_xmppAddress, out string a_xmppAddressValidated, ATUserIncludeFlag a_userIncludeFlag = ATUserIncludeFlag.All, bool a_bSoftDeletedWebUser = true)
         { // muss in db lock aufgerufen werden
             return DoUserConvertToXmppOrAccount(true, a_xmppAddress, out a_xmppAddressValidated, a_userIncludeFlag, a_bSoftDeletedWebUser, true);
         }
@@ -334,7 +334,7 @@ namespace CALBEREL.Atlas.User
         /// <param name="a_userIncludeFlag">flags</param>
         /// <param name="a_bSoftDeletedWebUser">soft-deleted WebUser suchen</param>
         /// <returns>null wenn a_xmppAddress bereits ein gültiger Xmpp Benutzername ist.</returns>
-        public bool? UserConvertToXmppAddress(ATUri a_xmppAddress, out ATUri a_xmppAddressValidated, ATUserIncludeFlag a_userIncludeFlag = ATUserIncludeFlag.AccountName | ATUserIncludeFlag.Guid, bool a_bSoftDeletedWebUser = true)
+        public bool? UserConvertToXmppAddress(ATUri a_xmppAddress, out ATUri a_xmppAddressValidated, ATUserIncludeFlag a_userIncludeFlag = ATUserIncludeFlag.All, bool a_bSoftDeletedWebUser = true)
         { // muss in db lock aufgerufen werden
             a_xmppAddressValidated = null;
             if (!ATUri.IsUriValidAndNotEmpty(a_xmppAddress, true, ATUri.UriKind.XmppAccount, ATUri.UriKind.User))
@@ -387,7 +387,7 @@ namespace CALBEREL.Atlas.User
         /// <param name="a_userIncludeFlag">flags</param>
         /// <param name="a_bSoftDeletedWebUser">soft-deleted WebUser suchen</param>
         /// <returns>null wenn a_xmppAccountValidated bereits ein gültiger Xmpp Benutzername ist.</returns>
-        public bool? UserConvertToAccount(string a_xmppAccount, out string a_xmppAccountValidated, ATUserIncludeFlag a_userIncludeFlag = ATUserIncludeFlag.AccountName | ATUserIncludeFlag.Guid, bool a_bSoftDeletedWebUser = true)
+        public bool? UserConvertToAccount(string a_xmppAccount, out string a_xmppAccountValidated, ATUserIncludeFlag a_userIncludeFlag = ATUserIncludeFlag.All, bool a_bSoftDeletedWebUser = true)
         { // muss in db lock aufgerufen werden
             return DoUserConvertToXmppOrAccount(false, a_xmppAccount, out a_xmppAccountValidated, a_userIncludeFlag, a_bSoftDeletedWebUser, true);
         }
@@ -535,7 +535,7 @@ namespace CALBEREL.Atlas.User
         /// <param name="a_userIncludeFlag">flags</param>
         /// <param name="a_bSoftDeletedWebUser">soft-deleted WebUser suchen</param>
         /// <returns>Benutzername oder null bei Benutzer fehlt.</returns>
-        public string UserGetDisplayName(ATGuid aUserGuid, ATUserIncludeFlag a_userIncludeFlag = ATUserIncludeFlag.AccountName | ATUserIncludeFlag.Guid, bool a_bSoftDeletedWebUser = true)
+        public string UserGetDisplayName(ATGuid aUserGuid, ATUserIncludeFlag a_userIncludeFlag = ATUserIncludeFlag.All, bool a_bSoftDeletedWebUser = true)
         {
             USRUser user = Cfg.CollectUser.GetUserFromMap(aUserGuid, a_userIncludeFlag, a_bSoftDeletedWebUser);
             if (user == null)
@@ -553,7 +553,7 @@ namespace CALBEREL.Atlas.User
         /// <param name="a_bSoftDeletedWebUser">soft-deleted WebUser suchen</param>
         /// <param name="a_userExcludeFlag">Ausbruch aus der Schleife bei dieser Flag.</param>
         /// <returns>user serial object</returns>
-        public ATUserSerial UserGet(ATGuid a_userGuid, ATUserIncludeFlag a_userIncludeFlag = ATUserIncludeFlag.AccountName, bool a_bSoftDeletedWebUser = false, ATUserIncludeFlag a_userExcludeFlag = ATUserIncludeFlag.NoFlags)
+        public ATUserSerial UserGet(ATGuid a_userGuid, ATUserIncludeFlag a_userIncludeFlag = ATUserIncludeFlag.NormalUser, bool a_bSoftDeletedWebUser = false, ATUserIncludeFlag a_userExcludeFlag = ATUserIncludeFlag.None)
         {
             UserLogServices.LOG_DEBUG("UserManager.UserGet", "Begin: Benutzer holen {0}, flags={1}, soft-deleted={2}.", a_userGuid, a_userIncludeFlag, 
                                       a_bSoftDeletedWebUser);
@@ -673,7 +673,7 @@ namespace CALBEREL.Atlas.User
             USRUser usr = null;
             lock (MuxDBWrite)
             {
-                usr = Cfg.CollectUser.GetUserFromMapWithException(a_guid, "UserManager.UserDelete", ATUserIncludeFlag.AccountName);
+                usr = Cfg.CollectUser.GetUserFromMapWithException(a_guid, "UserManager.UserDelete", ATUserIncludeFlag.NormalUser);
                 if (!usr.AllowDelete)
                 {
                     ATResourceString text = ResX.Ids_UserDeleteDeniedObj;

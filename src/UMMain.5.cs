@@ -121,7 +121,7 @@ namespace CALBEREL.Atlas.User
 
             ATUserSerial tmpUser = ATUserSerial.CreateInstance(tmpUsrUser);
             tmpUser.ParentObjectGuid = aParentGuid;
-            tmpUser.AccountName = "@" + this.GetXmppDomainFromCache();
+            tmpUser.AccountName = "@" + GetXmppDomainFromCache();
             tmpUser.XmppAddress = USRUser.FormatXmppAddress(tmpUser, null);
             tmpUser.XmppAccount = USRUser.FormatXmppAccount(tmpUser);
 
@@ -291,7 +291,7 @@ namespace CALBEREL.Atlas.User
                     if (existingUser.ModifyTimeStamp != usrUser.ModifyTimeStamp)
                     {
                         UserLogServices.LOG_DEBUG("UserManager.UserSave", "Benutzer speichern {0}, '{1}'. Verwaltung aktualisieren mit dem Benutzer aus Directory {2}, '{3}'.", aUser.ObjectGuid, aUser.ObjectName, usrUser.ObjectGuid, usrUser.ObjectName);
-                        this.Cfg.CollectUser.UpdateUserInMap(usrUser);
+                        this.Cfg.CollectUser.UpdateUserInMap(usrUser, existingUser.AccountName, ATUserIncludeFlag.NormalUser);
                         bTmpForceUpdateUserMasterdata = false;
                         bTmpForceModifyServerAssignment = false;
                         bTmpChangeSystem = false;
@@ -300,7 +300,7 @@ namespace CALBEREL.Atlas.User
                         if (existingUser.IsSystemIdEqual(usrUser) == false)
                         {
                             bTmpChangeSystem = true;
-                            tmpChangeSystemList = existingUser.GetListSystemIds();
+                            tmpChangeSystemList = existingUser.GetListSystemIds(true);
                         }
                         Cfg.CollectAuth.FillMapsForUser(usrUser, bTmpForceUpdateUserMasterdata, bTmpForceModifyServerAssignment, bTmpChangeSystem, tmpChangeSystemList, Cfg.CollectUser, Cfg.CollectGroup);
                     }
@@ -544,7 +544,7 @@ namespace CALBEREL.Atlas.User
 				{
 				    if (ATUserPasswordComplexityManager.Search(user, a_templateGuid, a_WirdEingehalten))
 				    {
-				        tmpList.Add(UserGet(userguid, ATUserIncludeFlag.Complete));
+				        tmpList.Add(UserGet(userguid, ATUserIncludeFlag.NormalUser));
 				    }
 				}
 			}
@@ -563,7 +563,7 @@ namespace CALBEREL.Atlas.User
                 {
                     if (ATUserPasswordComplexityManager.Search(user, a_templateGuid))
                     {
-                        tmpList.Add(UserGet(userguid, ATUserIncludeFlag.Complete));
+                        tmpList.Add(UserGet(userguid, ATUserIncludeFlag.NormalUser));
                     }
                 }
             }
@@ -582,7 +582,7 @@ namespace CALBEREL.Atlas.User
                 {
                     if (ATUserPasswordComplexityManager.SearchKeineZugewiesen(user, a_komplexitaet))
                     {
-                        tmpList.Add(UserGet(userguid, ATUserIncludeFlag.Complete));
+                        tmpList.Add(UserGet(userguid, ATUserIncludeFlag.NormalUser));
                     }
                 }
             }
@@ -602,7 +602,7 @@ namespace CALBEREL.Atlas.User
 				{
 				    if (a_komplexitaet == user.PasswordComplexity)
 				    {
-				        tmpList.Add(UserGet(userguid, ATUserIncludeFlag.Complete));
+				        tmpList.Add(UserGet(userguid, ATUserIncludeFlag.NormalUser));
 				    }
 				}
 			}
@@ -668,7 +668,7 @@ namespace CALBEREL.Atlas.User
 
 		public void AddOrUpdateJwtRefreshToken(ATGuid a_userGuid, Guid a_sessionGuid, string a_token, TimeSpan a_lifetime)
         {
-            var user = Cfg.CollectUser.GetUserFromMapWithException(a_userGuid, "UserManager.AddOrUpdateJwtRefreshToken", ATUserIncludeFlag.Contact | ATUserIncludeFlag.Extension);
+            var user = Cfg.CollectUser.GetUserFromMapWithException(a_userGuid, "UserManager.AddOrUpdateJwtRefreshToken", ATUserIncludeFlag.All);
             this.m_stringTokenCollection.AddOrUpdateToken(a_userGuid, a_sessionGuid, a_token, a_lifetime);
         }
 

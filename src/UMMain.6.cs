@@ -449,7 +449,7 @@ namespace CALBEREL.Atlas.User
       m_cachePhone.Clear();
 
       // Reload all users
-      ATUserSerial[] users = UserGetAll(ATUserIncludeFlag.NONE);
+      ATUserSerial[] users = (ATUserSerial[])UserGetAll(ATUserIncludeFlag.None).ToArray(typeof(ATUserSerial));
       foreach (ATUserSerial user in users)
       {
           if (ShouldInsertUserInSearchCache(user))
@@ -486,34 +486,34 @@ namespace CALBEREL.Atlas.User
         RemoveUserFromSearchCache(a_olduser);
     }
 
-    public ATGuidCollection GetUserPerMail(string a_mail, ATUserIncludeFlag a_userIncludeFlag = ATUserIncludeFlag.NORMAL)
+    public ATGuidCollection GetUserPerMail(string a_mail, ATUserIncludeFlag a_userIncludeFlag = ATUserIncludeFlag.NormalUser)
     {
-      if (a_userIncludeFlag.HasFlag(ATUserIncludeFlag.NORMAL))
+      if (a_userIncludeFlag.HasFlag(ATUserIncludeFlag.NormalUser))
         return m_cacheMail[a_mail];
       else
         return new ATGuidCollection();
     }
 
-    public ATGuidCollection GetUserPerTelephone(ATTCallNumber a_phoneNumber, ATUserIncludeFlag a_userIncludeFlag = ATUserIncludeFlag.NORMAL)
+    public ATGuidCollection GetUserPerTelephone(ATTCallNumber a_phoneNumber, ATUserIncludeFlag a_userIncludeFlag = ATUserIncludeFlag.NormalUser)
     {
-      if (ATUserServices.HasAnyFlag(a_userIncludeFlag, ATUserIncludeFlag.NORMAL | ATUserIncludeFlag.SERVICE))
+      if (ATUserServices.HasAnyFlag(a_userIncludeFlag, ATUserIncludeFlag.NormalUser | ATUserIncludeFlag.SystemUser))
         return m_cachePhone[a_phoneNumber];
       else
         return new ATGuidCollection();
     }
 
-    public ATGuid GetOneUserPerMail(string a_mail, ATUserIncludeFlag a_userIncludeFlag = ATUserIncludeFlag.NORMAL)
+    public ATGuid GetOneUserPerMail(string a_mail, ATUserIncludeFlag a_userIncludeFlag = ATUserIncludeFlag.NormalUser)
     {
-        if (a_userIncludeFlag.HasFlag(ATUserIncludeFlag.NORMAL))
+        if (a_userIncludeFlag.HasFlag(ATUserIncludeFlag.NormalUser))
         return m_cacheMail.GetOne(a_mail);
       else
         return ATGuid.EmptyGuid();
     }
 
-    public ATGuid GetOneUserPerTelephone(ATTCallNumber a_phoneNumber, ATUserIncludeFlag a_userIncludeFlag = ATUserIncludeFlag.NORMAL)
+    public ATGuid GetOneUserPerTelephone(ATTCallNumber a_phoneNumber, ATUserIncludeFlag a_userIncludeFlag = ATUserIncludeFlag.NormalUser)
     {
 
-      if (ATUserServices.HasAnyFlag(a_userIncludeFlag, ATUserIncludeFlag.NORMAL | ATUserIncludeFlag.SERVICE))
+      if (ATUserServices.HasAnyFlag(a_userIncludeFlag, ATUserIncludeFlag.NormalUser | ATUserIncludeFlag.SystemUser))
         return m_cachePhone.GetOne(a_phoneNumber);
       else
         return ATGuid.EmptyGuid();
@@ -627,7 +627,7 @@ namespace CALBEREL.Atlas.User
       {
         try
         {
-          ATUserSerial userSerial = UserGet(guid, ATUserIncludeFlag.NORMAL, false);
+          ATUserSerial userSerial = UserGet(guid, ATUserIncludeFlag.NormalUser, false);
           if ((null != userSerial) && userSerial.IsAdmin)
           {
             ATAdministrator admin = new ATAdministrator(userSerial.ObjectGuid);
@@ -658,7 +658,7 @@ namespace CALBEREL.Atlas.User
       aBranch.Functions.Add("ContactList");
 
       if (aBranch.Functions.Contains("Voicemail")) {
-        if (!ATInstallation.HasFeature(ATInstallationFeatures.Voicemailbox))
+        if (!ATInstallation.HasFeature(ATInstallationFeatures.Voicemail))
         {
           aBranch.Functions.Remove("Voicemail");
           aBranch.Functions.Remove("Announcement");
@@ -685,7 +685,7 @@ namespace CALBEREL.Atlas.User
     /// </summary>
     private bool BranchFunctionsChanged(List<string> aOldFunctions, List<string> aNewFunctions, out CCServerSectionType a_sectionsChanged)
     {
-      a_sectionsChanged = CCServerSectionType.EMPTY;
+      a_sectionsChanged = CCServerSectionType.None;
 
       // get alle FktNames außer die UM eigenen.
       HashSet<string> oldFunctions = new HashSet<string>(aOldFunctions.Intersect(ATWorkstationManager.GetBranchFunctions()));
@@ -701,7 +701,7 @@ namespace CALBEREL.Atlas.User
       foreach (string s in differend)
         a_sectionsChanged |= FunctionToServerSections(s);
 
-      a_sectionsChanged |= CCServerSectionType.CLIENT | CCServerSectionType.CONFIG;
+      a_sectionsChanged |= CCServerSectionType.Client | CCServerSectionType.CONFIG;
       return true;
     }
 
@@ -735,7 +735,7 @@ namespace CALBEREL.Atlas.User
     private CCServerSectionType FunctionToServerSections(string a_function)
     {
       if (String.IsNullOrWhiteSpace(a_function))
-        return CCServerSectionType.EMPTY;
+        return CCServerSectionType.None;
 
       switch (a_function)
       {
@@ -761,7 +761,7 @@ namespace CALBEREL.Atlas.User
         case "PasswordComplexity":
         case "ContactList":
         default:
-          return CCServerSectionType.EMPTY; // Es werden keine Events ausgelöst
+          return CCServerSectionType.None; // Es werden keine Events ausgelöst
       }
     }
 

@@ -219,7 +219,7 @@ namespace CALBEREL.Atlas.User
                 throw new ArgumentNullException("aConfigGroup");
 
             IATCLTemplateManager templateManager = GetContactListTemplateManager();
-            List<ATCLContactListTemplateSerial> templates = templateManager.TemplateQuery(ATTemplateQueryParam.ByGuid, aGuidContactListTemplate.ToString());
+            List<ATCLContactListTemplateSerial> templates = templateManager.TemplateQuery(ATTemplateQueryParam.ATTemplateGuid, aGuidContactListTemplate.ToString());
             if (templates == null || templates.Count == 0)
                 throw new ArgumentOutOfRangeException("aGuidContactListTemplate");
 
@@ -454,7 +454,7 @@ namespace CALBEREL.Atlas.User
                 try
                 {
                     // Read object from database (create new connection)
-                    ATUserSerial aUser = UserGet(aGuid, ATUserIncludeFlag.Default, includeBranches: ATUserIncludeFlag.Include);
+                    ATUserSerial aUser = UserGet(aGuid, ATUserIncludeFlag.NormalUser);
 
                     // Create instance and copy members
                     ATAdministrator aObject = new ATAdministrator(aUser.ObjectGuid);

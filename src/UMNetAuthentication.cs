@@ -128,7 +128,7 @@ namespace CALBEREL.Atlas.User
 
 			ATSecurityAccessToken l_token = null;
 			ATClientIdentity l_clientId = null;
-			a_um.Auth_UserGetAccessToken(l_account.ObjectGuid, ATUserIncludeFlag.EVERYTHING, out l_token, out l_clientId);
+			a_um.Auth_UserGetAccessToken(l_account.ObjectGuid, ATUserIncludeFlag.All, out l_token, out l_clientId);
 			return l_token;
 		}
 
@@ -159,7 +159,7 @@ namespace CALBEREL.Atlas.User
 
 			ATSecurityAccessToken l_token = null;
 			ATClientIdentity l_clientId = null;
-			a_um.Auth_UserGetAccessToken(l_account.ObjectGuid, ATUserIncludeFlag.EVERYTHING, out l_token, out l_clientId);
+			a_um.Auth_UserGetAccessToken(l_account.ObjectGuid, ATUserIncludeFlag.All, out l_token, out l_clientId);
 			return l_token;
 		}
 
@@ -309,7 +309,7 @@ namespace CALBEREL.Atlas.User
 				// return valid token:
 				ATSecurityAccessToken l_token = null;
 				ATClientIdentity l_clientId = null;
-				a_um.Auth_UserGetAccessToken(l_sessionKeyDescription.UserId, ATUserIncludeFlag.EVERYTHING, out l_token, out l_clientId);
+				a_um.Auth_UserGetAccessToken(l_sessionKeyDescription.UserId, ATUserIncludeFlag.All, out l_token, out l_clientId);
 				return l_token;
 			}
 			catch (Exception)
@@ -340,7 +340,7 @@ namespace CALBEREL.Atlas.User
 				throw new ArgumentNullException();
 			}
 
-			USRUser l_account = aUm.Auth_UserGetAt(aAccount, ATUserIncludeFlag.IDENTITY_SESSION_GROUP);
+			USRUser l_account = aUm.Auth_UserGetAt(aAccount, ATUserIncludeFlag.All);
 			if (l_account is null)
 			{
 				ATResourceString l_message = ResX.Ids_ExceptionLoginObj;
@@ -349,7 +349,7 @@ namespace CALBEREL.Atlas.User
 				throw l_exception;
 			}
 
-			bool l_login = (l_account.LoginMode & (int)User.ATLoginSchemeEnum.ATOM_SERVICE) > 0;
+			bool l_login = (l_account.LoginMode & (int)ATUserAuthenticationMode.Standard) > 0;
 			if (!l_login)
 			{
 				ATResourceString l_message = ResX.Ids_ExceptionLoginObj;
@@ -376,7 +376,7 @@ namespace CALBEREL.Atlas.User
 				throw l_exception;
 			}
 			l_account.Auth_Reset();
-			aUm.Auth_UserGetAccessToken(l_account.ObjectGuid, ATUserIncludeFlag.IDENTITY_SESSION_GROUP, out aToken, out aIdentity);
+			aUm.Auth_UserGetAccessToken(l_account.ObjectGuid, ATUserIncludeFlag.All, out aToken, out aIdentity);
 		}
 
 
@@ -407,13 +407,13 @@ namespace CALBEREL.Atlas.User
 				return E_LOGIN_INFO;
 			}
 
-			USRUser l_account = aUm.Auth_UserGetAt(aAccount, ATUserIncludeFlag.OK);
+			USRUser l_account = aUm.Auth_UserGetAt(aAccount, ATUserIncludeFlag.All);
 			if (l_account is null)
 			{
 				return E_LOGIN_INFO;
 			}
 
-			bool l_login = (l_account.LoginMode & (int)User.ATLoginSchemeEnum.ATOM_SERVICE) > 0;
+			bool l_login = (l_account.LoginMode & (int)ATUserAuthenticationMode.Standard) > 0;
 			if (!l_login)
 			{
 				return E_LOGIN_INFO;
@@ -460,7 +460,7 @@ namespace CALBEREL.Atlas.User
 
 			try
 			{
-				aUm.Auth_UserGetAccessToken(l_account.ObjectGuid, ATUserIncludeFlag.IDENTITY_SESSION_GROUP, out aToken, out aIdentity);
+				aUm.Auth_UserGetAccessToken(l_account.ObjectGuid, ATUserIncludeFlag.All, out aToken, out aIdentity);
 				return S_OK;
 			}
 			catch (Exception l_ex)
@@ -491,7 +491,7 @@ namespace CALBEREL.Atlas.User
 				throw new ArgumentNullException();
 			}
 
-			USRUser l_account = aUm.Auth_UserGetAt(aAccount, ATUserIncludeFlag.IDENTITY_SESSION_GROUP);
+			USRUser l_account = aUm.Auth_UserGetAt(aAccount, ATUserIncludeFlag.All);
 			if (l_account is null)
 			{
 				ATResourceString l_message = ResX.Ids_ExceptionLoginObj;
@@ -500,7 +500,7 @@ namespace CALBEREL.Atlas.User
 				throw l_exception;
 			}
 
-			bool l_login = (l_account.LoginMode & (int)User.ATLoginSchemeEnum.ATOM_SERVICE) > 0;
+			bool l_login = (l_account.LoginMode & (int)ATUserAuthenticationMode.Standard) > 0;
 			if (!l_login)
 			{
 				ATResourceString l_message = ResX.Ids_ExceptionLoginObj;
@@ -510,7 +510,7 @@ namespace CALBEREL.Atlas.User
 			}
 			l_account.Auth_CheckUserLockedPermanent();
 			
-			aUm.Auth_UserGetAccessToken(l_account.ObjectGuid, ATUserIncludeFlag.IDENTITY_SESSION_GROUP, out aToken, out aIdentity);
+			aUm.Auth_UserGetAccessToken(l_account.ObjectGuid, ATUserIncludeFlag.All, out aToken, out aIdentity);
 		}
 
 
@@ -527,7 +527,7 @@ namespace CALBEREL.Atlas.User
 				throw new ArgumentNullException();
 			}
 
-			USRUser l_account = aUm.Auth_UserGetAt(aUserGuid, ATUserIncludeFlag.IDENTITY_SESSION_GROUP);
+			USRUser l_account = aUm.Auth_UserGetAt(aUserGuid, ATUserIncludeFlag.All);
 			if (l_account is null)
 			{
 				ATResourceString l_message = ResX.Ids_ExceptionLoginObj;
@@ -536,7 +536,7 @@ namespace CALBEREL.Atlas.User
 				throw l_exception;
 			}
 
-			bool l_login = (l_account.LoginMode & (int)User.ATLoginSchemeEnum.ATOM_SERVICE) > 0;
+			bool l_login = (l_account.LoginMode & (int)ATUserAuthenticationMode.Standard) > 0;
 			if (!l_login)
 			{
 				ATResourceString l_message = ResX.Ids_ExceptionLoginObj;
@@ -546,7 +546,7 @@ namespace CALBEREL.Atlas.User
 			}
 			l_account.Auth_CheckUserLockedPermanent();
 
-			aUm.Auth_UserGetAccessToken(l_account.ObjectGuid, ATUserIncludeFlag.IDENTITY_SESSION_GROUP, out aToken, out aIdentity);
+			aUm.Auth_UserGetAccessToken(l_account.ObjectGuid, ATUserIncludeFlag.All, out aToken, out aIdentity);
 		}
 
 
@@ -573,7 +573,7 @@ namespace CALBEREL.Atlas.User
 				throw l_exception;
 			}
 
-			bool l_login = (l_account.LoginMode & (int)User.ATLoginSchemeEnum.WINDOWS_AUTHENTICATION) > 0;
+			bool l_login = (l_account.LoginMode & (int)ATUserAuthenticationMode.System) > 0;
 			if (!l_login)
 			{
 				ATResourceString l_message = ResX.Ids_ExceptionLoginObj;
@@ -583,7 +583,7 @@ namespace CALBEREL.Atlas.User
 			}
 			
 			l_account.Auth_CheckUserLockedPermanent();
-			aUm.Auth_UserGetAccessToken(l_account.ObjectGuid, ATUserIncludeFlag.IDENTITY_SESSION_GROUP, out aToken, out aIdentity);
+			aUm.Auth_UserGetAccessToken(l_account.ObjectGuid, ATUserIncludeFlag.All, out aToken, out aIdentity);
 		}
 		#endregion client identification
 
@@ -632,7 +632,7 @@ namespace CALBEREL.Atlas.User
 		{
 			ATSecurityAccessToken l_token = null;
 			ATClientIdentity l_clientId = null;
-			a_um.Auth_UserGetAccessToken(ATServices.UserXSAnonymGuid, ATUserIncludeFlag.EVERYTHING, out l_token, out l_clientId);
+			a_um.Auth_UserGetAccessToken(ATServices.UserXSAnonymGuid, ATUserIncludeFlag.All, out l_token, out l_clientId);
 			return l_token;
 		}
 

@@ -23,11 +23,11 @@ namespace CALBEREL.Atlas.User {
   internal class UMRelationship {
 
     private static readonly Dictionary<ATUserRelationshipType, ATGuid> m_relationship2RoleGuid = new Dictionary<ATUserRelationshipType, ATGuid>() {
-                                                                                                                                                   { ATUserRelationshipType.Blocked          , ATServices.RoleBlockedPerson  },
+                                                                                                                                                   { ATUserRelationshipType.BlockedPerson          , ATServices.RoleBlockedPerson  },
                                                                                                                                                    { ATUserRelationshipType.Coworker         , ATServices.RoleCoworker       },
-                                                                                                                                                   { ATUserRelationshipType.External         , ATServices.RoleExternalPerson },
+                                                                                                                                                   { ATUserRelationshipType.ExternalPerson         , ATServices.RoleExternalPerson },
                                                                                                                                                    { ATUserRelationshipType.Friend           , ATServices.RoleFriend         },
-                                                                                                                                                   { ATUserRelationshipType.Unknown          , ATServices.RoleUnknownPerson  },
+                                                                                                                                                   { ATUserRelationshipType.UnknownPerson          , ATServices.RoleUnknownPerson  },
                                                                                                                                                    { ATUserRelationshipType.Assistant        , ATServices.RoleAssistant      },
                                                                                                                                                    { ATUserRelationshipType.TeamMember       , ATServices.RoleTeamMember     },
                                                                                                                                                    { ATUserRelationshipType.AssistantPlus    , ATServices.RoleAssistantPlus  },
@@ -35,11 +35,11 @@ namespace CALBEREL.Atlas.User {
                                                                                                                                                    { ATUserRelationshipType.ObservedUser     , ATServices.RoleObservedUser   }
                                                                                                                                                  };
     internal static readonly Dictionary<ATGuid, ATUserRelationshipType> m_roleGuid2Relationship = new Dictionary<ATGuid, ATUserRelationshipType>() {
-                                                                                                                                                  { ATServices.RoleBlockedPerson  , ATUserRelationshipType.Blocked       },
+                                                                                                                                                  { ATServices.RoleBlockedPerson  , ATUserRelationshipType.BlockedPerson       },
                                                                                                                                                   { ATServices.RoleCoworker       , ATUserRelationshipType.Coworker      },
-                                                                                                                                                  { ATServices.RoleExternalPerson , ATUserRelationshipType.External      },
+                                                                                                                                                  { ATServices.RoleExternalPerson , ATUserRelationshipType.ExternalPerson      },
                                                                                                                                                   { ATServices.RoleFriend         , ATUserRelationshipType.Friend        },
-                                                                                                                                                  { ATServices.RoleUnknownPerson  , ATUserRelationshipType.Unknown       },
+                                                                                                                                                  { ATServices.RoleUnknownPerson  , ATUserRelationshipType.UnknownPerson       },
                                                                                                                                                   { ATServices.RoleAssistant      , ATUserRelationshipType.Assistant     },
                                                                                                                                                   { ATServices.RoleTeamMember     , ATUserRelationshipType.TeamMember    },
                                                                                                                                                   { ATServices.RoleAssistantPlus  , ATUserRelationshipType.AssistantPlus },
@@ -66,7 +66,7 @@ namespace CALBEREL.Atlas.User {
       }
 
       UserLogServices.LOG_DEBUG("UMRelationship.UserAddContact", "Begin. User {0}, contact {1}", aUserGuid, aContact);
-      USRUser user = aMain.Cfg.CollectUser.GetUserFromMapWithException(aUserGuid, "UMRelationship.UserAddContact", ATUserIncludeFlag.Light);
+      USRUser user = aMain.Cfg.CollectUser.GetUserFromMapWithException(aUserGuid, "UMRelationship.UserAddContact", ATUserIncludeFlag.NormalUser);
       try {
         lock (UMMain.MuxDBWrite) {
           // Suche, ob der Kontakt in einem RoleHolder eingetragen ist. Wenn der Kontakt irgendwo eingetragen ist, dann lösche den Kontakt dort raus
@@ -117,7 +117,7 @@ namespace CALBEREL.Atlas.User {
       }
 
       UserLogServices.LOG_DEBUG("UMRelationship.UserAddContacts", "Begin. User {0}, {1} contacts", aUserGuid, aContacts.Count);
-      USRUser user = aMain.Cfg.CollectUser.GetUserFromMapWithException(aUserGuid, "UMRelationship.UserAddContacts", ATUserIncludeFlag.Light);
+      USRUser user = aMain.Cfg.CollectUser.GetUserFromMapWithException(aUserGuid, "UMRelationship.UserAddContacts", ATUserIncludeFlag.NormalUser);
       try {
         // aContactGuids without EmptyGuid
         HashSet<ATGuid> contactGuids;
@@ -159,7 +159,7 @@ namespace CALBEREL.Atlas.User {
       }
 
       UserLogServices.LOG_DEBUG("UMRelationship.UserRemoveContact", "Begin. User {0}, contact {1}", aUserGuid, aContact);
-      USRUser user = aMain.Cfg.CollectUser.GetUserFromMapWithException(aUserGuid, "UMRelationship.UserRemoveContact", ATUserIncludeFlag.Light);
+      USRUser user = aMain.Cfg.CollectUser.GetUserFromMapWithException(aUserGuid, "UMRelationship.UserRemoveContact", ATUserIncludeFlag.NormalUser);
       try {
         lock (UMMain.MuxDBWrite) {
           // Suche, ob der Kontakt in einem RoleHolder eingetragen ist. Wenn der Kontakt irgendwo eingetragen ist, dann lösche den Kontakt dort raus
@@ -187,7 +187,7 @@ namespace CALBEREL.Atlas.User {
       }
 
       UserLogServices.LOG_DEBUG("UMRelationship.UserRemoveContacts", "Begin. User {0}, {1} contacts", aUserGuid, aContacts.Count);
-      USRUser user = aMain.Cfg.CollectUser.GetUserFromMapWithException(aUserGuid, "UMRelationship.UserRemoveContacts", ATUserIncludeFlag.Light);
+      USRUser user = aMain.Cfg.CollectUser.GetUserFromMapWithException(aUserGuid, "UMRelationship.UserRemoveContacts", ATUserIncludeFlag.NormalUser);
       try {
         // aContactGuids without EmptyGuid
         HashSet<ATGuid> contactGuids;
@@ -293,7 +293,7 @@ namespace CALBEREL.Atlas.User {
     /// <returns>Relationship</returns>
     internal ATUserRelationshipType UserGetContactV5(UMMain aMain, ATGuid aUserGuid, ATGuid aContactGuid) {
       UserLogServices.LOG_DEBUG("UMRelationship.UserGetContactV5", "Begin. User {0}, contact {1}", aUserGuid, aContactGuid);
-      USRUser user = aMain.Cfg.CollectUser.GetUserFromMapWithException(aUserGuid, "UMRelationship.UserGetContactV5", ATUserIncludeFlag.Light);
+      USRUser user = aMain.Cfg.CollectUser.GetUserFromMapWithException(aUserGuid, "UMRelationship.UserGetContactV5", ATUserIncludeFlag.NormalUser);
       ATUserRelationshipType eointType = GetRelationshipOfContactV5(aMain, user, aContactGuid);
       UserLogServices.LOG_DEBUG("UMRelationship.UserGetContactV5", "End. User {0}, contact {1}, relationship={2}", aUserGuid, aContactGuid, eointType.ToString());
       return eointType;
@@ -301,14 +301,14 @@ namespace CALBEREL.Atlas.User {
 
     internal Tuple<ATUserRelationshipType, List<ATUserRelationshipType>, bool> UserGetContactV6(UMMain aMain, ATGuid aUserGuid, ATUri aContact) {
       UserLogServices.LOG_DEBUG("UMRelationship.UserGetContactV6", "Begin. User {0}, contact {1}", aUserGuid, aContact);
-      USRUser user = aMain.Cfg.CollectUser.GetUserFromMapWithException(aUserGuid, "UMRelationship.UserGetContactV6", ATUserIncludeFlag.Light);
+      USRUser user = aMain.Cfg.CollectUser.GetUserFromMapWithException(aUserGuid, "UMRelationship.UserGetContactV6", ATUserIncludeFlag.NormalUser);
       Tuple<ATUserRelationshipType, List<ATUserRelationshipType>, bool> tuple = GetRelationshipOfContactV6(aMain, user, aContact);
       UserLogServices.LOG_DEBUG("UMRelationship.UserGetContactV6", "End. User {0}, contact {1}, relationship={2}", aUserGuid, aContact, tuple.ToString());
       return tuple;
     }
 
     internal bool IsContactBlocked(UMMain aMain, ATGuid aUserGuid, ATUri aContact) {
-      USRUser user = aMain.Cfg.CollectUser.GetUserFromMap(aUserGuid, ATUserIncludeFlag.Light);
+      USRUser user = aMain.Cfg.CollectUser.GetUserFromMap(aUserGuid, ATUserIncludeFlag.NormalUser);
       if (user == null || user.IsAdmin || user.InternalUser) {
         return false;
       }
@@ -332,7 +332,7 @@ namespace CALBEREL.Atlas.User {
     /// <returns>true, if the contact is found in on role holder</returns>
     internal bool UserGetContactInRoleHolder(UMMain aMain, ATGuid aUserGuid, ATGuid aContactGuid) {
       UserLogServices.LOG_DEBUG("UMRelationship.UserGetContactInRoleHolder", "Begin. User {0}, contact {1}", aUserGuid, aContactGuid);
-      USRUser user = aMain.Cfg.CollectUser.GetUserFromMapWithException(aUserGuid, "UMRelationship.UserGetContactInRoleHolder", ATUserIncludeFlag.Light);
+      USRUser user = aMain.Cfg.CollectUser.GetUserFromMapWithException(aUserGuid, "UMRelationship.UserGetContactInRoleHolder", ATUserIncludeFlag.NormalUser);
       bool ret = false;
       if (!user.IsAdmin && !user.InternalUser) {
         ret = IsContactInRoleHolder(aMain, user, aContactGuid) != ATUserRelationshipType.Undefined;
@@ -416,12 +416,12 @@ namespace CALBEREL.Atlas.User {
         if (!aContactGuid.IsEmptyGuid) {
           relationshipType = IsContactInRoleHolder(aMain, user, aContactGuid);
           aIsContactInRoleHolder = relationshipType != ATUserRelationshipType.Undefined;
-          aIsContactBlocked = relationshipType == ATUserRelationshipType.Blocked;
+          aIsContactBlocked = relationshipType == ATUserRelationshipType.BlockedPerson;
         }
         if (!aIsContactInRoleHolder && !string.IsNullOrEmpty(aContactXmppAddress)) {
           relationshipType = IsContactInRoleHolder(aMain, user, aContactXmppAddress);
           aIsContactInRoleHolder = relationshipType != ATUserRelationshipType.Undefined;
-          aIsContactBlocked = relationshipType == ATUserRelationshipType.Blocked;
+          aIsContactBlocked = relationshipType == ATUserRelationshipType.BlockedPerson;
         }
         IATCLUserManager contactListManager = aMain.GetContactListUserManager();
         if (contactListManager != null) {
@@ -445,7 +445,7 @@ namespace CALBEREL.Atlas.User {
     /// <param name="aSetToDefault">Rights, who should the config group default value</param>
     internal void UserChangeRights(UMMain aMain, ATGuid aUserGuid, List<string> aDeniedRights, List<string> aSetToDefault) {
       UserLogServices.LOG_DEBUG("UMRelationship.UserChangeRights", "Begin. User {0}", aUserGuid);
-      USRUser user = aMain.Cfg.CollectUser.GetUserFromMapWithException(aUserGuid, "UMRelationship.UserChangeRights", ATUserIncludeFlag.Light);
+      USRUser user = aMain.Cfg.CollectUser.GetUserFromMapWithException(aUserGuid, "UMRelationship.UserChangeRights", ATUserIncludeFlag.NormalUser);
       try {
         lock (UMMain.MuxDBWrite) {
           ChangeRights(aMain, user, aDeniedRights, aSetToDefault);
@@ -466,7 +466,7 @@ namespace CALBEREL.Atlas.User {
     /// <param name="aRelationship">Beziehung/Rolle</param>
     internal void SetDefaultForExternal(UMMain aMain, ATGuid aConfiGroupGuid, ATUserRelationshipType aRelationship) {
       UserLogServices.LOG_DEBUG("UMRelationship.SetDefaultForExternal", "Begin. Config group {0}, {1}", aConfiGroupGuid, aRelationship.ToString());
-      if (aRelationship != ATUserRelationshipType.Blocked && aRelationship != ATUserRelationshipType.External && aRelationship != ATUserRelationshipType.Unknown && aRelationship != ATUserRelationshipType.Coworker) {
+      if (aRelationship != ATUserRelationshipType.BlockedPerson && aRelationship != ATUserRelationshipType.ExternalPerson && aRelationship != ATUserRelationshipType.UnknownPerson && aRelationship != ATUserRelationshipType.Coworker) {
         throw new ArgumentOutOfRangeException("aRelationship");
       }
       IATContainerManager srvContainer = aMain.GetContainerManager();
@@ -507,7 +507,7 @@ namespace CALBEREL.Atlas.User {
     /// <param name="aRelationship">Beziehung/Rolle</param>
     internal void SetDefaultForOtherBranches(UMMain aMain, ATGuid aConfiGroupGuid, ATUserRelationshipType aRelationship) {
       UserLogServices.LOG_DEBUG("UMRelationship.SetDefaultForOtherBranches", "Begin. Config group {0}, {1}", aConfiGroupGuid, aRelationship.ToString());
-      if (aRelationship != ATUserRelationshipType.Blocked && aRelationship != ATUserRelationshipType.Coworker && aRelationship != ATUserRelationshipType.External && aRelationship != ATUserRelationshipType.Unknown && aRelationship != ATUserRelationshipType.Assistant && aRelationship != ATUserRelationshipType.TeamMember && aRelationship != ATUserRelationshipType.AssistantPlus) {
+      if (aRelationship != ATUserRelationshipType.BlockedPerson && aRelationship != ATUserRelationshipType.Coworker && aRelationship != ATUserRelationshipType.ExternalPerson && aRelationship != ATUserRelationshipType.UnknownPerson && aRelationship != ATUserRelationshipType.Assistant && aRelationship != ATUserRelationshipType.TeamMember && aRelationship != ATUserRelationshipType.AssistantPlus) {
         throw new ArgumentOutOfRangeException("aRelationship");
       }
       IATContainerManager srvContainer = aMain.GetContainerManager();
@@ -548,7 +548,7 @@ namespace CALBEREL.Atlas.User {
     /// <param name="aRelationship">Beziehung/Rolle</param>
     internal void SetDefaultForOwnBranch(UMMain aMain, ATGuid aConfiGroupGuid, ATUserRelationshipType aRelationship) {
       UserLogServices.LOG_DEBUG("UMRelationship.SetDefaultForOwnBranch", "Begin. Config group {0}, {1}", aConfiGroupGuid, aRelationship.ToString());
-      if (aRelationship != ATUserRelationshipType.Blocked && aRelationship != ATUserRelationshipType.Coworker && aRelationship != ATUserRelationshipType.External && aRelationship != ATUserRelationshipType.Unknown && aRelationship != ATUserRelationshipType.Assistant && aRelationship != ATUserRelationshipType.TeamMember && aRelationship != ATUserRelationshipType.AssistantPlus) {
+      if (aRelationship != ATUserRelationshipType.BlockedPerson && aRelationship != ATUserRelationshipType.Coworker && aRelationship != ATUserRelationshipType.ExternalPerson && aRelationship != ATUserRelationshipType.UnknownPerson && aRelationship != ATUserRelationshipType.Assistant && aRelationship != ATUserRelationshipType.TeamMember && aRelationship != ATUserRelationshipType.AssistantPlus) {
         throw new ArgumentOutOfRangeException("aRelationship");
       }
       IATContainerManager srvContainer = aMain.GetContainerManager();
@@ -667,16 +667,16 @@ namespace CALBEREL.Atlas.User {
           return ATUserRelationshipType.Coworker;
         }
         if (aUser.HasAccess("Appointment.RoleExternalPerson", aUser.PublicContainer, false)) {
-          return ATUserRelationshipType.External;
+          return ATUserRelationshipType.ExternalPerson;
         }
         if (aUser.HasAccess("Appointment.RoleObservedUser", aUser.PublicContainer, false)) {
-          return ATUserRelationshipType.External;
+          return ATUserRelationshipType.ExternalPerson;
         }
         if (aUser.HasAccess("Appointment.RoleUnknownPerson", aUser.PublicContainer, false)) {
-          return ATUserRelationshipType.Unknown;
+          return ATUserRelationshipType.UnknownPerson;
         }
         if (aUser.HasAccess("Appointment.RoleBlockedPerson", aUser.PublicContainer, false)) {
-          return ATUserRelationshipType.Blocked;
+          return ATUserRelationshipType.BlockedPerson;
         }
         // Protokoll
         UserLogServices.LOG_DEBUG("UMRelationship.GetRelationshipOfContactV5", "No relationship found, contact {0}, user {1}", aContactGuid, aUser.ObjectGuid);
@@ -755,13 +755,13 @@ namespace CALBEREL.Atlas.User {
           atUserRelationshipTypes.Add(ATUserRelationshipType.Friend);
         }
         if (aUser.HasDefaultRelationship("Appointment.RoleExternalPerson", aUser.PublicContainer)) {
-          atUserRelationshipTypes.Add(ATUserRelationshipType.External);
+          atUserRelationshipTypes.Add(ATUserRelationshipType.ExternalPerson);
         }
         if (aUser.HasDefaultRelationship("Appointment.RoleUnknownPerson", aUser.PublicContainer)) {
-          atUserRelationshipTypes.Add(ATUserRelationshipType.Unknown);
+          atUserRelationshipTypes.Add(ATUserRelationshipType.UnknownPerson);
         }
         if (aUser.HasDefaultRelationship("Appointment.RoleBlockedPerson", aUser.PublicContainer)) {
-          atUserRelationshipTypes.Add(ATUserRelationshipType.Blocked);
+          atUserRelationshipTypes.Add(ATUserRelationshipType.BlockedPerson);
         }
         return new Tuple<ATUserRelationshipType, List<ATUserRelationshipType>, bool>(userRelationshipOfContact, atUserRelationshipTypes, atGuid);
       }
@@ -782,7 +782,7 @@ namespace CALBEREL.Atlas.User {
       }
       try {
         ATUserRelationshipType relationshipType = IsContactInRoleHolder(aMain, aUser, aContactGuid);
-        if (relationshipType == ATUserRelationshipType.Blocked) {
+        if (relationshipType == ATUserRelationshipType.BlockedPerson) {
           return true;
         }
       }
@@ -859,13 +859,13 @@ namespace CALBEREL.Atlas.User {
           atUserRelationshipTypes.Add(ATUserRelationshipType.Friend);
         }
         if (aUser.HasDefaultRelationship(safeHandle, "Appointment.RoleExternalPerson", aUser.PublicContainer)) {
-          atUserRelationshipTypes.Add(ATUserRelationshipType.External);
+          atUserRelationshipTypes.Add(ATUserRelationshipType.ExternalPerson);
         }
         if (aUser.HasDefaultRelationship(safeHandle, "Appointment.RoleUnknownPerson", aUser.PublicContainer)) {
-          atUserRelationshipTypes.Add(ATUserRelationshipType.Unknown);
+          atUserRelationshipTypes.Add(ATUserRelationshipType.UnknownPerson);
         }
         if (aUser.HasDefaultRelationship(safeHandle, "Appointment.RoleBlockedPerson", aUser.PublicContainer)) {
-          atUserRelationshipTypes.Add(ATUserRelationshipType.Blocked);
+          atUserRelationshipTypes.Add(ATUserRelationshipType.BlockedPerson);
         }
         return new Tuple<ATUserRelationshipType, List<ATUserRelationshipType>, bool>(userRelationshipOfContact, atUserRelationshipTypes, atGuid);
       }
@@ -884,7 +884,7 @@ namespace CALBEREL.Atlas.User {
       aContactSipXmppAddress = aContactSipXmppAddress.ToLower();
       try {
         ATUserRelationshipType relationshipType = IsContactInRoleHolder(aMain, aUser, aContactSipXmppAddress);
-        if (relationshipType == ATUserRelationshipType.Blocked) {
+        if (relationshipType == ATUserRelationshipType.BlockedPerson) {
           return true;
         }
       }
@@ -929,7 +929,7 @@ namespace CALBEREL.Atlas.User {
       if (!rolehandler.IsEmptyGuid) {
         srvRoleHolder.RemoveFromRoleHolder(aUser.ObjectGuid, publicContainer, rolehandler, aContact, aFireOnEmptyUserCache);
       }
-      rolehandler = aUser.GetRelationshipRoleHolder(ATUserRelationshipType.Blocked);
+      rolehandler = aUser.GetRelationshipRoleHolder(ATUserRelationshipType.BlockedPerson);
       if (!rolehandler.IsEmptyGuid) {
         srvRoleHolder.RemoveFromRoleHolder(aUser.ObjectGuid, publicContainer, rolehandler, aContact, aFireOnEmptyUserCache);
       }
@@ -937,7 +937,7 @@ namespace CALBEREL.Atlas.User {
       if (!rolehandler.IsEmptyGuid) {
         srvRoleHolder.RemoveFromRoleHolder(aUser.ObjectGuid, publicContainer, rolehandler, aContact, aFireOnEmptyUserCache);
       }
-      rolehandler = aUser.GetRelationshipRoleHolder(ATUserRelationshipType.External);
+      rolehandler = aUser.GetRelationshipRoleHolder(ATUserRelationshipType.ExternalPerson);
       if (!rolehandler.IsEmptyGuid) {
         srvRoleHolder.RemoveFromRoleHolder(aUser.ObjectGuid, publicContainer, rolehandler, aContact, aFireOnEmptyUserCache);
       }
@@ -949,7 +949,7 @@ namespace CALBEREL.Atlas.User {
       if (!rolehandler.IsEmptyGuid) {
         srvRoleHolder.RemoveFromRoleHolder(aUser.ObjectGuid, publicContainer, rolehandler, aContact, aFireOnEmptyUserCache);
       }
-      rolehandler = aUser.GetRelationshipRoleHolder(ATUserRelationshipType.Unknown);
+      rolehandler = aUser.GetRelationshipRoleHolder(ATUserRelationshipType.UnknownPerson);
       if (!rolehandler.IsEmptyGuid) {
         srvRoleHolder.RemoveFromRoleHolder(aUser.ObjectGuid, publicContainer, rolehandler, aContact, aFireOnEmptyUserCache);
       }
@@ -981,7 +981,7 @@ namespace CALBEREL.Atlas.User {
       if (!rolehandler.IsEmptyGuid) {
         srvRoleHolder.RemoveFromRoleHolderMultiple(aUser.ObjectGuid, publicContainer, rolehandler, aContactGuids, aContactSipXmppAddresses, aFireOnEmptyUserCache);
       }
-      rolehandler = aUser.GetRelationshipRoleHolder(ATUserRelationshipType.Blocked);
+      rolehandler = aUser.GetRelationshipRoleHolder(ATUserRelationshipType.BlockedPerson);
       if (!rolehandler.IsEmptyGuid) {
         srvRoleHolder.RemoveFromRoleHolderMultiple(aUser.ObjectGuid, publicContainer, rolehandler, aContactGuids, aContactSipXmppAddresses, aFireOnEmptyUserCache);
       }
@@ -989,7 +989,7 @@ namespace CALBEREL.Atlas.User {
       if (!rolehandler.IsEmptyGuid) {
         srvRoleHolder.RemoveFromRoleHolderMultiple(aUser.ObjectGuid, publicContainer, rolehandler, aContactGuids, aContactSipXmppAddresses, aFireOnEmptyUserCache);
       }
-      rolehandler = aUser.GetRelationshipRoleHolder(ATUserRelationshipType.External);
+      rolehandler = aUser.GetRelationshipRoleHolder(ATUserRelationshipType.ExternalPerson);
       if (!rolehandler.IsEmptyGuid) {
         srvRoleHolder.RemoveFromRoleHolderMultiple(aUser.ObjectGuid, publicContainer, rolehandler, aContactGuids, aContactSipXmppAddresses, aFireOnEmptyUserCache);
       }
@@ -1001,7 +1001,7 @@ namespace CALBEREL.Atlas.User {
       if (!rolehandler.IsEmptyGuid) {
         srvRoleHolder.RemoveFromRoleHolderMultiple(aUser.ObjectGuid, publicContainer, rolehandler, aContactGuids, aContactSipXmppAddresses, aFireOnEmptyUserCache);
       }
-      rolehandler = aUser.GetRelationshipRoleHolder(ATUserRelationshipType.Unknown);
+      rolehandler = aUser.GetRelationshipRoleHolder(ATUserRelationshipType.UnknownPerson);
       if (!rolehandler.IsEmptyGuid) {
         srvRoleHolder.RemoveFromRoleHolderMultiple(aUser.ObjectGuid, publicContainer, rolehandler, aContactGuids, aContactSipXmppAddresses, aFireOnEmptyUserCache);
       }
@@ -1018,7 +1018,7 @@ namespace CALBEREL.Atlas.User {
       if (!rolehandler.IsEmptyGuid) {
         srvRoleHolder.RemoveFromRoleHolderAll(aUser.ObjectGuid, publicContainer, rolehandler, aFireOnEmptyUserCache);
       }
-      rolehandler = aUser.GetRelationshipRoleHolder(ATUserRelationshipType.Blocked);
+      rolehandler = aUser.GetRelationshipRoleHolder(ATUserRelationshipType.BlockedPerson);
       if (!rolehandler.IsEmptyGuid) {
         srvRoleHolder.RemoveFromRoleHolderAll(aUser.ObjectGuid, publicContainer, rolehandler, aFireOnEmptyUserCache);
       }
@@ -1026,7 +1026,7 @@ namespace CALBEREL.Atlas.User {
       if (!rolehandler.IsEmptyGuid) {
         srvRoleHolder.RemoveFromRoleHolderAll(aUser.ObjectGuid, publicContainer, rolehandler, aFireOnEmptyUserCache);
       }
-      rolehandler = aUser.GetRelationshipRoleHolder(ATUserRelationshipType.External);
+      rolehandler = aUser.GetRelationshipRoleHolder(ATUserRelationshipType.ExternalPerson);
       if (!rolehandler.IsEmptyGuid) {
         srvRoleHolder.RemoveFromRoleHolderAll(aUser.ObjectGuid, publicContainer, rolehandler, aFireOnEmptyUserCache);
       }
@@ -1038,7 +1038,7 @@ namespace CALBEREL.Atlas.User {
       if (!rolehandler.IsEmptyGuid) {
         srvRoleHolder.RemoveFromRoleHolderAll(aUser.ObjectGuid, publicContainer, rolehandler, aFireOnEmptyUserCache);
       }
-      rolehandler = aUser.GetRelationshipRoleHolder(ATUserRelationshipType.Unknown);
+      rolehandler = aUser.GetRelationshipRoleHolder(ATUserRelationshipType.UnknownPerson);
       if (!rolehandler.IsEmptyGuid) {
         srvRoleHolder.RemoveFromRoleHolderAll(aUser.ObjectGuid, publicContainer, rolehandler, aFireOnEmptyUserCache);
       }
@@ -1124,17 +1124,17 @@ namespace CALBEREL.Atlas.User {
       if (!rolehandler.IsEmptyGuid && srvRoleHolder.RoleHolderContains(rolehandler, aContactGuid)) {
         return ATUserRelationshipType.Assistant;
       }
-      rolehandler = aUser.GetRelationshipRoleHolder(ATUserRelationshipType.Blocked);
+      rolehandler = aUser.GetRelationshipRoleHolder(ATUserRelationshipType.BlockedPerson);
       if (!rolehandler.IsEmptyGuid && srvRoleHolder.RoleHolderContains(rolehandler, aContactGuid)) {
-        return ATUserRelationshipType.Blocked;
+        return ATUserRelationshipType.BlockedPerson;
       }
       rolehandler = aUser.GetRelationshipRoleHolder(ATUserRelationshipType.Coworker);
       if (!rolehandler.IsEmptyGuid && srvRoleHolder.RoleHolderContains(rolehandler, aContactGuid)) {
         return ATUserRelationshipType.Coworker;
       }
-      rolehandler = aUser.GetRelationshipRoleHolder(ATUserRelationshipType.External);
+      rolehandler = aUser.GetRelationshipRoleHolder(ATUserRelationshipType.ExternalPerson);
       if (!rolehandler.IsEmptyGuid && srvRoleHolder.RoleHolderContains(rolehandler, aContactGuid)) {
-        return ATUserRelationshipType.External;
+        return ATUserRelationshipType.ExternalPerson;
       }
       rolehandler = aUser.GetRelationshipRoleHolder(ATUserRelationshipType.Friend);
       if (!rolehandler.IsEmptyGuid && srvRoleHolder.RoleHolderContains(rolehandler, aContactGuid)) {
@@ -1144,9 +1144,9 @@ namespace CALBEREL.Atlas.User {
       if (!rolehandler.IsEmptyGuid && srvRoleHolder.RoleHolderContains(rolehandler, aContactGuid)) {
         return ATUserRelationshipType.TeamMember;
       }
-      rolehandler = aUser.GetRelationshipRoleHolder(ATUserRelationshipType.Unknown);
+      rolehandler = aUser.GetRelationshipRoleHolder(ATUserRelationshipType.UnknownPerson);
       if (!rolehandler.IsEmptyGuid && srvRoleHolder.RoleHolderContains(rolehandler, aContactGuid)) {
-        return ATUserRelationshipType.Unknown;
+        return ATUserRelationshipType.UnknownPerson;
       }
       return ATUserRelationshipType.Undefined;
     }
@@ -1157,17 +1157,17 @@ namespace CALBEREL.Atlas.User {
       if (!rolehandler.IsEmptyGuid && srvRoleHolder.RoleHolderContains(rolehandler, aContactSipXmppAddress)) {
         return ATUserRelationshipType.Assistant;
       }
-      rolehandler = aUser.GetRelationshipRoleHolder(ATUserRelationshipType.Blocked);
+      rolehandler = aUser.GetRelationshipRoleHolder(ATUserRelationshipType.BlockedPerson);
       if (!rolehandler.IsEmptyGuid && srvRoleHolder.RoleHolderContains(rolehandler, aContactSipXmppAddress)) {
-        return ATUserRelationshipType.Blocked;
+        return ATUserRelationshipType.BlockedPerson;
       }
       rolehandler = aUser.GetRelationshipRoleHolder(ATUserRelationshipType.Coworker);
       if (!rolehandler.IsEmptyGuid && srvRoleHolder.RoleHolderContains(rolehandler, aContactSipXmppAddress)) {
         return ATUserRelationshipType.Coworker;
       }
-      rolehandler = aUser.GetRelationshipRoleHolder(ATUserRelationshipType.External);
+      rolehandler = aUser.GetRelationshipRoleHolder(ATUserRelationshipType.ExternalPerson);
       if (!rolehandler.IsEmptyGuid && srvRoleHolder.RoleHolderContains(rolehandler, aContactSipXmppAddress)) {
-        return ATUserRelationshipType.External;
+        return ATUserRelationshipType.ExternalPerson;
       }
       rolehandler = aUser.GetRelationshipRoleHolder(ATUserRelationshipType.Friend);
       if (!rolehandler.IsEmptyGuid && srvRoleHolder.RoleHolderContains(rolehandler, aContactSipXmppAddress)) {
@@ -1177,9 +1177,9 @@ namespace CALBEREL.Atlas.User {
       if (!rolehandler.IsEmptyGuid && srvRoleHolder.RoleHolderContains(rolehandler, aContactSipXmppAddress)) {
         return ATUserRelationshipType.TeamMember;
       }
-      rolehandler = aUser.GetRelationshipRoleHolder(ATUserRelationshipType.Unknown);
+      rolehandler = aUser.GetRelationshipRoleHolder(ATUserRelationshipType.UnknownPerson);
       if (!rolehandler.IsEmptyGuid && srvRoleHolder.RoleHolderContains(rolehandler, aContactSipXmppAddress)) {
-        return ATUserRelationshipType.Unknown;
+        return ATUserRelationshipType.UnknownPerson;
       }
       return ATUserRelationshipType.Undefined;
     }

@@ -17,7 +17,6 @@ using CALBEREL.Atlas.Telephony.Config;
 using CALBEREL.Atlas.Telephony.Data;
 using CALBEREL.Atlas.Template;
 using CALBEREL.Atlas.User.Language;
-using CALBEREL.Atlas.User.Security;
 using CALBEREL.Atlas.User.Settings;
 using CALBEREL.Atlas.User.Texts;
 using CALBEREL.Atlas.User.UserCache;
@@ -101,7 +100,7 @@ namespace CALBEREL.Atlas.User
                 a_user.IsAdmin = false;
                 a_user.IsWebUser = true;
                 // web users can only use password authentication
-                a_user.LoginMode = USRUser.LoginModeEnum.PasswordOnly;
+                a_user.LoginMode = (int)ATUserAuthenticationMode.Standard;
 
                 ////////////////////////////////////////
                 // check arguments
@@ -186,7 +185,7 @@ namespace CALBEREL.Atlas.User
                     a_main.Cfg.IsAccountNameInUseWithException(
                         userNew.AccountName,
                         ATGuid.EmptyGuid(),
-                        ATUserIncludeFlag.Active | ATUserIncludeFlag.Hidden | ATUserIncludeFlag.InActive | ATUserIncludeFlag.System);
+                        ATUserIncludeFlag.All);
 
                     // get config group
                     ATConfigGroup configGroup = a_main.GetConfigGroupFromCacheNoLock(branch.GuidConfigGroupDefault, false);
@@ -274,7 +273,7 @@ namespace CALBEREL.Atlas.User
                 lock (UMMain.MuxDBWrite)
                 {
                     // get existing user
-                    USRUser userCurrent = a_main.Cfg.CollectUser.GetUserFromMapWithException(a_user.ObjectGuid, "WebUserManager.UserSave", ATUserIncludeFlag.Hidden);
+                    USRUser userCurrent = a_main.Cfg.CollectUser.GetUserFromMapWithException(a_user.ObjectGuid, "WebUserManager.UserSave", ATUserIncludeFlag.WebUser);
                     if (userCurrent.OwnSettings.IsEmptyGuid)
                     {
                         userCurrent.OwnSettings = ATGuid.NewGuid();
@@ -299,7 +298,7 @@ namespace CALBEREL.Atlas.User
                     userCurrent.SetTimeStamps(dtNow);
 
                     ////////////////////////////////////////
-                    a_main.Cfg.CollectUser.UpdateUserInMap(userCurrent, string.Empty, ATUserIncludeFlag.Hidden);
+                    a_main.Cfg.CollectUser.UpdateUserInMap(userCurrent, string.Empty, ATUserIncludeFlag.WebUser);
 
                     // update user own settings
                     USROwnSettings ownSettings = a_main.Cfg.CollectUser.GetUserOwnSettingsFromCache(userCurrent.ObjectGuid);
@@ -385,7 +384,7 @@ namespace CALBEREL.Atlas.User
                 lock (UMMain.MuxDBWrite)
                 {
                     // get existing user
-                    USRUser userCurrent = a_main.Cfg.CollectUser.GetUserFromMapWithException(a_guid, "WebUserManager.SetLanguage", ATUserIncludeFlag.Hidden);
+                    USRUser userCurrent = a_main.Cfg.CollectUser.GetUserFromMapWithException(a_guid, "WebUserManager.SetLanguage", ATUserIncludeFlag.WebUser);
                     if (userCurrent.OwnSettings.IsEmptyGuid)
                     {
                         userCurrent.OwnSettings = ATGuid.NewGuid();
@@ -398,7 +397,7 @@ namespace CALBEREL.Atlas.User
                     userCurrent.SetTimeStamps(dtNow);
 
                     ////////////////////////////////////////
-                    a_main.Cfg.CollectUser.UpdateUserInMap(userCurrent, string.Empty, ATUserIncludeFlag.Hidden);
+                    a_main.Cfg.CollectUser.UpdateUserInMap(userCurrent, string.Empty, ATUserIncludeFlag.WebUser);
 
                     ////////////////////////////////////////
                     // also clear user language cache
@@ -478,7 +477,7 @@ namespace CALBEREL.Atlas.User
             {
                 UserLogServices.LOG_DEBUG("WebUserManager.UserGetConference", "Begin: User:'{0}'", a_userGuid);
 
-                USRUser user = a_main.Cfg.CollectUser.GetUserFromMap(a_userGuid, ATUserIncludeFlag.Hidden, a_bSoftDeletedWebUser);
+                USRUser user = a_main.Cfg.CollectUser.GetUserFromMap(a_userGuid, ATUserIncludeFlag.WebUser, a_bSoftDeletedWebUser);
                 if (user == null)
                     return false;
 
@@ -500,7 +499,7 @@ namespace CALBEREL.Atlas.User
             {
                 UserLogServices.LOG_DEBUG("WebUserManager.UserGetConferenceOrganizer", "Begin: User:'{0}'", a_userGuid);
 
-                USRUser user = a_main.Cfg.CollectUser.GetUserFromMap(a_userGuid, ATUserIncludeFlag.Hidden, a_bSoftDeletedWebUser);
+                USRUser user = a_main.Cfg.CollectUser.GetUserFromMap(a_userGuid, ATUserIncludeFlag.WebUser, a_bSoftDeletedWebUser);
                 if (user == null)
                     return ATGuid.Empty;
         
@@ -523,7 +522,7 @@ namespace CALBEREL.Atlas.User
 
                 UserLogServices.LOG_DEBUG("WebUserManager.UserDeleteByConference", "Begin. Count:{0}", a_conferenceGuids.Count);
 
-                ATGuid[] userGuids = a_main.Cfg.CollectUser.GetAllUserGuidsFromMap(ATUserIncludeFlag.Hidden);
+                ATGuid[] userGuids = a_main.Cfg.CollectUser.GetAllUserGuidsFromMap(ATUserIncludeFlag.WebUser);
                 if (userGuids == null || userGuids.Length == 0)
                 {
                     UserLogServices.LOG_DEBUG("WebUserManager.UserDeleteByConference", "End. User not found");
@@ -536,7 +535,7 @@ namespace CALBEREL.Atlas.User
 
                 foreach (ATGuid userGuid in userGuids)
                 {
-                    USRUser user = a_main.Cfg.CollectUser.GetUserFromMap(userGuid, ATUserIncludeFlag.Hidden);
+                    USRUser user = a_main.Cfg.CollectUser.GetUserFromMap(userGuid, ATUserIncludeFlag.WebUser);
 
                     if (user != null)
                     {
@@ -569,7 +568,7 @@ namespace CALBEREL.Atlas.User
             {
                 UserLogServices.LOG_DEBUG("WebUserManager.UserDeleteAll", "Begin");
 
-                ATGuid[] userGuids = a_main.Cfg.CollectUser.GetAllUserGuidsFromMap(ATUserIncludeFlag.Hidden);
+                ATGuid[] userGuids = a_main.Cfg.CollectUser.GetAllUserGuidsFromMap(ATUserIncludeFlag.WebUser);
                 if (userGuids == null || userGuids.Length == 0)
                 {
                     UserLogServices.LOG_DEBUG("WebUserManager.UserDeleteAll", "End: user not found");
@@ -610,7 +609,7 @@ namespace CALBEREL.Atlas.User
         {
             try
             {
-                USRUser user = a_main.Cfg.CollectUser.GetUserFromMap(a_guid, ATUserIncludeFlag.Hidden);
+                USRUser user = a_main.Cfg.CollectUser.GetUserFromMap(a_guid, ATUserIncludeFlag.WebUser);
                 if(user != null)
                 {
                     return true;
@@ -655,7 +654,7 @@ namespace CALBEREL.Atlas.User
 
                 // modify .GuidPasswordComplexity
                 ATUserPasswordComplexityTemplate pcTemplate = ATUserPasswordComplexityManager.GetTemplate(configGroup.GuidPasswordComplexity);
-                pcTemplate.Complexity = ATUserPasswordComplexity.None;
+                pcTemplate.Complexity = ATUserPasswordComplexity.NoSecurity;
                 ATUserPasswordComplexityManager.SaveTemplate(configGroup.GuidPasswordComplexity, pcTemplate);
 
                 // modify .GuidClient
@@ -675,15 +674,15 @@ namespace CALBEREL.Atlas.User
 
                 // modify .GuidContactListTemplate
                 IATCLTemplateManager templateManager = a_main.GetContactListTemplateManager();
-                List<ATCLContactListTemplateSerial> templates = templateManager.TemplateQuery(ATTemplateQueryParam.ObjectGuid, configGroup.GuidContactList.ToString());
+                List<ATCLContactListTemplateSerial> templates = templateManager.TemplateQuery(ATTemplateQueryParam.ATTemplateGuid, configGroup.GuidContactList.ToString());
                 if (templates == null || templates.Count != 1)
                 {
                     throw new Exception("ContactListTemplate not found.");
                 }
                 ATCLContactListTemplateSerial templateCl = templates[0];
-                templateCl.DefaultRelationshipForExternal = ATUserRelationshipType.Blocked;
-                templateCl.DefaultRelationshipForOtherBranches = ATUserRelationshipType.Blocked;
-                templateCl.DefaultRelationshipForOwnBranch = ATUserRelationshipType.Blocked;
+                templateCl.DefaultRelationshipForExternal = ATUserRelationshipType.BlockedPerson;
+                templateCl.DefaultRelationshipForOtherBranches = ATUserRelationshipType.BlockedPerson;
+                templateCl.DefaultRelationshipForOwnBranch = ATUserRelationshipType.BlockedPerson;
                 templateManager.TemplateSave(templateCl, false, false);
 
                 UserLogServices.LOG_DEBUG("WebUserManager.CreateBranch", 
@@ -705,7 +704,7 @@ namespace CALBEREL.Atlas.User
         {
             try
             {
-                USRUser organizer = a_main.Cfg.CollectUser.GetUserFromMap(a_organisatorGuid, ATUserIncludeFlag.Main);
+                USRUser organizer = a_main.Cfg.CollectUser.GetUserFromMap(a_organisatorGuid, ATUserIncludeFlag.NormalUser);
                 if (organizer != null)
                 {
                     return ATUserCltServices.BuildUserName(organizer.FirstName, organizer.LastName);
@@ -736,7 +735,7 @@ namespace CALBEREL.Atlas.User
                 {
                     // get user
                     USRUser userRemove = a_main.Cfg.CollectUser.GetUserFromMapWithException(a_guid, "WebUserManager.DeleteUserByGuid",
-                        ATUserIncludeFlag.Hidden);
+                        ATUserIncludeFlag.WebUser);
 
                     string accountName = userRemove.AccountName;
                     a_xmppAddress = userRemove.XmppAddress;
@@ -773,7 +772,7 @@ namespace CALBEREL.Atlas.User
                     throw new ATUserException(ResX.Ids_Empty("ObjectGuid is empty."));
                 }
 
-                USRUser user = a_main.Cfg.CollectUser.GetUserFromMap(a_guid, ATUserIncludeFlag.Hidden);
+                USRUser user = a_main.Cfg.CollectUser.GetUserFromMap(a_guid, ATUserIncludeFlag.WebUser);
                 if(user != null)
                 {
                     if (user.DtToDelete == DateTime.MinValue)
@@ -805,7 +804,7 @@ namespace CALBEREL.Atlas.User
 
                 UserLogServices.LOG_DEBUG("WebUserManager.RemoveExpiredUsers", "Begin, userExpiredHours = " + a_userExpiredHours.ToString());
 
-                ATGuid[] userGuids = a_main.Cfg.CollectUser.GetAllUserGuidsFromMap(ATUserIncludeFlag.Hidden);
+                ATGuid[] userGuids = a_main.Cfg.CollectUser.GetAllUserGuidsFromMap(ATUserIncludeFlag.WebUser);
                 if (userGuids == null || userGuids.Length == 0)
                 {
                     UserLogServices.LOG_DEBUG("WebUserManager.RemoveExpiredUsers", "End: User not found");
@@ -815,7 +814,7 @@ namespace CALBEREL.Atlas.User
                 int i = 0;
                 foreach (ATGuid userGuid in userGuids)
                 {
-                    USRUser user = a_main.Cfg.CollectUser.GetUserFromMap(userGuid, ATUserIncludeFlag.Hidden);
+                    USRUser user = a_main.Cfg.CollectUser.GetUserFromMap(userGuid, ATUserIncludeFlag.WebUser);
 
                     if (user != null)
                     {

@@ -417,18 +417,18 @@ namespace CALBEREL.Atlas.User.AuthorisationLookup
                 {
                     return false;
                 }
-                if (!userManager.UserExists(a_observingUser, ATUserIncludeFlag.Disabled, throwExceptionIfNotFound: false))
+                if (!userManager.UserExists(a_observingUser, ATUserIncludeFlag.NormalUser))
                 {
                     return false;
                 }
                 (ATUserRelationshipType relationShipType, var relationShipTypeSet, bool _) = userManager.RelationshipUserGetContactV6(a_observingUser, a_observedUser);
 
-                if (relationShipType != ATUserRelationshipType.None)
+                if (relationShipType != ATUserRelationshipType.Undefined)
                 {
-                    return relationShipType == ATUserRelationshipType.Blocked;
+                    return relationShipType == ATUserRelationshipType.BlockedPerson;
                 }
 
-                return relationShipTypeSet?.Contains(ATUserRelationshipType.Blocked) ?? false;
+                return relationShipTypeSet?.Contains(ATUserRelationshipType.BlockedPerson) ?? false;
             }
             catch (Exception exc)
             {
@@ -603,7 +603,7 @@ namespace CALBEREL.Atlas.User.AuthorisationLookup
                     return;
                 }
 
-                foreach (var userSecuredObject in a_userData.SecuredObjectsList)
+                foreach (ATAuthorisationMultiLookupCache.CacheUserSecuredObjectEntry userSecuredObject in a_userData.SecuredObjectsList)
                 {
                     try
                     {
@@ -800,7 +800,7 @@ namespace CALBEREL.Atlas.User.AuthorisationLookup
                 else
                 {
                     ExecuteRefreshUser(userGuid, a_changedData.Key.AccessUserSet);
-                    a_changedData.Key.AccessUserSet?.ForEach(a_accessUser => ExecuteRefreshUser(a_accessUser, new HashSet<ATGuid> { userGuid }));
+                    a_changedData.Key.AccessUserSet?.ToList().ForEach(a_accessUser => ExecuteRefreshUser(a_accessUser, new HashSet<ATGuid> { userGuid }));
                 }
             }
             catch (Exception exc)

@@ -42,8 +42,8 @@ namespace CALBEREL.Atlas.User.AuthorisationLookup
         #region Fields
 
 		private ISecurityManagerEventClient m_securityEventClient = null;
-		private ATGuid m_publicContainer = ATGuid.EmptyGuid;
-		private ATGuid m_privateContainer = ATGuid.EmptyGuid;
+		private ATGuid m_publicContainer = ATGuid.EmptyGuid();
+		private ATGuid m_privateContainer = ATGuid.EmptyGuid();
 
         private readonly UserInfoData m_userData = new UserInfoData();
 		private readonly Hashtable m_snapshotData = new Hashtable();

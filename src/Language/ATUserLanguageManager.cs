@@ -55,7 +55,7 @@ namespace CALBEREL.Atlas.User.Language
         {
             m_mapGuid2LanguageTemplate.TryRemove(aUserGuid, out _);
             IATCCSrvManager mgr = UMMain.Instance.GetClientConfigSrvManager();
-            mgr?.FireOnSectionChangedUser(aUserGuid, CCServerSectionType.LanguageSettings);
+            mgr?.FireOnSectionChangedUser(aUserGuid, CCServerSectionType.LanguageId);
         }
 
         /// <summary>

@@ -21,7 +21,7 @@ namespace CALBEREL.Atlas.User.MIS
 			if (a_domain.Name == null) {
 				return null;
 			}
-			if ((int)(MISObjType.DomainDNS) != a_domain.ObjectType) {
+			if (MISADEntry.ADObjectDomain != a_domain.ObjectType) {
 				return null;
 			}
 			return enumerateSubDomains (a_domain);			

@@ -148,10 +148,10 @@ namespace CALBEREL.Atlas.User.MIS
 			if (currentDomain.Search == null) {
 				return getUsers (currentDomain.NamingContext, currentDomain.Key, null);
 			}	
-			int range = (int)(ADSearchRange.User);
+			int range = MISEntrySearch.User;
 			string prefix = currentDomain.Search.Prefix;
 			range = currentDomain.Search.Range;
-			if ((range & (int)(ADSearchRange.User)) == 0) {				
+			if ((range & MISEntrySearch.User) == 0) {				
 				return null;
 			}
 			return getUsers (currentDomain.NamingContext, currentDomain.Key, prefix);
@@ -186,10 +186,10 @@ namespace CALBEREL.Atlas.User.MIS
 			if (currentDomain.Search == null) {
 				return getGroups (currentDomain.NamingContext, currentDomain.Key, null);
 			}	
-			int range = (int)(ADSearchRange.Group);
+			int range = MISEntrySearch.Group;
 			string prefix = currentDomain.Search.Prefix;
 			range = currentDomain.Search.Range;
-			if ((range & (int)(ADSearchRange.Group)) == 0) {				
+			if ((range & MISEntrySearch.Group) == 0) {				
 				return null;
 			}
 			return getGroups (currentDomain.NamingContext, currentDomain.Key, prefix);
@@ -221,7 +221,7 @@ namespace CALBEREL.Atlas.User.MIS
 			if (a_domain.Name == null) {
 				return;
 			}
-			if ((int)(MISObjType.DomainDNS) != a_domain.ObjectType) {
+			if (MISADEntry.ADObjectDomain != a_domain.ObjectType) {
 				return;
 			}
 			ArrayList SubDomainList = enumerateSubDomains (a_domain);
@@ -365,7 +365,7 @@ namespace CALBEREL.Atlas.User.MIS
 						}						
 						cEntryAttrs = cResults.Properties;
 						cADEntry = new MISADEntry();
-						cADEntry.ObjectType = (int)(MISObjType.User);												
+						cADEntry.ObjectType = MISADEntry.ADObjectUser;												
 						if (!fill (cADEntry, de)) {							
 							mclose (ref de);							
 							continue;							
@@ -504,7 +504,7 @@ namespace CALBEREL.Atlas.User.MIS
 						}						
 						cEntryAttrs = cResults.Properties;
 						cADEntry = new MISADEntry();
-						cADEntry.ObjectType = (int)(MISObjType.User);						
+						cADEntry.ObjectType = MISADEntry.ADObjectUser;						
 						if (!fill (cADEntry, de)) {							
 							mclose (ref de);							
 							continue;							
@@ -548,7 +548,7 @@ namespace CALBEREL.Atlas.User.MIS
 						}						
 						cEntryAttrs = cResults.Properties;
 						cADEntry = new MISADEntry();
-						cADEntry.ObjectType = (int)(MISObjType.Group);						
+						cADEntry.ObjectType = MISADEntry.ADObjectGroup;						
 						if (!fill (cADEntry, de)) {							
 							mclose (ref de);							
 							continue;							

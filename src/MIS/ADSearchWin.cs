@@ -93,7 +93,7 @@ namespace CALBEREL.Atlas.User.MIS
 			}			
 			al.Add (entry);
 			entry.ACEType = MISACEType.WindowsUser;
-			entry.ObjectType = (int)(MISObjType.User);
+			entry.ObjectType = MISADEntry.ADObjectUser;
 			bRet = true;			
 			return bRet;
 		}

@@ -11,17 +11,6 @@ using CALBEREL.Atlas.Utility;
 
 namespace CALBEREL.Atlas.User.MIS
 {
-    using RootIEntry = Entry<DirectoryRootSearch>;
-    using DomainIEntry = Entry<DirectoryDomainSearch>;
-    using UserIEntry = Entry<DirectoryUserSearch>;
-    using GroupIEntry = Entry<DirectoryGroupSearch>;
-    using ContactIEntry = Entry<DirectoryContactSearch>;
-    using UserUserIEntry = Entry<UserUserSearch>;
-    using UserGroupIEntry = Entry<UserGroupSearch>;
-    using UserUidCacheIEntry = EntryUidCache<UserUidCacheSearch>;
-    using UserUidDomainCacheIEntry = EntryUidCache<UserUidDomainCacheSearch>;
-    using AtlasUidCacheIEntry = EntryUidCache<AtlasUidCacheSearch>;
-    using GguidCacheIEntry = EntryGguidCache<GguidCacheSearch>;
 
     // worker exception error
     public enum MISError

@@ -296,7 +296,7 @@ namespace CALBEREL.Atlas.User.MIS
       }
       
       try {
-        return m_userManager.UserGet(a_guid, ATUserIncludeFlag.Offline, false, ATUserIncludeFlag.None);
+        return m_userManager.UserGet(a_guid, ATUserIncludeFlag.NormalUser, false, ATUserIncludeFlag.None);
       } catch (Exception x) {
         logw("getNextUser(ATGuid)", x.Message);
         return null;

@@ -136,7 +136,7 @@ namespace CALBEREL.Atlas.User.MIS
 				{
 					m_messageQueue = new List<IMISMessage>();
 				}
-				if (a_priority == MISMessagePriority.dalbezoMISMessagePriorityLow)
+				if (a_priority == MISMessagePriority.Normal)
 				{
 					m_messageQueue.Add(a_message);
 				}
@@ -179,7 +179,7 @@ namespace CALBEREL.Atlas.User.MIS
 				bool bOk = m_userCollector.AddUser(a_guid);
 				if (!bOk)
 				{
-					return (int)AtStdErrorCode.dalbezoELError;
+					return (int)AtStdErrorCode.ELError;
 				}
 				if (!bSignal)
 				{
@@ -225,7 +225,7 @@ namespace CALBEREL.Atlas.User.MIS
 				bool bOk = m_userCollector.DeleteUser(a_guid);
 				if (!bOk)
 				{
-					return (int)AtStdErrorCode.dalbezoELError;
+					return (int)AtStdErrorCode.ELError;
 				}
 			}
 			return 0;

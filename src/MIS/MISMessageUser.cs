@@ -263,7 +263,7 @@ namespace CALBEREL.Atlas.User.MIS {
                next = null;
             }
             if (next != null && next.IsValid()) {
-               r = MISMessageUser.findADUser(this, next);
+               r = findADUser(this, next);
             }
 
             item = getNextUser();

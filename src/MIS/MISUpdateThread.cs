@@ -365,7 +365,7 @@ namespace CALBEREL.Atlas.User.MIS
 
           wait = m_events.Wait(m_timeoutCheck);
 
-          if (wait == MISWaitConstants.Wait_Signal_Close)
+          if (wait == MISUpdateThreadEvents.WaitClose)
           {
             m_state = MISState.Closing;
             m_continue = false;
@@ -373,12 +373,12 @@ namespace CALBEREL.Atlas.User.MIS
             break;
           }
 
-          if (wait == MISWaitConstants.Wait_Signal_Message)
+          if (wait == MISUpdateThreadEvents.WaitMessage)
           {
             bOk = onWaitMessage();
           }
 
-          else if (MISWaitConstants.Wait_Timeout == wait)
+          else if (MISUpdateThreadEvents.WaitTimeout == wait)
           {
             bOk = onWaitTimeout();
           }

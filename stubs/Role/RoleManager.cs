@@ -1,0 +1,404 @@
+// Stand-in for the host server's role manager (roles and role holders), kept in memory. Roles
+// (a guid, a name and rights) are defined by the host with RoleSave; role holders are made and
+// filled by the component. "Empty the user cache" requests are kept as notices (GetEmptyUserCacheNotices)
+// and the general form is also raised as the EmptyUserCache event, for a security manager to
+// follow. The object registered with the loader under ObjectNameRoleManager is RoleManager.Instance.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using CALBEREL.Atlas.Loader;
+
+namespace CALBEREL.Atlas.Role
+{
+  public class ATRole
+  {
+    public ATRole(ATGuid a_guid, string a_name, IEnumerable<string> a_rights)
+    {
+      Guid = a_guid;
+      Name = a_name ?? string.Empty;
+      Rights = a_rights == null ? new List<string>() : new List<string>(a_rights);
+    }
+
+    public ATGuid Guid { get; }
+    public string Name { get; }
+    public List<string> Rights { get; }
+
+    internal ATRole Copy()
+    {
+      return new ATRole(Guid, Name, Rights);
+    }
+  }
+
+  // One request to empty security caches: the general form (Params, null = all users) or the
+  // form for one user (UserGuid, ContainerGuid, RoleHolderGuid).
+  public class ATEmptyUserCacheNotice
+  {
+    internal ATEmptyUserCacheNotice(ATOnEmptyUserCacheParams a_params, ATGuid a_userGuid, ATGuid a_containerGuid, ATGuid a_roleHolderGuid)
+    {
+      Params = a_params;
+      UserGuid = a_userGuid;
+      ContainerGuid = a_containerGuid;
+      RoleHolderGuid = a_roleHolderGuid;
+      Time = DateTime.UtcNow;
+    }
+
+    public ATOnEmptyUserCacheParams Params { get; }
+    public ATGuid UserGuid { get; }
+    public ATGuid ContainerGuid { get; }
+    public ATGuid RoleHolderGuid { get; }
+    public DateTime Time { get; }
+  }
+
+  public class RoleManager : IATRoleManager, IATRoleHolderManager
+  {
+    private sealed class RoleHolder
+    {
+      internal ATGuid Container;
+      internal ATGuid Owner;
+      internal string Name;
+      internal ATGuid Role;
+      internal readonly HashSet<ATGuid> Guids = new HashSet<ATGuid>();
+      internal readonly HashSet<string> Addresses = new HashSet<string>();
+    }
+
+    private readonly object m_lock = new object();
+    private readonly Dictionary<ATGuid, ATRole> m_roles = new Dictionary<ATGuid, ATRole>();
+    private readonly Dictionary<ATGuid, RoleHolder> m_holders = new Dictionary<ATGuid, RoleHolder>();
+    private readonly List<ATEmptyUserCacheNotice> m_notices = new List<ATEmptyUserCacheNotice>();
+
+    public RoleManager()
+    {
+    }
+
+    // The role manager registered with the loader.
+    public static RoleManager Instance
+    {
+      get
+      {
+        var manager = ATLoaderServices.GetObject(ATLoaderServices.ModuleIdAtlas, ATLoaderServices.ObjectNameRoleManager) as RoleManager;
+        if (manager == null)
+        {
+          throw new InvalidOperationException("No role manager is registered with the loader.");
+        }
+        return manager;
+      }
+    }
+
+    // Raised by FireOnEmptyUserCache(ATOnEmptyUserCacheParams) with the time and the parameters.
+    public event Action<DateTime, ATOnEmptyUserCacheParams> EmptyUserCache;
+
+    #region roles
+
+    public void RoleSave(ATRole a_role)
+    {
+      if (a_role == null)
+      {
+        throw new ArgumentNullException(nameof(a_role));
+      }
+      lock (m_lock)
+      {
+        m_roles[a_role.Guid] = a_role.Copy();
+      }
+    }
+
+    public ATRole RoleGet(ATGuid a_roleGuid)
+    {
+      lock (m_lock)
+      {
+        ATRole role;
+        if (!m_roles.TryGetValue(a_roleGuid, out role))
+        {
+          throw new KeyNotFoundException("Role " + a_roleGuid + " is not defined.");
+        }
+        return role.Copy();
+      }
+    }
+
+    #endregion
+
+    #region role holders
+
+    public void CreateRoleHolder(ATGuid a_containerGuid, ATGuid a_roleHolderGuid, string a_name, ATGuid a_roleGuid, ATSearchListGuid a_members)
+    {
+      lock (m_lock)
+      {
+        RoleHolder holder = NewHolder(ATGuid.Empty, a_containerGuid, a_roleHolderGuid, a_name, a_roleGuid);
+        if (a_members != null)
+        {
+          foreach (object member in a_members)
+          {
+            if (member is ATGuid guid)
+            {
+              holder.Guids.Add(guid);
+            }
+          }
+        }
+      }
+    }
+
+    public void CreateRoleHolder(ATGuid a_userGuid, ATGuid a_containerGuid, ATGuid a_roleHolderGuid, string a_name, ATGuid a_roleGuid, ATUri a_contact)
+    {
+      lock (m_lock)
+      {
+        RoleHolder holder = NewHolder(a_userGuid, a_containerGuid, a_roleHolderGuid, a_name, a_roleGuid);
+        Add(holder, a_contact);
+      }
+    }
+
+    public void CreateRoleHolder(ATGuid a_userGuid, ATGuid a_containerGuid, ATGuid a_roleHolderGuid, string a_name, ATGuid a_roleGuid, HashSet<ATGuid> a_contactGuids, HashSet<string> a_contactAddresses)
+    {
+      lock (m_lock)
+      {
+        RoleHolder holder = NewHolder(a_userGuid, a_containerGuid, a_roleHolderGuid, a_name, a_roleGuid);
+        Add(holder, a_contactGuids, a_contactAddresses);
+      }
+    }
+
+    public void AddToRoleHolder(ATGuid a_userGuid, ATGuid a_containerGuid, ATGuid a_roleHolderGuid, ATUri a_contact)
+    {
+      lock (m_lock)
+      {
+        Add(Holder(a_containerGuid, a_roleHolderGuid), a_contact);
+      }
+    }
+
+    public void AddToRoleHolder(ATGuid a_userGuid, ATGuid a_containerGuid, ATGuid a_roleHolderGuid, HashSet<ATGuid> a_contactGuids, HashSet<string> a_contactAddresses)
+    {
+      lock (m_lock)
+      {
+        Add(Holder(a_containerGuid, a_roleHolderGuid), a_contactGuids, a_contactAddresses);
+      }
+    }
+
+    // The remove calls tolerate a role holder that is not there: there is nothing to remove.
+    public void RemoveFromRoleHolder(ATGuid a_userGuid, ATGuid a_containerGuid, ATGuid a_roleHolderGuid, ATUri a_contact, bool a_fireOnEmptyUserCache)
+    {
+      if (a_contact == null)
+      {
+        throw new ArgumentNullException(nameof(a_contact));
+      }
+      lock (m_lock)
+      {
+        RoleHolder holder = FindHolder(a_containerGuid, a_roleHolderGuid);
+        if (holder != null)
+        {
+          ATGuid guid;
+          string address;
+          Split(a_contact, out guid, out address);
+          if (address == null)
+          {
+            holder.Guids.Remove(guid);
+          }
+          else
+          {
+            holder.Addresses.Remove(address);
+          }
+        }
+      }
+      if (a_fireOnEmptyUserCache)
+      {
+        FireOnEmptyUserCache(a_userGuid, a_containerGuid, a_roleHolderGuid);
+      }
+    }
+
+    public void RemoveFromRoleHolderMultiple(ATGuid a_userGuid, ATGuid a_containerGuid, ATGuid a_roleHolderGuid, HashSet<ATGuid> a_contactGuids, HashSet<string> a_contactAddresses, bool a_fireOnEmptyUserCache)
+    {
+      lock (m_lock)
+      {
+        RoleHolder holder = FindHolder(a_containerGuid, a_roleHolderGuid);
+        if (holder != null)
+        {
+          if (a_contactGuids != null)
+          {
+            holder.Guids.ExceptWith(a_contactGuids);
+          }
+          if (a_contactAddresses != null)
+          {
+            holder.Addresses.ExceptWith(a_contactAddresses.Select(Normalize));
+          }
+        }
+      }
+      if (a_fireOnEmptyUserCache)
+      {
+        FireOnEmptyUserCache(a_userGuid, a_containerGuid, a_roleHolderGuid);
+      }
+    }
+
+    public void RemoveFromRoleHolderAll(ATGuid a_userGuid, ATGuid a_containerGuid, ATGuid a_roleHolderGuid, bool a_fireOnEmptyUserCache)
+    {
+      lock (m_lock)
+      {
+        RoleHolder holder = FindHolder(a_containerGuid, a_roleHolderGuid);
+        if (holder != null)
+        {
+          holder.Guids.Clear();
+          holder.Addresses.Clear();
+        }
+      }
+      if (a_fireOnEmptyUserCache)
+      {
+        FireOnEmptyUserCache(a_userGuid, a_containerGuid, a_roleHolderGuid);
+      }
+    }
+
+    public bool RoleHolderContains(ATGuid a_roleHolderGuid, ATGuid a_memberGuid)
+    {
+      lock (m_lock)
+      {
+        RoleHolder holder;
+        return m_holders.TryGetValue(a_roleHolderGuid, out holder) && holder.Guids.Contains(a_memberGuid);
+      }
+    }
+
+    public bool RoleHolderContains(ATGuid a_roleHolderGuid, string a_memberAddress)
+    {
+      lock (m_lock)
+      {
+        RoleHolder holder;
+        return m_holders.TryGetValue(a_roleHolderGuid, out holder) && holder.Addresses.Contains(Normalize(a_memberAddress));
+      }
+    }
+
+    public void SetRoleInRoleHolder(ATGuid a_containerGuid, ATGuid a_roleHolderGuid, ATGuid a_roleGuid)
+    {
+      lock (m_lock)
+      {
+        Holder(a_containerGuid, a_roleHolderGuid).Role = a_roleGuid;
+      }
+    }
+
+    // Empty when the role holder is not there.
+    public ATGuid GetRoleOfRoleHolder(ATGuid a_containerGuid, ATGuid a_roleHolderGuid)
+    {
+      lock (m_lock)
+      {
+        RoleHolder holder = FindHolder(a_containerGuid, a_roleHolderGuid);
+        return holder == null ? ATGuid.Empty : holder.Role;
+      }
+    }
+
+    #endregion
+
+    #region user caches
+
+    public void FireOnEmptyUserCache(ATOnEmptyUserCacheParams aParams)
+    {
+      var notice = new ATEmptyUserCacheNotice(aParams, ATGuid.Empty, ATGuid.Empty, ATGuid.Empty);
+      lock (m_lock)
+      {
+        m_notices.Add(notice);
+      }
+      EmptyUserCache?.Invoke(notice.Time, aParams);
+    }
+
+    public void FireOnEmptyUserCache(ATGuid a_userGuid, ATGuid a_containerGuid, ATGuid a_roleHolderGuid)
+    {
+      lock (m_lock)
+      {
+        m_notices.Add(new ATEmptyUserCacheNotice(null, a_userGuid, a_containerGuid, a_roleHolderGuid));
+      }
+    }
+
+    // The requests so far, oldest first.
+    public List<ATEmptyUserCacheNotice> GetEmptyUserCacheNotices()
+    {
+      lock (m_lock)
+      {
+        return new List<ATEmptyUserCacheNotice>(m_notices);
+      }
+    }
+
+    #endregion
+
+    private RoleHolder NewHolder(ATGuid a_ownerGuid, ATGuid a_containerGuid, ATGuid a_roleHolderGuid, string a_name, ATGuid a_roleGuid)
+    {
+      if (a_roleHolderGuid.IsEmptyGuid)
+      {
+        throw new ArgumentOutOfRangeException(nameof(a_roleHolderGuid));
+      }
+      if (m_holders.ContainsKey(a_roleHolderGuid))
+      {
+        throw new InvalidOperationException("Role holder " + a_roleHolderGuid + " exists already.");
+      }
+      var holder = new RoleHolder { Container = a_containerGuid, Owner = a_ownerGuid, Name = a_name ?? string.Empty, Role = a_roleGuid };
+      m_holders[a_roleHolderGuid] = holder;
+      return holder;
+    }
+
+    // The role holder in that container, or null.
+    private RoleHolder FindHolder(ATGuid a_containerGuid, ATGuid a_roleHolderGuid)
+    {
+      RoleHolder holder;
+      return m_holders.TryGetValue(a_roleHolderGuid, out holder) && holder.Container == a_containerGuid ? holder : null;
+    }
+
+    private RoleHolder Holder(ATGuid a_containerGuid, ATGuid a_roleHolderGuid)
+    {
+      RoleHolder holder = FindHolder(a_containerGuid, a_roleHolderGuid);
+      if (holder == null)
+      {
+        throw new KeyNotFoundException("Role holder " + a_roleHolderGuid + " not found in container " + a_containerGuid + ".");
+      }
+      return holder;
+    }
+
+    private static void Add(RoleHolder a_holder, ATUri a_contact)
+    {
+      if (a_contact == null)
+      {
+        throw new ArgumentNullException(nameof(a_contact));
+      }
+      ATGuid guid;
+      string address;
+      Split(a_contact, out guid, out address);
+      if (address == null)
+      {
+        if (!guid.IsEmptyGuid)
+        {
+          a_holder.Guids.Add(guid);
+        }
+      }
+      else if (address.Length > 0)
+      {
+        a_holder.Addresses.Add(address);
+      }
+    }
+
+    private static void Add(RoleHolder a_holder, HashSet<ATGuid> a_contactGuids, HashSet<string> a_contactAddresses)
+    {
+      if (a_contactGuids != null)
+      {
+        a_holder.Guids.UnionWith(a_contactGuids.Where(g => !g.IsEmptyGuid));
+      }
+      if (a_contactAddresses != null)
+      {
+        a_holder.Addresses.UnionWith(a_contactAddresses.Where(a => !string.IsNullOrEmpty(a)).Select(Normalize));
+      }
+    }
+
+    // A contact is a member by guid (an entity of this server) or by its SIP/XMPP address, in
+    // the same lower-case form the component uses for address lists.
+    private static void Split(ATUri a_contact, out ATGuid a_guid, out string a_address)
+    {
+      a_guid = ATGuid.Empty;
+      a_address = null;
+      if (a_contact.Kind == ATUri.UriKind.ExternalEntityAgent)
+      {
+        a_guid = a_contact.ToUserGuid();
+      }
+      else if (a_contact.Kind == ATUri.UriKind.ExternalFederation || a_contact.Kind == ATUri.UriKind.ExternalFederationXmppTel)
+      {
+        a_address = Normalize(a_contact.UserName + "@" + a_contact.Host);
+      }
+      else
+      {
+        a_address = Normalize(a_contact.Value);
+      }
+    }
+
+    private static string Normalize(string a_address)
+    {
+      return (a_address ?? string.Empty).ToLowerInvariant();
+    }
+  }
+}
