@@ -299,7 +299,7 @@ namespace CALBEREL.Atlas.User
 
     #region health management
     private bool m_isHealthClientStopped;
-    private static readonly ATHealthResource m_HealthResource;
+    private static readonly ATHealthResource m_HealthResource = new ATHealthResource("Main");
     private readonly object m_syncHealthManager = new object();
     #endregion health management
     #endregion Type definition
