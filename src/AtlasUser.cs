@@ -205,7 +205,7 @@ namespace CALBEREL.Atlas.User
         public string UserGetPassword(ATGuid a_guid)
         {
             // Benutzer im Verzeichnis holen
-            USRUser oUser = Cfg.CollectUser.GetUserFromMapWithException(a_guid, "UserManager.UserGetPasswordHash", ATUserIncludeFlag.NormalUser);
+            USRUser oUser = Cfg.CollectUser.GetUserFromMapWithException(a_guid, "UserManager.UserGetPassword", ATUserIncludeFlag.NormalUser);
 
             return oUser.Password;
         }

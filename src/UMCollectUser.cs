@@ -165,7 +165,7 @@ namespace CALBEREL.Atlas.User
 				}
 				catch (Exception ex)
 				{
-					UserLogServices.LOG_DEBUG("UserManager.AddUserToMap", "Exception: Synchronisation der UserMaps funktioniert nicht. '{1}'", ex.Message);
+					UserLogServices.LOG_DEBUG("UserManager.AddUserToMap", "Exception: Synchronisation der UserMaps funktioniert nicht. '{0}'", ex.Message);
 					throw;
 				}
 			}
@@ -283,7 +283,7 @@ namespace CALBEREL.Atlas.User
 				}
 				catch (Exception ex)
 				{
-					UserLogServices.LOG_DEBUG("UserManager.AddWebUserToMap", "Exception: Synchronisation der UserMaps funktioniert nicht. '{1}'", ex.Message);
+					UserLogServices.LOG_DEBUG("UserManager.AddWebUserToMap", "Exception: Synchronisation der UserMaps funktioniert nicht. '{0}'", ex.Message);
 					throw;
 				}
 			}
@@ -323,7 +323,7 @@ namespace CALBEREL.Atlas.User
 				}
 				catch (Exception ex)
 				{
-					UserLogServices.LOG_DEBUG("UserManager.AddFederationExtUserToMap", "Exception: Synchronisation der UserMaps funktioniert nicht. '{1}'", ex.Message);
+					UserLogServices.LOG_DEBUG("UserManager.AddFederationExtUserToMap", "Exception: Synchronisation der UserMaps funktioniert nicht. '{0}'", ex.Message);
 					throw;
 				}
 			}

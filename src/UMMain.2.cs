@@ -196,7 +196,7 @@ namespace CALBEREL.Atlas.User {
 			//
 			// Call Center Users
 			//
-			if (!a_fromSubManager && (aNewParentGuid == ATServices.CallCenterDefaultGroupGuid || aUser.IsCallCenterUser)) {
+			if (!a_fromSubManager && (aNewParentGuid == ATServices.CallCenterDefaultGroupGuid || aUser?.IsCallCenterUser == true)) {
 				if (null == aUser) throw new ArgumentNullException(nameof(aUser));
 
 				var id = ATGuid.NewGuid();
@@ -373,7 +373,7 @@ namespace CALBEREL.Atlas.User {
 				, aUser.ObjectGuid, aUser.ObjectName, aNewParentGuid, user.ObjectGuid);
 
 			if (this.m_generalSettings.SyncADProxyAddresses) {
-				this.SignalUserEvent(UserChangeType.AddUser, user.ObjectGuid);
+				this.SignalUserEvent?.Invoke(UserChangeType.AddUser, user.ObjectGuid);
 			}
 			return user.ObjectGuid;
 		} // UserCreate

@@ -781,7 +781,7 @@ namespace CALBEREL.Atlas.User
             }
 
             if (m_generalSettings.SyncADProxyAddresses)
-                SignalUserEvent(UserChangeType.DeleteUser, a_guid);
+                SignalUserEvent?.Invoke(UserChangeType.DeleteUser, a_guid);
 
             try
             {
@@ -791,7 +791,7 @@ namespace CALBEREL.Atlas.User
             }
             catch (Exception ex)
             {
-                UserLogServices.LOG_DEBUG("UserManager.UserMove", "OnEmptyCache Exception: {0}", ex.Message);
+                UserLogServices.LOG_DEBUG("UserManager.UserDelete", "OnEmptyCache Exception: {0}", ex.Message);
             }
             UserLogServices.LOG_DEBUG("UserManager.UserDelete", "End: Benutzer löschen {0}. Returniert OK.", a_guid);
         }

@@ -359,7 +359,7 @@ namespace CALBEREL.Atlas.User
                         RemoveJwtRefreshToken(usrUser.ObjectGuid);
                     }
                 }
-                aUser.XmppAddress = existingUser.XmppAddress;
+                aUser.XmppAddress = usrUser.XmppAddress;
                 TryRemoveUserLogInfo(usrUser.ObjectGuid);
                 try
                 {
@@ -406,7 +406,7 @@ namespace CALBEREL.Atlas.User
 
             if (bEmailChanged && m_generalSettings.SyncADProxyAddresses)
             {
-                SignalUserEvent(UserChangeType.ModifyUser, aUser.ObjectGuid);
+                SignalUserEvent?.Invoke(UserChangeType.ModifyUser, aUser.ObjectGuid);
             }
             ATWorkstationManager.Instance.ClearCache(aUser.ObjectGuid);
             //  Vorlage geändert Event
