@@ -1,0 +1,335 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using CALBEREL.Atlas;
+using CALBEREL.Atlas.Config;
+using CALBEREL.Atlas.Container;
+using CALBEREL.Atlas.Cryptography;
+using CALBEREL.Atlas.Directory;
+using CALBEREL.Atlas.MessageStore;
+using CALBEREL.Atlas.User;
+using CALBEREL.Atlas.User.MIS;
+using Xunit;
+
+namespace Tests
+{
+  // J2-J5, J21, J22: users, passwords, search and XMPP addresses, through the example's start.
+  // The users live in a branch "ut-branch" with the config groups "ut-sales" and "ut-tech".
+  [Collection("Host")]
+  public class UserTests
+  {
+    private static bool s_made;
+    private static ATGuid s_branch, s_sales, s_tech;
+    private readonly HostFixture m_host;
+
+    public UserTests(HostFixture host)
+    {
+      m_host = host;
+      if (!s_made)
+      {
+        UMMain main = host.Main;
+        ATBranch branch = main.BranchGetNew("ut-branch", "");
+        main.BranchCreateNew(branch);
+        s_branch = branch.ObjectGuid;
+        s_sales = NewConfigGroup(main, "ut-sales");
+        s_tech = NewConfigGroup(main, "ut-tech");
+        s_made = true;
+      }
+    }
+
+    private static ATGuid NewConfigGroup(UMMain main, string name)
+    {
+      ATConfigGroup group = main.ConfigGroupGetNew(s_branch);
+      group.Name = name;
+      main.ConfigGroupCreateNew(s_branch, group);
+      return group.ObjectGuid;
+    }
+
+    // A normal user "name@<xmpp domain>" with mail, phone number and a password.
+    private static ATUserSerial NewUser(UMMain main, ATGuid configGroup, string name, string phone = null)
+    {
+      ATUserSerial user = main.UserGetNew(configGroup, ATGuid.EmptyGuid());
+      user.FirstName = "First" + name;
+      user.LastName = "Last" + name;
+      user.AccountName = name + user.AccountName;
+      user.XmppAccount = user.AccountName;
+      user.Email = name + "@mail.example";
+      user.TelephoneNumber = phone ?? "+49 231 555 " + Math.Abs(name.GetHashCode() % 100000);
+      user.Password = "Pw-" + name + "-7x";
+      user.ObjectGuid = main.UserCreate(configGroup, user);
+      return user;
+    }
+
+    private static string CaptureErrors(Action action)
+    {
+      TextWriter old = Console.Error;
+      var text = new StringWriter();
+      Console.SetError(TextWriter.Synchronized(text));
+      try
+      {
+        action();
+      }
+      finally
+      {
+        Console.SetError(old);
+      }
+      return text.ToString();
+    }
+
+    [Fact]
+    public void CreateUser()
+    {
+      UMMain main = m_host.Main;
+      ATUserSerial anna = null;
+      string log = CaptureErrors(() => anna = NewUser(main, s_sales, "ut.anna"));
+
+      Assert.Equal(s_sales, ATDirectoryServices.ReadObject(anna.ObjectGuid, null).ParentObjectGuid);
+      Assert.Equal(anna.ObjectGuid, main.UserGetGuid(anna.XmppAddress, ATUserIncludeFlag.NormalUser));
+      Assert.Equal(anna.ObjectGuid, main.GetOneUserPerMail(anna.Email));
+      Assert.Equal(anna.ObjectGuid, main.GetOneUserPerTelephone(new ATTCallNumber(anna.TelephoneNumber)));
+      Assert.Contains("Licence error. User: " + anna.ObjectGuid, log);
+
+      ATUserSerial copy = main.UserGetDuplicate(s_tech, anna.ObjectGuid);
+      Assert.NotEqual(anna.ObjectGuid, copy.ObjectGuid);
+      Assert.Equal(s_tech, copy.ParentObjectGuid);
+      Assert.Equal(anna.LastName, copy.LastName);
+      Assert.Equal("", copy.Password);
+
+      // The copy still has anna's account: refused, and nothing of it is left.
+      copy.Password = "Pw-copy-7x";
+      Assert.Throws<ATUserExceptionUserExists>(() => main.UserCreate(s_tech, copy));
+      Assert.False(main.UserExists(copy.ObjectGuid));
+      Assert.Throws<ATDirectoryUnknownObjectException>(() => ATDirectoryServices.ReadObject(copy.ObjectGuid, null));
+      Assert.Throws<ArgumentNullException>(() => main.UserCreate(s_tech, null));
+    }
+
+    [Fact]
+    public void ReadAndQueryUsers()
+    {
+      UMMain main = m_host.Main;
+      ATUserSerial bob = NewUser(main, s_sales, "ut.bob");
+      ATUserSerial carl = NewUser(main, s_tech, "ut.carl");
+
+      ATUserSerial read = main.UserGet(bob.ObjectGuid);
+      Assert.Equal(bob.AccountName, read.AccountName);
+      Assert.Equal(bob.Email, main.UserGetEnumerate(bob.ObjectGuid).Email);
+      Assert.True(main.UserExists(bob.ObjectGuid, out ATGuid branch, out ATConfigGroup group));
+      Assert.Equal(s_branch, branch);
+      Assert.Equal(s_sales, group.ObjectGuid);
+      Assert.True(main.UserExists(carl.ObjectGuid, out branch, out string timestamp));
+      Assert.Equal(s_branch, branch);
+      Assert.NotEmpty(timestamp);
+      Assert.False(main.UserExists(ATGuid.NewGuid()));
+      Assert.Throws<ATUserExceptionUserNotFound>(() => main.UserGet(ATGuid.NewGuid()));
+
+      Assert.Contains(main.UserGetAll().Cast<ATUserSerial>(), u => u.ObjectGuid == bob.ObjectGuid);
+      Assert.Contains(carl.ObjectGuid, main.UserGetAllGuids().Cast<ATGuid>());
+      Assert.Equal(2, main.UserGetByUserGuids(new ArrayList { bob.ObjectGuid, carl.ObjectGuid, ATGuid.NewGuid() }).Count);
+      Assert.Equal(new[] { carl.ObjectGuid }, main.UserGetAll3("", ATUserServices.User.Filter.FIRSTNAME, "firstut.carl").Cast<ATUserSerial>().Select(u => u.ObjectGuid));
+      Assert.Equal(new[] { bob.ObjectGuid }, main.UserGetByBranches(new List<ATGuid> { s_branch }, "Lastut.bob", ATUserIncludeFlag.NormalUser).Cast<ATUserSerial>().Select(u => u.ObjectGuid));
+      Assert.Subset(new HashSet<ATGuid>(main.UserGetByBranch(s_branch)), new HashSet<ATGuid> { bob.ObjectGuid, carl.ObjectGuid });
+      Assert.Contains(carl.ObjectGuid, main.UserGetByConfigGroup(s_tech));
+      Assert.DoesNotContain(carl.ObjectGuid, main.UserGetByConfigGroup(s_sales));
+      Assert.Subset(new HashSet<ATGuid>(main.UserGetByConfigGroup(new List<ATGuid> { s_sales, s_tech })), new HashSet<ATGuid> { bob.ObjectGuid, carl.ObjectGuid });
+      Assert.True(main.UserAnyByBranch(s_branch));
+      Assert.True(main.UserAnyByConfigGroup(new HashSet<ATGuid> { s_tech }));
+      Assert.False(main.UserAnyByConfigGroup(new HashSet<ATGuid> { ATGuid.NewGuid() }));
+
+      Assert.Equal(bob.AccountName, main.UserGetAccountName(bob.ObjectGuid));
+      Assert.Equal(bob.Email, main.UserGetEmailAddress(bob.ObjectGuid));
+      Assert.Equal(bob.TelephoneNumber, main.UserGetOfficeNumber(bob.ObjectGuid));
+      Assert.Equal("ut-branch > ut-sales", main.UserGetConfigGroupPath(bob.ObjectGuid));
+      Assert.Equal(s_tech, main.UserGetConfigGroupId(carl.ObjectGuid));
+      Assert.Equal("Lastut.bob, Firstut.bob (" + bob.AccountName + ")", main.UserGetName(bob.ObjectGuid));
+      Assert.Equal("Firstut.carl Lastut.carl", main.UserGetDisplayName(carl.ObjectGuid));
+      Assert.True(main.UserGetResourceContainer(bob.ObjectGuid, out ATGuid publicContainer, out ATGuid privateContainer));
+      Assert.False(publicContainer.IsEmptyGuid);
+      Assert.Equal(publicContainer, main.UserGetPublicContainer(bob.ObjectGuid));
+
+      var found = new HashSet<ATGuid>();
+      main.UserGetByEmail(new ATStringCollection { " UT.Bob@mail.example " }, ref found);
+      Assert.Equal(new[] { bob.ObjectGuid }, found);
+      found = new HashSet<ATGuid>();
+      main.UserGetByFirstAndLastName(new ATStringCollection { "lastut.carl firstut.carl" }, ref found);
+      Assert.Equal(new[] { carl.ObjectGuid }, found);
+    }
+
+    [Fact]
+    public void SaveMoveLockAndDeleteUser()
+    {
+      UMMain main = m_host.Main;
+      ATUserSerial dora = NewUser(main, s_sales, "ut.dora");
+
+      ATUserSerial changed = main.UserGet(dora.ObjectGuid);
+      changed.Department = "Research";
+      changed.Email = "ut.dora.new@mail.example";
+      changed.AccountName = "ut.dora2" + changed.AccountName.Substring(changed.AccountName.IndexOf('@'));
+      changed.XmppAccount = changed.AccountName;
+      main.UserSave(changed, ATUserSaveFlag.None);
+      Assert.Equal("Research", main.UserGet(dora.ObjectGuid).Department);
+      Assert.Equal(changed.AccountName, changed.XmppAddress);
+      Assert.Equal(dora.ObjectGuid, main.UserGetGuid(changed.AccountName, ATUserIncludeFlag.NormalUser));
+      Assert.Equal(ATGuid.EmptyGuid(), main.UserGetGuid(dora.XmppAddress, ATUserIncludeFlag.NormalUser));
+      Assert.Equal(dora.ObjectGuid, main.GetOneUserPerMail("ut.dora.new@mail.example"));
+      Assert.Empty(main.GetUserPerMail(dora.Email));
+      // A save from a copy read before the last save is refused.
+      Assert.Throws<ATUserExceptionDirObjectModified>(() => main.UserSave(changed, ATUserSaveFlag.None));
+
+      main.UserMove(s_tech, dora.ObjectGuid);
+      Assert.Equal(s_tech, main.UserGet(dora.ObjectGuid).ParentObjectGuid);
+      Assert.Equal(s_tech, ATDirectoryServices.ReadObject(dora.ObjectGuid, null).ParentObjectGuid);
+      Assert.Contains(dora.ObjectGuid, main.UserGetByConfigGroup(s_tech));
+
+      main.UserSetInterlock(dora.ObjectGuid, "on leave");
+      ATUserSerial locked = main.UserGet(dora.ObjectGuid);
+      Assert.True(locked.Interlock);
+      Assert.Equal("on leave", locked.InterlockDescr);
+      main.UserResetInterlock(dora.ObjectGuid);
+      Assert.False(main.UserGet(dora.ObjectGuid).Interlock);
+
+      main.UserDelete(dora.ObjectGuid);
+      Assert.False(main.UserExists(dora.ObjectGuid));
+      Assert.Equal(ATGuid.EmptyGuid(), main.UserGetGuid(changed.XmppAddress, ATUserIncludeFlag.All));
+      Assert.Empty(main.GetUserPerMail("ut.dora.new@mail.example"));
+      Assert.Empty(main.GetUserPerTelephone(new ATTCallNumber(dora.TelephoneNumber)));
+      Assert.Throws<ATDirectoryUnknownObjectException>(() => ATDirectoryServices.ReadObject(dora.ObjectGuid, null));
+    }
+
+    // With proxy-address sync on but no MIS updater listening (it did not start), user changes
+    // still go through.
+    [Fact]
+    public void UserChangesWithProxyAddressSyncAndNoUpdaterListening()
+    {
+      UMMain main = m_host.Main;
+      main.SignalUserEvent -= MISUpdater.AddUserChange;
+      main.SetSyncADProxyAddressesFlag(true);
+      try
+      {
+        ATUserSerial jan = NewUser(main, s_tech, "ut.jan");
+        ATUserSerial changed = main.UserGet(jan.ObjectGuid);
+        changed.Email = "ut.jan.new@mail.example";
+        main.UserSave(changed, ATUserSaveFlag.None);
+        Assert.Equal(jan.ObjectGuid, main.GetOneUserPerMail(changed.Email));
+        main.UserDelete(jan.ObjectGuid);
+        Assert.False(main.UserExists(jan.ObjectGuid));
+      }
+      finally
+      {
+        main.SetSyncADProxyAddressesFlag(false);
+        main.SignalUserEvent += MISUpdater.AddUserChange;
+      }
+    }
+
+    [Fact]
+    public void ChangeAndResetPassword()
+    {
+      UMMain main = m_host.Main;
+      ATUserSerial eve = NewUser(main, s_sales, "ut.eve");
+
+      main.UserChangePassword(eve.ObjectGuid, ATCryptographyServices.EncryptNewPassword(eve.Password, "New-Secret-9"));
+      Assert.Equal("New-Secret-9", main.UserGetPassword(eve.ObjectGuid));
+      Assert.Throws<ATUserExceptionPassword>(() => main.UserChangePassword(eve.ObjectGuid, ATCryptographyServices.EncryptNewPassword("wrong", "Other-Secret-9")));
+
+      string folder = Path.Combine(Path.GetTempPath(), "ut-mail-" + Guid.NewGuid().ToString("N"));
+      ATConfigFile.Set(MessageStoreMailSender.MailFolderKey, folder);
+      try
+      {
+        var done = new List<ATGuid>();
+        main.UserResetPassword(new List<ATGuid> { eve.ObjectGuid }, guids => done.AddRange(guids));
+        Assert.Equal(new[] { eve.ObjectGuid }, done);
+        string password = main.UserGetPassword(eve.ObjectGuid);
+        Assert.NotEqual("New-Secret-9", password);
+        string mail = File.ReadAllText(Assert.Single(Directory.GetFiles(folder)));
+        Assert.Contains("To: " + eve.Email, mail);
+        Assert.Contains(password, mail);
+      }
+      finally
+      {
+        ATConfigFile.Set(MessageStoreMailSender.MailFolderKey, null);
+        if (Directory.Exists(folder))
+        {
+          Directory.Delete(folder, true);
+        }
+      }
+    }
+
+    [Fact]
+    public void PasswordComplexityTemplatesAndChecks()
+    {
+      UMMain main = m_host.Main;
+      var template = new ATUserPasswordComplexityTemplate { Name = "ut-strict", Complexity = ATUserPasswordComplexity.MidSecure };
+      ATGuid id = main.CreatePasswordComplexityTemplate(template);
+      Assert.Equal(ATUserPasswordComplexity.MidSecure, main.GetPasswordComplexityTemplate(id).Complexity);
+      template.Complexity = ATUserPasswordComplexity.HighSecure;
+      Assert.True(main.SavePasswordComplexityTemplate(id, template));
+      Assert.Equal(ATUserPasswordComplexity.HighSecure, main.GetPasswordComplexityTemplate(id).Complexity);
+      Assert.Equal("ut-strict", main.GetAllPasswordComplexityTemplates()[id.ToString()]);
+
+      string message = null;
+      Assert.False(main.IsComplexityEnough("abcdefgh", ATUserPasswordComplexity.MidSecure, ref message));
+      Assert.NotEmpty(message);
+      Assert.True(main.IsComplexityEnough("abcDEF-1", ATUserPasswordComplexity.HighSecure, ref message));
+      Assert.Empty(message);
+
+      // The config group asks for LowSecure: a password of 3 characters is refused.
+      ATUserSerial finn = NewUser(main, s_sales, "ut.finn");
+      Assert.Throws<ATUserExceptionPasswordComplexity>(() => main.UserChangePassword(finn.ObjectGuid, ATCryptographyServices.EncryptNewPassword(finn.Password, "abc")));
+      Assert.Equal(finn.Password, main.UserGetPassword(finn.ObjectGuid));
+      Assert.True(main.IsComplexityEnough(finn.ObjectGuid));
+    }
+
+    [Fact]
+    public void FindUsersByMailAndPhone()
+    {
+      UMMain main = m_host.Main;
+      ATUserSerial gina = NewUser(main, s_sales, "ut.gina", "+49 231 777 100");
+      ATUserSerial hugo = NewUser(main, s_tech, "ut.hugo", "0049 (231) 777-100");
+
+      for (int round = 0; round < 2; round++)
+      {
+        Assert.Equal(new[] { gina.ObjectGuid, hugo.ObjectGuid }.OrderBy(g => g.ToString()), main.GetUserPerTelephone(new ATTCallNumber("+49231777100")).OrderBy(g => g.ToString()));
+        Assert.Equal(ATGuid.EmptyGuid(), main.GetOneUserPerTelephone(new ATTCallNumber("+49231777100")));
+        Assert.Equal(new[] { hugo.ObjectGuid }, main.GetUserPerMail("UT.Hugo@Mail.Example"));
+        Assert.Equal(gina.ObjectGuid, main.GetOneUserPerMail(gina.Email));
+        Assert.Empty(main.GetUserPerMail(gina.Email, ATUserIncludeFlag.WebUser));
+        // The reload builds the search caches again from the stored users.
+        main.ReloadAll();
+      }
+    }
+
+    [Fact]
+    public void XmppAddressesAndDomainChange()
+    {
+      UMMain main = m_host.Main;
+      string domain = ATGeneralSettingsManager.Instance.XmppDomain;
+      ATUserSerial ida = NewUser(main, s_sales, "ut.ida");
+
+      Assert.Equal("ut.ida@" + domain, main.UserGetXmppAddress(ida.ObjectGuid));
+      Assert.Equal(ida.ObjectGuid, main.UserGetGuid("UT.Ida@" + domain, ATUserIncludeFlag.NormalUser));
+      Assert.True(main.UserConvertToXmppAddress(ida.ObjectGuid.ToString(), out string address));
+      Assert.Equal("ut.ida@" + domain, address);
+      Assert.Null(main.UserConvertToXmppAddress(address, out address));
+      Assert.True(main.UserConvertToAccount(ida.ObjectGuid.ToString(), out string account));
+      Assert.Equal(ida.XmppAccount, account);
+      Assert.False(main.UserConvertToAccount("nobody@" + domain, out account));
+      Assert.True(main.IsUriLocalXmppDomain("https://" + domain + "/meet"));
+      Assert.False(main.IsUriLocalXmppDomain("https://elsewhere.example/meet"));
+
+      try
+      {
+        ATGeneralSettingsManager.Instance.XmppDomain = "ut-domain.example";
+        Assert.Equal("ut.ida@ut-domain.example", main.UserGetXmppAddress(ida.ObjectGuid));
+        Assert.Equal(ida.ObjectGuid, main.UserGetGuid("ut.ida@ut-domain.example", ATUserIncludeFlag.NormalUser));
+        Assert.Equal(ATGuid.EmptyGuid(), main.UserGetGuid("ut.ida@" + domain, ATUserIncludeFlag.NormalUser));
+        Assert.True(main.IsUriLocalXmppDomain("https://ut-domain.example/meet"));
+      }
+      finally
+      {
+        ATGeneralSettingsManager.Instance.XmppDomain = domain;
+      }
+      Assert.Equal(ida.ObjectGuid, main.UserGetGuid("ut.ida@" + domain, ATUserIncludeFlag.NormalUser));
+    }
+  }
+}
