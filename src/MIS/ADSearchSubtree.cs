@@ -437,7 +437,7 @@ namespace CALBEREL.Atlas.User.MIS
 			if (a_handler == null) {				
 				return false;
 			}	
-			rc = search (a_namingContext, 
+			int searchRc = search (a_namingContext, 
 				         a_dn, 
 				         ldapFilter, 
 				         properties,
@@ -445,7 +445,7 @@ namespace CALBEREL.Atlas.User.MIS
 					rc = a_handler.HandleSearchResults (a_namingContext, Results, a_attr);
 					return null;
 				});
-			if (rc != 0) {				
+			if (searchRc != 0 || rc != 0) {				
 				return false;
 			}
 			return true;
@@ -463,7 +463,7 @@ namespace CALBEREL.Atlas.User.MIS
 			if (a_handler == null) {				
 				return false;
 			}	
-			rc = searchSid (a_namingContext, 
+			int searchRc = searchSid (a_namingContext, 
 				         a_dn, 
 				         ldapFilter, 
 				         properties,
@@ -471,7 +471,7 @@ namespace CALBEREL.Atlas.User.MIS
 					rc = a_handler.HandleSearchResults (a_namingContext, Results, a_attr);
 					return null;
 				});
-			if (rc != 0) {				
+			if (searchRc != 0 || rc != 0) {				
 				return false;
 			}
 			return true;

@@ -40,7 +40,7 @@ namespace CALBEREL.Atlas.User.MIS
       try {
         if (string.IsNullOrEmpty(a_param.Sid))
         {
-          return ADSearchSubtree.FindUserByEmail(a_param.Email, null, a_param);
+          return ADSearchSubtree.FindUserByEmail(a_param.Email, a_handler, a_param);
         }
         else
         {
@@ -179,7 +179,7 @@ namespace CALBEREL.Atlas.User.MIS
         bSetResult = setVal(de, "proxyAddresses", newProxy);
         mclose(ref de);
         if (!bSetResult) {
-          return errResult;
+          return ErrorUnknown;
         }
         return ErrorNone;
       }
@@ -198,7 +198,7 @@ namespace CALBEREL.Atlas.User.MIS
       bSetResult = setVals(de, "proxyAddresses", updatedList);
       mclose(ref de);
       if (!bSetResult) {
-        return errResult;
+        return ErrorUnknown;
       }
       return ErrorNone;
     }

@@ -127,7 +127,7 @@ namespace CALBEREL.Atlas.User.MIS {
                bool bSetVal = setValDebug(de, "proxyAddresses", createSip, a_out);
                mclose(ref de);
                if (bSetVal == false) {
-                  return ret;
+                  return -1;
                }
                return 0;
             }
@@ -143,7 +143,7 @@ namespace CALBEREL.Atlas.User.MIS {
          bool bSetVals = setValsDebug(de, "proxyAddresses", transformedAddrs, a_out);
          mclose(ref de);
          if (bSetVals == false) {
-            return ret;
+            return -1;
          }
          return 0;
       }

@@ -29,7 +29,7 @@ namespace CALBEREL.Atlas.User.MIS {
       #region IMISMessage Members
 
       public MISMessageType MessageType {
-         get { return MISMessageType.UserCheck; }
+         get { return MISMessageType.Debug; }
       }
 
       public MISMessagePriority Priority {

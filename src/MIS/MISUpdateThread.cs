@@ -359,6 +359,7 @@ namespace CALBEREL.Atlas.User.MIS
 
 
         m_continue = true;
+        m_state = MISState.Running;
 
         while (m_continue)
         {
