@@ -1,0 +1,184 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Threading;
+using CALBEREL.Atlas;
+using CALBEREL.Atlas.Container;
+using CALBEREL.Atlas.User;
+using CALBEREL.Atlas.User.MIS;
+using Example;
+using Xunit;
+
+namespace Tests
+{
+  // J29: the Active Directory proxy-address sync (MIS). Its thread, queue and messages run here;
+  // every AD call fails under Mono (no domain), so no test reaches a directory.
+  [Collection("Host")]
+  public class MisTests
+  {
+    private readonly HostFixture m_host;
+
+    public MisTests(HostFixture host)
+    {
+      m_host = host;
+    }
+
+    [Fact]
+    public void UpdateThreadRunsWithTheUserManagerAndBatchesUserChanges()
+    {
+      UMMain main = m_host.Main;
+      var thread = Assert.IsType<MISUpdateThread>(MISUpdater.Instance);
+      Assert.True(StartTests.WaitFor(thread.IsWorking));
+      main.ReloadAll();
+      Assert.Same(thread, MISUpdater.Instance);
+      Assert.True(thread.IsWorking());
+
+      ATGuid group = CreateConfigGroup(main);
+      main.SetSyncADProxyAddressesFlag(true);
+      try
+      {
+        ATGuid user = CreateUser(main, group, "mis.batch", "S-1-5-21-0-0-0-2901");
+        Assert.True(IsPending(thread, user));
+
+        thread.DeleteUser(user);
+        ATUserSerial serial = main.UserGet(user);
+        serial.Email = "mis.batch.new@example.org";
+        main.UserSave(serial, ATUserSaveFlag.None);
+        Assert.True(IsPending(thread, user));
+
+        main.UserDelete(user);
+        Assert.False(IsPending(thread, user));
+      }
+      finally
+      {
+        main.SetSyncADProxyAddressesFlag(false);
+      }
+
+      UserManagerHost.Stop();
+      Assert.True(thread.IsClosed());
+      UserManagerHost.Start();
+      var next = Assert.IsType<MISUpdateThread>(MISUpdater.Instance);
+      Assert.NotSame(thread, next);
+      Assert.True(StartTests.WaitFor(next.IsWorking));
+    }
+
+    [Fact]
+    public void QueuedUserChecksStopAtTheDirectoryLookupAndTheThreadGoesOn()
+    {
+      UMMain main = m_host.Main;
+      var thread = (MISUpdateThread)MISUpdater.Instance;
+      ATGuid user = CreateUser(main, CreateConfigGroup(main), "mis.check", "S-1-5-21-0-0-0-2902");
+      main.SetSyncADProxyAddressesFlag(false);
+
+      var hold = new ProbeMessage(false);
+      Assert.Equal(MISError.Success, thread.AddMessage(hold));
+      Assert.True(StartTests.WaitFor(() => hold.Started, 120000));
+      var after = new ProbeMessage(true);
+      TextWriter error = Console.Error;
+      string level = Environment.GetEnvironmentVariable("ATLAS_LOGLEVEL");
+      var captured = new StringWriter();
+      try
+      {
+        main.SetSyncADProxyAddressesFlag(true);
+        Assert.Equal(MISError.Success, MISUpdater.PostUserCheckMessage());
+        Assert.Equal(MISError.Success, thread.AddMessage(after));
+        Environment.SetEnvironmentVariable("ATLAS_LOGLEVEL", "DEBUG");
+        Console.SetError(captured);
+        hold.Release();
+        Assert.True(StartTests.WaitFor(() => after.Started, 120000));
+      }
+      finally
+      {
+        Console.SetError(error);
+        Environment.SetEnvironmentVariable("ATLAS_LOGLEVEL", level);
+        hold.Release();
+        main.SetSyncADProxyAddressesFlag(false);
+        main.UserDelete(user);
+      }
+      string log = captured.ToString();
+      // Each of the two checks read the user for its directory lookup, then went on.
+      Assert.Equal(2, log.Split('\n').Count(l => l.Contains("UserManager.UserGet: Begin") && l.Contains(user.ToString())));
+      Assert.True(thread.IsWorking());
+    }
+
+    [Fact]
+    public void ProxyAddressesKeepOthersAndOnlyTheUsersSipAddress()
+    {
+      const string mail = "Mis.Rule@example.org";
+      List<string> result;
+
+      Assert.Equal(MISProxyAddressesTransformResult.SetSipMail, MISProxyAddresses.Transform(mail, new List<string>(), out result));
+      Assert.Equal(new[] { "SIP:Mis.Rule@example.org" }, result);
+
+      Assert.Equal(MISProxyAddressesTransformResult.SetAddrs,
+        MISProxyAddresses.Transform(mail, new List<string> { "SMTP:mis.rule@example.org", "sip:old@example.org" }, out result));
+      Assert.Equal(new[] { "SMTP:mis.rule@example.org", "SIP:Mis.Rule@example.org" }, result);
+
+      Assert.Equal(MISProxyAddressesTransformResult.SetAddrs,
+        MISProxyAddresses.Transform(mail, new List<string> { "sip:old@example.org", "smtp:x@example.org", "sip:Mis.Rule@EXAMPLE.org" }, out result));
+      Assert.Equal(new[] { "smtp:x@example.org", "sip:Mis.Rule@EXAMPLE.org" }, result);
+
+      Assert.Equal(MISProxyAddressesTransformResult.NoChange,
+        MISProxyAddresses.Transform(mail, new List<string> { "SMTP:mis.rule@example.org", "SIP:mis.rule@example.org" }, out result));
+      Assert.Null(result);
+
+      Assert.Equal("sip:mis.rule@example.org", MISProxyAddresses.CreateSipEntry("sip:mis.rule@example.org"));
+    }
+
+    // Whether the user waits in the updater's batch of user changes; leaves the batch as it was.
+    private static bool IsPending(MISUpdateThread thread, ATGuid user)
+    {
+      if (thread.AddUser(user, false) == MISError.MessageAddFailed)
+      {
+        return true;
+      }
+      thread.DeleteUser(user);
+      return false;
+    }
+
+    private static ATGuid CreateConfigGroup(UMMain main)
+    {
+      string name = "mis " + Guid.NewGuid().ToString("N").Substring(0, 8);
+      ATBranch branch = main.BranchGetNew(name, "MIS tests");
+      main.BranchCreateNew(branch);
+      ATConfigGroup group = main.ConfigGroupGetNew(branch.ObjectGuid);
+      group.Name = name;
+      main.ConfigGroupCreateNew(branch.ObjectGuid, group);
+      return group.ObjectGuid;
+    }
+
+    private static ATGuid CreateUser(UMMain main, ATGuid group, string account, string sid)
+    {
+      ATUserSerial user = main.UserGetNew(group, ATGuid.EmptyGuid());
+      user.FirstName = "Mis";
+      user.LastName = account;
+      user.AccountName = account + user.AccountName;
+      user.XmppAccount = user.AccountName;
+      user.XmppAddress = user.AccountName;
+      user.Email = account + "@example.org";
+      user.WindowsSid = sid;
+      user.Password = "secret1";
+      return main.UserCreate(group, user);
+    }
+
+    // A message of the test's own: records that the thread ran it; holds the thread until released.
+    private sealed class ProbeMessage : IMISMessage
+    {
+      private readonly ManualResetEventSlim m_release;
+      public volatile bool Started;
+
+      public ProbeMessage(bool released)
+      {
+        m_release = new ManualResetEventSlim(released);
+      }
+
+      public void Release() { m_release.Set(); }
+      public MISMessageType MessageType { get { return MISMessageType.User; } }
+      public MISMessagePriority Priority { get { return MISMessagePriority.Normal; } }
+      public int Count { get { return 0; } }
+      public int Execute(MISSignalMessage a_signal) { Started = true; m_release.Wait(); return 0; }
+      public void Cleanup() { }
+    }
+  }
+}
