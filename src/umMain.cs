@@ -167,7 +167,7 @@ namespace CALBEREL.Atlas.User
     private int m_sessionTimerPeriod = m_constSessionTimerPeriodDefault;
 
     // Anzahl der erlaubten Fehlversuche beim einloggen
-    private static int m_loginAttempts;
+    private static int m_loginAttempts = m_constLoginAttempts;
     private const int m_constLoginAttempts = 5;
     internal static int LoginAttempts
     {
@@ -181,7 +181,7 @@ namespace CALBEREL.Atlas.User
       }
     }
     // Zeit die sich ein Benutzer nach einem Fehlversuch nicht einloggen kann
-    private static int m_TimeoutWrongLoginMinutes;
+    private static int m_TimeoutWrongLoginMinutes = m_constTimeoutWrongLoginMinutes;
     private const int m_constTimeoutWrongLoginMinutes = 5;
     internal static int TimeoutWrongLoginMinutes
     {
