@@ -377,6 +377,8 @@ namespace CALBEREL.Atlas.User
         {
             Dictionary<ATGuid, HashSet<ATGuid>> a_mapGroupMembership = new Dictionary<ATGuid, HashSet<ATGuid>>();
             FillMapGroupMembershipForAllUsersAndGroups(a_mapGroupMembership, a_collectUser, a_collectGroup);
+            // the privileges are accumulated over the memberships GetGroupMembership reads: the new ones
+            Replace(a_mapGroupMembership, m_mapPrivilege);
 
             ATMapGuidToObject a_mapPrivilege = new ATMapGuidToObject();
             FillMapPrivilegeForAllUsersAndGroups(a_mapPrivilege, a_collectUser, a_collectGroup);

@@ -1007,7 +1007,11 @@ namespace CALBEREL.Atlas.User
 
     #region UserManager
 
-    private static string[] m_propertyNamesSecuredObj;
+    private static string[] m_propertyNamesSecuredObj = new string[]
+    {
+      "objectClass",
+      "calberelAtlasDirectoryClassSecured_securedObject",
+    };
 
     private static Dictionary<string, CALBEREL.Atlas.License.ATFeature[]> m_functionsToDefinedBaseFeatures;
     private static Dictionary<string, CALBEREL.Atlas.License.ATFeature[]> m_functionsToDefinedOptionalFeatures;
