@@ -878,7 +878,7 @@ namespace CALBEREL.Atlas.User
       if (null == group)
       {
         UserLogServices.LOG_DEBUG(CLSNAME, "End: Keine Admin. Admin-Group existiert nicht.");
-        string msgGroup = ResX.Ids_WellknownGroupXSUserDisplName;
+        string msgGroup = ResX.Ids_WellknownGroupXSAdminDisplName;
         ATResourceString msg = ResX.Ids_ExceptionGroupNotFoundObj(msgGroup);
         throw new ATUserExceptionGroupNotFound(msg);
       }

@@ -75,7 +75,7 @@ namespace CALBEREL.Atlas.User
                 // Kann weder erzeugt noch ermittelt werden; liegt ein schwerer Fehler in der Datenhaltung vor
                 UserLogServices.LOG_DEBUG("UserManager.GetAllAdminsFromCacheByAdminGroupMembers", "End: Keine Admins. Admin-Group existiert nicht.");
 
-                string wellKnownGroupDisplName = ResX.Ids_WellknownGroupXSUserDisplName;
+                string wellKnownGroupDisplName = ResX.Ids_WellknownGroupXSAdminDisplName;
                 ATResourceString exString = ResX.Ids_ExceptionGroupNotFoundObj(wellKnownGroupDisplName);
                 throw new ATUserExceptionGroupNotFound(exString);
             }
