@@ -147,7 +147,7 @@ namespace CALBEREL.Atlas.User
         templateCollector.Templates.Remove(aCfgGroup.GuidInstantMessaging);
 
       // Funktion 'Federation' ...
-      if (aCfgGroup.GuidFederation == ATGuid.EmptyGuid())
+      if (aCfgGroup.GuidFederation == ATGuid.EmptyGuid() && ATConfigFile.IsFederationActivated)
         throw new ArgumentOutOfRangeException("aCfgGroup.GuidFederation");
 
       if (aFunctionsToRemove.Contains("Federation") && ATConfigFile.IsFederationActivated)
