@@ -97,14 +97,13 @@ namespace CALBEREL.Atlas.User {
 					}
 				}
 				if (!s[0].EndsWith("*")) { throw new Exception("Branch '" + s[0] + "' not found."); }
-				var lstBranchConfigGroups = new List<ATConfigGroup>();
+				var lstBranchConfigGroups = new List<ATGuid>();
 				foreach (var branch in branches) {
 					if (branch.Name.StartsWith(s[0].TrimEnd('*'))) {
-						var bc = mgr.ConfigGroupGetAll(branch.GuidConfigGroupDefault);
-						lstBranchConfigGroups.AddRange(bc);
+						lstBranchConfigGroups.AddRange(ConfigGroupGetFromPath(branch.Name + "/" + s[1]));
 					}
 				}
-				if (lstBranchConfigGroups.Count > 0) { return lstBranchConfigGroups.Select(e => e.ObjectGuid).ToList(); }
+				if (lstBranchConfigGroups.Count > 0) { return lstBranchConfigGroups; }
 				throw new Exception("Branch start with '" + s[0] + "' not found.");
 			} catch (Exception e) {
 				UserLogServices.LOG_DEBUG("UserManager.ConfigGroupGetFromPath", "Exception: {0}", e.Message);
