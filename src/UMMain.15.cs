@@ -150,7 +150,7 @@ namespace CALBEREL.Atlas.User {
                             {
                                 CALBEREL.Atlas.ATGuid templateGuid = aChangedTemplateGuid;
 
-                                if (!functions.Contains(aChangedFunction))
+                                if (!branch.Functions.Intersect(aObject.Functions).Contains(aChangedFunction))
                                 {
                                     templateGuid = CALBEREL.Atlas.ATGuid.Empty;
                                 }
@@ -293,7 +293,7 @@ namespace CALBEREL.Atlas.User {
                     {
                         System.Threading.Tasks.Task.Run(() =>
                         {
-                            return OnTemplateChanged.SaveInvoke(onTemplateChangedEventArgs);
+                            return ATCSServices.SaveInvoke(OnTemplateChanged, this, () => onTemplateChangedEventArgs, true);
                         });
                     }
                     catch (System.Exception ex)
