@@ -281,7 +281,7 @@ namespace CALBEREL.Atlas.User
                         }
                         catch (Exception ex)
                         {
-                            UserLogServices.LOG_DEBUG("UserManager.BranchDelete", "ids_EmptyResource", "Cannot delete users security group " + priv_result_1.GuidSecGroupUsers.ToString() + ". " + ex.Message);
+                            UserLogServices.LOG_WARNING("UserManager.BranchDelete", "ids_EmptyResource", "Cannot delete users security group " + priv_result_1.GuidSecGroupUsers.ToString() + ". " + ex.Message);
                         }
 
                         try
@@ -291,7 +291,7 @@ namespace CALBEREL.Atlas.User
                         }
                         catch (Exception ex)
                         {
-                            UserLogServices.LOG_DEBUG("UserManager.BranchDelete", "ids_EmptyResource", "Cannot delete admin security group " + priv_result_1.GuidSecGroupAdmins.ToString() + ". " + ex.Message);
+                            UserLogServices.LOG_WARNING("UserManager.BranchDelete", "ids_EmptyResource", "Cannot delete admin security group " + priv_result_1.GuidSecGroupAdmins.ToString() + ". " + ex.Message);
                         }
 
                         try
@@ -304,7 +304,7 @@ namespace CALBEREL.Atlas.User
                         }
                         catch (Exception ex)
                         {
-                            UserLogServices.LOG_DEBUG("UserManager.BranchDelete", "ids_EmptyResource", "Cannot delete branch tempkates. " + ex.Message);
+                            UserLogServices.LOG_WARNING("UserManager.BranchDelete", "ids_EmptyResource", "Cannot delete branch tempkates. " + ex.Message);
                         }
 
                         try
@@ -314,7 +314,7 @@ namespace CALBEREL.Atlas.User
                         }
                         catch (Exception ex)
                         {
-                            UserLogServices.LOG_DEBUG("UserManager.BranchDelete", "ids_EmptyResource", "Cannot delete template container " + priv_result_1.GuidTemplateContainer.ToString() + ". " + ex.Message);
+                            UserLogServices.LOG_WARNING("UserManager.BranchDelete", "ids_EmptyResource", "Cannot delete template container " + priv_result_1.GuidTemplateContainer.ToString() + ". " + ex.Message);
                         }
 
                         try
@@ -324,7 +324,7 @@ namespace CALBEREL.Atlas.User
                         }
                         catch (Exception ex)
                         {
-                            UserLogServices.LOG_DEBUG("UserManager.BranchDelete", "ids_EmptyResource", "Cannot delete branch container " + aGuid.ToString() + ". " + ex.Message);
+                            UserLogServices.LOG_WARNING("UserManager.BranchDelete", "ids_EmptyResource", "Cannot delete branch container " + aGuid.ToString() + ". " + ex.Message);
                         }
 
                         try
