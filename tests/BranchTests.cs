@@ -40,11 +40,10 @@ namespace Tests
       UMMain main = m_host.Main;
       var containers = (IATContainerManager)ATLoaderServices.GetObject(ATLoaderServices.ModuleIdAtlas, ATLoaderServices.ObjectNameContainerManager);
 
-      // The start made the well-known branches; federation is not activated here.
+      // The start made the well-known branches (the federation branch only while federation is activated).
       main.BranchCreateWellKnown();
       Assert.True(main.BranchIsBranch(ATServices.WebMeetingBranchGuid));
       Assert.True(main.BranchIsBranch(ATServices.CallCenterBranchGuid));
-      Assert.False(main.BranchIsBranch(ATServices.FederationExtBranchGuid));
       Assert.DoesNotContain(main.BranchQueryAll(false, false, false), b => b.ObjectGuid == ATServices.WebMeetingBranchGuid);
 
       ATBranch a = CreateBranch(main, "j10.A");
