@@ -1,8 +1,10 @@
 // Stand-in for the host server's role manager (roles and role holders), kept in memory. Roles
 // (a guid, a name and rights) are defined by the host with RoleSave; role holders are made and
-// filled by the component. "Empty the user cache" requests are kept as notices (GetEmptyUserCacheNotices)
-// and the general form is also raised as the EmptyUserCache event, for a security manager to
-// follow. The object registered with the loader under ObjectNameRoleManager is RoleManager.Instance.
+// filled by the component, and their members get the rights of the holder's role on the secured
+// objects whose role parent is the holder's owner (access check in ATSecuredObjectImpl).
+// "Empty the user cache" requests are kept as notices (GetEmptyUserCacheNotices) and the general
+// form is also raised as the EmptyUserCache event, for a security manager to follow. The object
+// registered with the loader under ObjectNameRoleManager is RoleManager.Instance.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -275,6 +277,39 @@ namespace CALBEREL.Atlas.Role
         RoleHolder holder = FindHolder(a_containerGuid, a_roleHolderGuid);
         return holder == null ? ATGuid.Empty : holder.Role;
       }
+    }
+
+    // For the access check of the secured objects whose role parent is a_ownerGuid: true when one
+    // of the owner's role holders has one of a_principals as a member and its role grants a_right;
+    // null otherwise (also when no role manager is registered).
+    internal static bool? Decide(ATGuid a_ownerGuid, ICollection<ATGuid> a_principals, string a_right)
+    {
+      RoleManager manager;
+      try
+      {
+        manager = ATLoaderServices.GetObject(ATLoaderServices.ModuleIdAtlas, ATLoaderServices.ObjectNameRoleManager) as RoleManager;
+      }
+      catch (ATException)
+      {
+        return null;
+      }
+      if (manager == null || a_ownerGuid.IsEmptyGuid)
+      {
+        return null;
+      }
+      lock (manager.m_lock)
+      {
+        foreach (RoleHolder holder in manager.m_holders.Values)
+        {
+          ATRole role;
+          if (holder.Owner == a_ownerGuid && holder.Guids.Overlaps(a_principals)
+              && manager.m_roles.TryGetValue(holder.Role, out role) && role.Rights.Contains(a_right))
+          {
+            return true;
+          }
+        }
+      }
+      return null;
     }
 
     #endregion

@@ -2,8 +2,9 @@
 // (right, principal, allow/deny) of a directory object, with a text form stored in the directory
 // property "calberelAtlasDirectoryClassSecured_securedObject".
 // Access check for a token: the object's own entries, then the entries of the secured objects
-// stored directly below the role parent (role holders), then the container's own entries and the
-// role holders below it. At each step a matching deny wins over a matching allow; the first step
+// stored directly below the role parent (role holders) and the role manager's role holders of the
+// role parent (their members get the rights of the holder's role), then the container's own entries
+// and the role holders below it. At each step a matching deny wins over a matching allow; the first step
 // with a matching entry decides. The system token has every right.
 using System;
 using System.Collections;
@@ -197,7 +198,8 @@ namespace CALBEREL.Atlas
         result = Decide(principals, a_right);
         if (result == null && !RoleParentGuid.IsEmptyGuid)
         {
-          result = ATDirectoryStore.Decide(RoleParentGuid, ObjectGuid, false, principals, a_right);
+          result = ATDirectoryStore.Decide(RoleParentGuid, ObjectGuid, false, principals, a_right)
+            ?? Role.RoleManager.Decide(RoleParentGuid, principals, a_right);
         }
       }
       if (result == null && !a_container.IsEmptyGuid && (!a_isPrivateContainer || a_token.UserGuid == Owner))
