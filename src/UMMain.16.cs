@@ -183,6 +183,7 @@ namespace CALBEREL.Atlas.User
 		/// <param name="aUserGuids">Guids of users for whom relationships have to be updated.</param>
 		public void RelationshipUserUpdateContacts(List<ATGuid> aUserGuids)
 		{
+			Relationship.UserUpdateContacts(this, aUserGuids);
 		}
 
 		/// <summary>
@@ -193,6 +194,7 @@ namespace CALBEREL.Atlas.User
 		/// bei dem die Kontakte geprüft werden sollen.</param>
 		public void RelationshipUserUpdateContacts(ATGuid aUserGuid)
 		{
+			Relationship.UserUpdateContacts(this, new List<ATGuid> { aUserGuid });
 		}
 
 		/// <summary>

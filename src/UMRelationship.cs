@@ -253,8 +253,24 @@ namespace CALBEREL.Atlas.User {
           }
         }
       }
+      UpdateSecurityCaches(aMain, aUserGuids, ATOnEmptyUserCacheParams.UserRelationshipChanges.Reset, "UMRelationship.UserResetToDefault");
+    }
+
+    /// <summary>
+    /// Tells the role manager that the relationships of the users to their contacts have changed
+    /// </summary>
+    /// <param name="aMain">UMMain</param>
+    /// <param name="aUserGuids">Users</param>
+    internal void UserUpdateContacts(UMMain aMain, List<ATGuid> aUserGuids) {
+      if (aUserGuids == null || aUserGuids.Count == 0) {
+        return;
+      }
+      UpdateSecurityCaches(aMain, aUserGuids, ATOnEmptyUserCacheParams.UserRelationshipChanges.AllContacts, "UMRelationship.UserUpdateContacts");
+    }
+
+    private void UpdateSecurityCaches(UMMain aMain, List<ATGuid> aUserGuids, ATOnEmptyUserCacheParams.UserRelationshipChanges aChanges, string aSource) {
       try {
-        UserLogServices.LOG_DEBUG("UMRelationship.UserResetToDefault", "Update security caches for {0} users", aUserGuids.Count);
+        UserLogServices.LOG_DEBUG(aSource, "Update security caches for {0} users", aUserGuids.Count);
         System.Threading.Tasks.Task.Factory.StartNew(() => {
           IATRoleManager srvMgr = aMain.GetRoleManager();
           if (srvMgr == null) {
@@ -272,7 +288,7 @@ namespace CALBEREL.Atlas.User {
             USRUser user = aMain.Cfg.CollectUser.GetNormalUserFromMap(uguid);
             if (user != null) {
               try {
-                srvMgr.FireOnEmptyUserCache(new ATOnEmptyUserCacheParams(ATOnEmptyUserCacheParams.UserRelationshipChanges.Reset, user.ObjectGuid, user.PublicContainer, new HashSet<ATGuid>(), new HashSet<string>()));
+                srvMgr.FireOnEmptyUserCache(new ATOnEmptyUserCacheParams(aChanges, user.ObjectGuid, user.PublicContainer, new HashSet<ATGuid>(), new HashSet<string>()));
               }
               catch { }
             }
@@ -280,7 +296,7 @@ namespace CALBEREL.Atlas.User {
         });
       }
       catch (Exception exc) {
-        UserLogServices.LOG_DEBUG("UMRelationship.UserResetToDefault", "Cannot update security caches. Exception: {0}", exc.Message);
+        UserLogServices.LOG_DEBUG(aSource, "Cannot update security caches. Exception: {0}", exc.Message);
       }
     }
 
