@@ -811,7 +811,7 @@ namespace CALBEREL.Atlas.User
 			{
 				USRUser user = Cfg.CollectUser.GetUserFromMapWithException(aUserGuid, "UserManager.ClientDataSave", ATUserIncludeFlag.NormalUser);
 
-				var clientData = Priv_GetClientData(aUserGuid);
+				var clientData = new Dictionary<string, string>(Priv_GetClientData(aUserGuid) ?? new Dictionary<string, string>());
 
 				if (aUpdateData(clientData))
 				{
