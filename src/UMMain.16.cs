@@ -183,6 +183,7 @@ namespace CALBEREL.Atlas.User
 		/// <param name="aUserGuids">Guids of users for whom relationships have to be updated.</param>
 		public void RelationshipUserUpdateContacts(List<ATGuid> aUserGuids)
 		{
+			Relationship.UserUpdateContacts(this, aUserGuids);
 		}
 
 		/// <summary>
@@ -193,6 +194,7 @@ namespace CALBEREL.Atlas.User
 		/// bei dem die Kontakte geprüft werden sollen.</param>
 		public void RelationshipUserUpdateContacts(ATGuid aUserGuid)
 		{
+			Relationship.UserUpdateContacts(this, new List<ATGuid> { aUserGuid });
 		}
 
 		/// <summary>
@@ -809,7 +811,7 @@ namespace CALBEREL.Atlas.User
 			{
 				USRUser user = Cfg.CollectUser.GetUserFromMapWithException(aUserGuid, "UserManager.ClientDataSave", ATUserIncludeFlag.NormalUser);
 
-				var clientData = Priv_GetClientData(aUserGuid);
+				var clientData = new Dictionary<string, string>(Priv_GetClientData(aUserGuid) ?? new Dictionary<string, string>());
 
 				if (aUpdateData(clientData))
 				{
