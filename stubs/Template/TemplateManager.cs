@@ -30,9 +30,15 @@ namespace CALBEREL.Atlas.Template
     }
 
     // Null when there is no generic template with that guid.
+    // Settings objects and module templates are returned in their generic form (guid, container, category).
     public ATTemplate TemplateGet(ATGuid a_templateGuid)
     {
-      return TemplateStore.Get(a_templateGuid) as ATTemplate;
+      ITemplateStoreItem item = TemplateStore.Get(a_templateGuid);
+      if (item == null || item is ATTemplate)
+      {
+        return item as ATTemplate;
+      }
+      return new ATTemplate { Guid = item.StoreGuid, OwnerGuid = item.StoreOwner, Category = item.StoreCategory };
     }
 
     public void TemplateSave(ATTemplate a_template)
