@@ -240,9 +240,9 @@ namespace CALBEREL.Atlas.User.Language
                 if (supportedLanguages.ContainsKey(lang))
                 {
                     RegistryLanguage r = ReadLanguageTemplate(a_userGuid);
-                    r.Language = a_language.ToLower();
+                    r.Language = lang;
                     r.Write(a_userGuid);
-                    m_mapGuid2LanguageTemplate.AddOrUpdate(a_userGuid, a_language, (a_guid, a_lang) => { return a_language; });
+                    m_mapGuid2LanguageTemplate.AddOrUpdate(a_userGuid, lang, (a_guid, a_lang) => { return lang; });
                     bChanged = true;
                 }
             }

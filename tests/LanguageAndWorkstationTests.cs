@@ -1,0 +1,125 @@
+using System.Collections.Generic;
+using System.Collections.Specialized;
+using System.Linq;
+using CALBEREL.Atlas;
+using CALBEREL.Atlas.ClientConfig;
+using CALBEREL.Atlas.Container;
+using CALBEREL.Atlas.Loader;
+using CALBEREL.Atlas.Security;
+using CALBEREL.Atlas.Template;
+using CALBEREL.Atlas.User;
+using CALBEREL.Atlas.User.Language;
+using Xunit;
+
+namespace Tests
+{
+  // J25, J26: the language and workstation managers other modules fetch from the loader.
+  [Collection("Host")]
+  public class LanguageAndWorkstationTests
+  {
+    internal const string Password = "Xx1!abcdefgh";
+    private readonly HostFixture m_host;
+
+    public LanguageAndWorkstationTests(HostFixture host)
+    {
+      m_host = host;
+    }
+
+    // A new branch; returns its default config group.
+    internal static ATGuid NewConfigGroup(UMMain main, string name)
+    {
+      ATBranch branch = main.BranchGetNew(name, string.Empty);
+      main.BranchCreateNew(branch);
+      return main.BranchQuery(branch.ObjectGuid).GuidConfigGroupDefault;
+    }
+
+    internal static ATGuid NewUser(UMMain main, ATGuid configGroup, string account)
+    {
+      ATUserSerial user = main.UserGetNew(configGroup, ATGuid.EmptyGuid());
+      user.FirstName = "Test";
+      user.LastName = account;
+      user.AccountName = account + "@" + UMMain.GetXmppDomainFromCache();
+      user.XmppAccount = null;
+      user.Password = Password;
+      return main.UserCreate(configGroup, user);
+    }
+
+    private static string Locale(ATGuid user)
+    {
+      Assert.True(ATAuthenticationServices.ImpersonateUser(user));
+      try
+      {
+        return ATAuthenticationServices.ClientIdentity.Locale;
+      }
+      finally
+      {
+        ATAuthenticationServices.RevertUser();
+      }
+    }
+
+    [Fact]
+    public void UserLanguageIsChangedStoredAndAnnounced()
+    {
+      UMMain main = m_host.Main;
+      var languages = (ATUserLanguageManager)ATLoaderServices.GetObject(ATLoaderServices.ModuleIdAtlas, ATLoaderServices.ObjectNameUserLanguageManager);
+      Assert.Same(ATUserLanguageManager.Instance, languages);
+      Assert.Equal(new[] { "de", "en", "fr", "it" }, languages.GetSupportedLanguages().Keys.OrderBy(k => k));
+      ATGuid user = NewUser(main, NewConfigGroup(main, "langws.lang.branch"), "langws.lang.user");
+      string before = languages.GetUserLanguage(user);
+      Assert.Equal(languages.GetDefaultLanguage(), before);
+      Assert.Equal(before, Locale(user));
+
+      languages.ChangeUserLanguage(user, "FR");
+      Assert.Equal("fr", languages.GetUserLanguage(user));
+      Assert.Equal("fr", Locale(user));
+      var changes = (ClientConfigManager)ATLoaderServices.GetObject("ClientConfig", "ClientConfig.Manager");
+      Assert.True(StartTests.WaitFor(() => changes.GetChanges().Any(c => c.UserGuid == user && c.Sections == CCServerSectionType.LanguageId)));
+      languages.ClearUserLanguageCacheSingle(user);
+      Assert.Equal("fr", languages.GetUserLanguage(user));
+
+      languages.ChangeUserLanguage(user, "xx");
+      Assert.Equal("fr", languages.GetUserLanguage(user));
+
+      string serverDefault = languages.GetDefaultLanguage();
+      languages.SetDefaultLanguage("it");
+      languages.SetDefaultLanguage("xx");
+      Assert.Equal("it", languages.GetDefaultLanguage());
+      languages.SetDefaultLanguage(serverDefault);
+      Assert.Equal(serverDefault, languages.GetDefaultLanguage());
+    }
+
+    private static StringCollection Functions(params string[] names)
+    {
+      var functions = new StringCollection();
+      functions.AddRange(names);
+      return functions;
+    }
+
+    [Fact]
+    public void WorkstationTemplatesGiveUsersTheirFunctions()
+    {
+      UMMain main = m_host.Main;
+      var workstations = (ATWorkstationManager)ATLoaderServices.GetObject(ATLoaderServices.ModuleIdAtlas, ATLoaderServices.ObjectNameWorkstationManager);
+      Assert.Same(ATWorkstationManager.Instance, workstations);
+      ATGuid created = workstations.CreateTemplate(new ATWorkstationTemplate("langws.ws.template", "ws", Functions("Fax", "Sms"), Functions("Voicemail")));
+      ATWorkstationTemplate read = workstations.GetTemplate(created);
+      Assert.Equal("langws.ws.template", read.Name);
+      Assert.Equal(new[] { "Fax", "Sms" }, read.Functions.Cast<string>());
+      Assert.Equal(new[] { "Voicemail" }, read.FunctionsInherited.Cast<string>());
+      Assert.False(workstations.SaveTemplate(ATGuid.NewGuid(), read));
+
+      ATGuid configGroup = NewConfigGroup(main, "langws.ws.branch");
+      ATGuid user = NewUser(main, configGroup, "langws.ws.user");
+      ATGuid template = main.ConfigGroupQuery(configGroup).GuidWorkstation;
+      HashSet<string> functions = workstations.GetFunctionsForUser(user);
+      Assert.NotEmpty(functions);
+      Assert.Equal(workstations.GetTemplate(template).Functions.Cast<string>().OrderBy(f => f), functions.OrderBy(f => f));
+
+      Assert.True(workstations.SaveTemplate(template, new ATWorkstationTemplate("langws.ws.saved", "ws", Functions("Telephony"), Functions())));
+      Assert.Equal("langws.ws.saved", workstations.GetTemplate(template).Name);
+      Assert.Same(functions, workstations.GetFunctionsForUser(user));
+      main.UserSave(main.UserGet(user), ATUserSaveFlag.None);
+      Assert.Equal(new[] { "Telephony" }, workstations.GetFunctionsForUser(user));
+    }
+  }
+}
