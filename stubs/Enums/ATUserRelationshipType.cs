@@ -19,6 +19,7 @@ namespace CALBEREL.Atlas
     RelMutuallyAllowed,
     RelMutuallyBlocked,
     UNKNOWN,
-    AGENT
+    // The team roles' agent role is the coworker role a team's role holders start with.
+    AGENT = Coworker
   }
 }
