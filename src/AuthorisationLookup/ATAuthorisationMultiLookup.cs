@@ -769,9 +769,9 @@ namespace CALBEREL.Atlas.User.AuthorisationLookup
             {
                 var hashString = new StringBuilder(ObservedUserGuid.ToString());
                 hashString.Append("---");
-                if (AccessUserSet == null || AccessUserSet.Count == 0)
+                if (AccessUserSet != null && AccessUserSet.Count > 0)
                 {
-                    hashString.Append(AccessUserSet);
+                    hashString.Append(string.Join(",", AccessUserSet));
                 }
                 return hashString.ToString().GetHashCode();
             }

@@ -1,0 +1,138 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Linq;
+using CALBEREL.Atlas;
+using CALBEREL.Atlas.Directory;
+using CALBEREL.Atlas.Telephony.Config;
+using CALBEREL.Atlas.User;
+using CALBEREL.Atlas.User.AuthorisationLookup;
+using Xunit;
+
+namespace Tests
+{
+  // J28: which users hold which rights on a secured object (single lookup) and observers grouped
+  // by their right sets (multi lookup), as other modules use them.
+  [Collection("Host")]
+  public class AuthorisationLookupTests
+  {
+    private readonly HostFixture m_host;
+
+    public AuthorisationLookupTests(HostFixture host)
+    {
+      m_host = host;
+    }
+
+    // A secured object of another module, owned by a user.
+    [ATRight("Lookup.Read")]
+    [ATRight("Lookup.Write")]
+    private sealed class Folder : ATDirectoryClassConfig
+    {
+      public Folder(ATGuid a_owner)
+        : base(ATGuid.NewGuid())
+      {
+        Owner = a_owner;
+      }
+    }
+
+    [Fact]
+    public void SingleLookupTellsWhichUsersHoldWhichRights()
+    {
+      UMMain main = m_host.Main;
+      ATGuid configGroup = LanguageAndWorkstationTests.NewConfigGroup(main, "authlookup.single.branch");
+      ATGuid owner = LanguageAndWorkstationTests.NewUser(main, configGroup, "authlookup.single.owner");
+      ATGuid writer = LanguageAndWorkstationTests.NewUser(main, configGroup, "authlookup.single.writer");
+      ATGuid reader1 = LanguageAndWorkstationTests.NewUser(main, configGroup, "authlookup.single.reader1");
+      ATGuid reader2 = LanguageAndWorkstationTests.NewUser(main, configGroup, "authlookup.single.reader2");
+      ATGuid stranger = LanguageAndWorkstationTests.NewUser(main, configGroup, "authlookup.single.stranger");
+      var folder = new Folder(owner);
+      folder.AddACE("Lookup.Read", writer, true);
+      folder.AddACE("Lookup.Write", writer, true);
+      folder.AddACE("Lookup.Read", reader1, true);
+      folder.AddACE("Lookup.Read", reader2, true);
+
+      var lookup = new ATAuthorisationSingleLookup(folder, "authlookup.single.folder");
+      try
+      {
+        foreach (ATGuid user in new[] { writer, reader1, reader2, stranger })
+        {
+          lookup.AddUser(user);
+        }
+        Assert.True(lookup.CheckAuthorisation(writer, "Lookup.Write"));
+        Assert.True(lookup.CheckAuthorisation(reader1, "Lookup.Read"));
+        Assert.False(lookup.CheckAuthorisation(reader1, "Lookup.Write"));
+        Assert.False(lookup.CheckAuthorisation(stranger, "Lookup.Read"));
+        Assert.Throws<ArgumentException>(() => lookup.CheckAuthorisation(writer, "Lookup.Delete"));
+        Assert.Same(lookup.GetSnapshot(reader1), lookup.GetSnapshot(reader2));
+        Assert.Equal(3, lookup.GetAuthorisationSnapshots().Count);
+
+        var snapshot = ATAuthorisationSingleLookupCollection.Instance.CreateSnapshot().Single(s => s.Item1.EndsWith("authlookup.single.folder"));
+        Assert.Equal(new[] { 1, 1, 2 }, snapshot.Item2.Values.Select(users => users.Count).OrderBy(n => n));
+        Assert.Contains(snapshot.Item2.Values, users => users.OrderBy(u => u.ToString()).SequenceEqual(new[] { reader1, reader2 }.OrderBy(u => u.ToString())));
+
+        lookup.RemoveUser(reader1);
+        Assert.Equal(3, lookup.GetAuthorisationSnapshots().Count);
+        lookup.RemoveUser(reader2);
+        Assert.Equal(2, lookup.GetAuthorisationSnapshots().Count);
+        Assert.Null(lookup.GetSnapshot(reader2));
+      }
+      finally
+      {
+        lookup.CleanUp();
+      }
+      Assert.DoesNotContain(ATAuthorisationSingleLookupCollection.Instance.CreateSnapshot(), s => s.Item1.EndsWith("authlookup.single.folder"));
+    }
+
+    private const string LineClass = "calberelAtlasVirtualLine";
+
+    // A virtual line of the telephony module whose monitor right the given users hold.
+    private static void SetLine(ATGuid a_owner, ATGuid a_line, params ATGuid[] a_monitors)
+    {
+      string text = "object=" + a_line + ";owner=" + a_owner + ";roleParent=" + ATGuid.Empty
+        + string.Concat(a_monitors.Select(m => ";ace=+|" + m + "|VirtualLine.Monitor"));
+      ATTVirtualLineManager.Instance.AddLine(a_owner, a_line, a_owner, ATSecuredObjectImpl.Parse(text));
+    }
+
+    [Fact]
+    public void MultiLookupGroupsObserversAndReportsRightChanges()
+    {
+      UMMain main = m_host.Main;
+      ATGuid configGroup = LanguageAndWorkstationTests.NewConfigGroup(main, "authlookup.multi.branch");
+      ATGuid observed = LanguageAndWorkstationTests.NewUser(main, configGroup, "authlookup.multi.observed");
+      ATGuid monitor = LanguageAndWorkstationTests.NewUser(main, configGroup, "authlookup.multi.monitor");
+      ATGuid other1 = LanguageAndWorkstationTests.NewUser(main, configGroup, "authlookup.multi.other1");
+      ATGuid other2 = LanguageAndWorkstationTests.NewUser(main, configGroup, "authlookup.multi.other2");
+      ATGuid line = ATGuid.NewGuid();
+      SetLine(observed, line, monitor);
+      var rights = new Hashtable { { "VirtualLine.Monitor", new ATRightAttribute("VirtualLine.Monitor") } };
+      var lookup = new ATAuthorisationMultiLookup(new Dictionary<string, ATAuthorisationMultiLookup.MultiLookupEntry>
+      {
+        { LineClass, new ATAuthorisationMultiLookup.MultiLookupEntry(rights, new[] { "VirtualLine.Monitor" }) },
+      });
+      var changed = new List<ATAuthorisationMultiLookup.UserRightsChangedEventArgs>();
+      lookup.UserRightsChanged += (s, e) => { lock (changed) changed.Add(e); };
+      try
+      {
+        int monitorGroup = lookup.GetGroupForUser(monitor, observed);
+        int otherGroup = lookup.GetGroupForUser(other1, observed);
+        Assert.NotEqual(monitorGroup, otherGroup);
+        Assert.Equal(otherGroup, lookup.GetGroupForUser(other2, observed));
+        Assert.Equal(monitor, lookup.GetUserOfGroup(monitorGroup, observed));
+
+        // other1 and other2 may monitor the line now; the telephony module asks for a refresh of each.
+        SetLine(observed, line, monitor, other1, other2);
+        lookup.SetRefreshStateForUser(observed, new[] { other1 });
+        lookup.SetRefreshStateForUser(observed, new[] { other2 });
+        Assert.True(StartTests.WaitFor(() => { lock (changed) return changed.Count == 2; }, 15000));
+        Assert.All(changed, e => Assert.Equal(observed, e.ObservedUserGuid));
+        Assert.Equal(new[] { other1, other2 }.OrderBy(u => u.ToString()), changed.Select(e => e.AccessUserGuid).OrderBy(u => u.ToString()));
+        Assert.All(changed, e => Assert.Equal(monitorGroup, e.NewGroupCode));
+        Assert.Equal(monitorGroup, lookup.GetGroupForUser(other2, observed));
+      }
+      finally
+      {
+        lookup.StopRefreshing();
+      }
+    }
+  }
+}
