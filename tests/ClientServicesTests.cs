@@ -1,0 +1,58 @@
+using CALBEREL.Atlas;
+using CALBEREL.Atlas.Cryptography;
+using CALBEREL.Atlas.Security;
+using CALBEREL.Atlas.User;
+using Xunit;
+
+namespace Tests
+{
+  // J30: the client services, on behalf of the user the call runs as.
+  [Collection("Host")]
+  public class ClientServicesTests
+  {
+    private readonly HostFixture m_host;
+
+    public ClientServicesTests(HostFixture host)
+    {
+      m_host = host;
+    }
+
+    [Fact]
+    public void ClientServicesActForTheCallingUser()
+    {
+      UMMain main = m_host.Main;
+      ATGuid user = LanguageAndWorkstationTests.NewUser(main, LanguageAndWorkstationTests.NewConfigGroup(main, "cltsvc.branch"), "cltsvc.user");
+      var services = new ATCltServices();
+      Assert.Equal(2, services.QueryVersion(new[] { 3, 1, 2 }));
+      Assert.Equal(0, services.QueryVersion(new[] { 3 }));
+      Assert.Equal(new[] { "de", "en", "fr", "it" }, services.GetAvailableLanguages());
+
+      string sessionKey;
+      Assert.True(ATAuthenticationServices.ImpersonateUser(user));
+      try
+      {
+        Assert.NotEqual(string.Empty, services.ChangePWD(ATCryptographyServices.EncryptNewPassword("wrong", "Yy2!abcdefgh")));
+        Assert.Equal(LanguageAndWorkstationTests.Password, main.UserGetPassword(user));
+        Assert.Equal(string.Empty, services.ChangePWD(ATCryptographyServices.EncryptNewPassword(LanguageAndWorkstationTests.Password, "Yy2!abcdefgh")));
+        services.SetCurrentUserLanguage("it");
+        sessionKey = services.GetSessionKey();
+      }
+      finally
+      {
+        ATAuthenticationServices.RevertUser();
+      }
+      Assert.Equal("Yy2!abcdefgh", main.UserGetPassword(user));
+      Assert.Equal(user, main.GetSecurityAccessTokenFromAuthorizationToken(sessionKey).UserGuid);
+
+      Assert.True(ATAuthenticationServices.ImpersonateUser(user));
+      try
+      {
+        Assert.Equal("it", services.GetCurrentUserLanguage());
+      }
+      finally
+      {
+        ATAuthenticationServices.RevertUser();
+      }
+    }
+  }
+}
