@@ -928,6 +928,8 @@ namespace CALBEREL.Atlas.User
       }
       set
       {
+        // dispose the service first: its thread reads Instance, which waits for MuxThis
+        MIS.MISUpdater.Shutdown(2000);
         lock (MuxThis)
         {
           if (m_this != null)
@@ -936,8 +938,6 @@ namespace CALBEREL.Atlas.User
             m_this.DetachXmppDomainChanged();
           }
           m_this = null;
-          // dispose the service
-          MIS.MISUpdater.Shutdown(2000);
         }
       }
     }
