@@ -31,8 +31,8 @@ namespace Tests
     public void AdministratorsAreCreatedQueriedUpdatedAndDeleted()
     {
       UMMain main = m_host.Main;
-      ATGuid configGroup = AuthenticationTests.ConfigGroup(main, "AdminTests");
-      ATGuid branch = AuthenticationTests.Branch(main, "AdminTests");
+      ATGuid branch = TestData.Branch(main, "AdminTests").ObjectGuid;
+      ATGuid configGroup = TestData.ConfigGroup(main, branch, "AdminTests").ObjectGuid;
       int count = main.AdminGetCount();
       ATAdministrator admin = NewAdmin(main, "adm.crud");
       Assert.Equal(ATAdminRoleEnum.Root, admin.AdminRole);
@@ -53,7 +53,7 @@ namespace Tests
       Assert.Equal("branch admin", stored.Description);
       Assert.Equal(new[] { branch }, stored.ListBranches);
 
-      ATGuid user = AuthenticationTests.NewUser(main, configGroup, "adm.user");
+      ATGuid user = TestData.User(main, configGroup, "adm.user", TestData.PasswordLogin).ObjectGuid;
       Assert.False(main.IsAdmin(user));
       Assert.Equal(ATAdminRoleEnum.None, main.AdminGetRoles(user));
 

@@ -39,12 +39,12 @@ namespace Tests
     public void SingleLookupTellsWhichUsersHoldWhichRights()
     {
       UMMain main = m_host.Main;
-      ATGuid configGroup = LanguageAndWorkstationTests.NewConfigGroup(main, "authlookup.single.branch");
-      ATGuid owner = LanguageAndWorkstationTests.NewUser(main, configGroup, "authlookup.single.owner");
-      ATGuid writer = LanguageAndWorkstationTests.NewUser(main, configGroup, "authlookup.single.writer");
-      ATGuid reader1 = LanguageAndWorkstationTests.NewUser(main, configGroup, "authlookup.single.reader1");
-      ATGuid reader2 = LanguageAndWorkstationTests.NewUser(main, configGroup, "authlookup.single.reader2");
-      ATGuid stranger = LanguageAndWorkstationTests.NewUser(main, configGroup, "authlookup.single.stranger");
+      ATGuid configGroup = TestData.Branch(main, "authlookup.single.branch").GuidConfigGroupDefault;
+      ATGuid owner = TestData.User(main, configGroup, "authlookup.single.owner").ObjectGuid;
+      ATGuid writer = TestData.User(main, configGroup, "authlookup.single.writer").ObjectGuid;
+      ATGuid reader1 = TestData.User(main, configGroup, "authlookup.single.reader1").ObjectGuid;
+      ATGuid reader2 = TestData.User(main, configGroup, "authlookup.single.reader2").ObjectGuid;
+      ATGuid stranger = TestData.User(main, configGroup, "authlookup.single.stranger").ObjectGuid;
       var folder = new Folder(owner);
       folder.AddACE("Lookup.Read", writer, true);
       folder.AddACE("Lookup.Write", writer, true);
@@ -97,11 +97,11 @@ namespace Tests
     public void MultiLookupGroupsObserversAndReportsRightChanges()
     {
       UMMain main = m_host.Main;
-      ATGuid configGroup = LanguageAndWorkstationTests.NewConfigGroup(main, "authlookup.multi.branch");
-      ATGuid observed = LanguageAndWorkstationTests.NewUser(main, configGroup, "authlookup.multi.observed");
-      ATGuid monitor = LanguageAndWorkstationTests.NewUser(main, configGroup, "authlookup.multi.monitor");
-      ATGuid other1 = LanguageAndWorkstationTests.NewUser(main, configGroup, "authlookup.multi.other1");
-      ATGuid other2 = LanguageAndWorkstationTests.NewUser(main, configGroup, "authlookup.multi.other2");
+      ATGuid configGroup = TestData.Branch(main, "authlookup.multi.branch").GuidConfigGroupDefault;
+      ATGuid observed = TestData.User(main, configGroup, "authlookup.multi.observed").ObjectGuid;
+      ATGuid monitor = TestData.User(main, configGroup, "authlookup.multi.monitor").ObjectGuid;
+      ATGuid other1 = TestData.User(main, configGroup, "authlookup.multi.other1").ObjectGuid;
+      ATGuid other2 = TestData.User(main, configGroup, "authlookup.multi.other2").ObjectGuid;
       ATGuid line = ATGuid.NewGuid();
       SetLine(observed, line, monitor);
       var rights = new Hashtable { { "VirtualLine.Monitor", new ATRightAttribute("VirtualLine.Monitor") } };

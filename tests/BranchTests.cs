@@ -19,21 +19,6 @@ namespace Tests
       m_host = host;
     }
 
-    internal static ATBranch CreateBranch(UMMain main, string name)
-    {
-      ATBranch branch = main.BranchGetNew(name, "test branch");
-      main.BranchCreateNew(branch);
-      return main.BranchQuery(branch.ObjectGuid);
-    }
-
-    internal static ATConfigGroup CreateConfigGroup(UMMain main, ATGuid branch, string name)
-    {
-      ATConfigGroup group = main.ConfigGroupGetNew(branch);
-      group.Name = name;
-      main.ConfigGroupCreateNew(branch, group);
-      return main.ConfigGroupQuery(group.ObjectGuid);
-    }
-
     [Fact]
     public void BranchesAreCreatedQueriedDuplicatedAndDeleted()
     {
@@ -46,8 +31,8 @@ namespace Tests
       Assert.True(main.BranchIsBranch(ATServices.CallCenterBranchGuid));
       Assert.DoesNotContain(main.BranchQueryAll(false, false, false), b => b.ObjectGuid == ATServices.WebMeetingBranchGuid);
 
-      ATBranch a = CreateBranch(main, "j10.A");
-      ATConfigGroup cg = CreateConfigGroup(main, a.ObjectGuid, "j10.A.cg");
+      ATBranch a = TestData.Branch(main, "j10.A");
+      ATConfigGroup cg = TestData.ConfigGroup(main, a.ObjectGuid, "j10.A.cg");
       ATConfigGroup def = main.ConfigGroupQueryDefault(a.ObjectGuid);
       Assert.Equal(ATWorkstationManager.GetBranchFunctions(), a.Functions.Take(ATWorkstationManager.GetBranchFunctions().Count));
       Assert.True(main.GroupExists(a.GuidSecGroupUsers));
@@ -92,8 +77,8 @@ namespace Tests
     public void BranchUpdateRemovesFunctionsFromItsConfigGroupsAndAddsThemBack()
     {
       UMMain main = m_host.Main;
-      ATBranch branch = CreateBranch(main, "j10.update");
-      ATConfigGroup cg = CreateConfigGroup(main, branch.ObjectGuid, "j10.update.cg");
+      ATBranch branch = TestData.Branch(main, "j10.update");
+      ATConfigGroup cg = TestData.ConfigGroup(main, branch.ObjectGuid, "j10.update.cg");
 
       branch.Functions.Remove("Fax");
       branch.Name = "j10.update.renamed";

@@ -10,6 +10,7 @@ namespace Tests
   [Collection("Host")]
   public class ClientServicesTests
   {
+    private const string Password = "Xx1!abcdefgh";
     private readonly HostFixture m_host;
 
     public ClientServicesTests(HostFixture host)
@@ -21,7 +22,7 @@ namespace Tests
     public void ClientServicesActForTheCallingUser()
     {
       UMMain main = m_host.Main;
-      ATGuid user = LanguageAndWorkstationTests.NewUser(main, LanguageAndWorkstationTests.NewConfigGroup(main, "cltsvc.branch"), "cltsvc.user");
+      ATGuid user = TestData.User(main, TestData.Branch(main, "cltsvc.branch").GuidConfigGroupDefault, "cltsvc.user", u => u.Password = Password).ObjectGuid;
       var services = new ATCltServices();
       Assert.Equal(2, services.QueryVersion(new[] { 3, 1, 2 }));
       Assert.Equal(0, services.QueryVersion(new[] { 3 }));
@@ -32,8 +33,8 @@ namespace Tests
       try
       {
         Assert.NotEqual(string.Empty, services.ChangePWD(ATCryptographyServices.EncryptNewPassword("wrong", "Yy2!abcdefgh")));
-        Assert.Equal(LanguageAndWorkstationTests.Password, main.UserGetPassword(user));
-        Assert.Equal(string.Empty, services.ChangePWD(ATCryptographyServices.EncryptNewPassword(LanguageAndWorkstationTests.Password, "Yy2!abcdefgh")));
+        Assert.Equal(Password, main.UserGetPassword(user));
+        Assert.Equal(string.Empty, services.ChangePWD(ATCryptographyServices.EncryptNewPassword(Password, "Yy2!abcdefgh")));
         services.SetCurrentUserLanguage("it");
         sessionKey = services.GetSessionKey();
       }

@@ -33,12 +33,12 @@ namespace Tests
     public void ConfigGroupsAreCreatedFoundChangedAndDeleted()
     {
       UMMain main = m_host.Main;
-      ATBranch a = BranchTests.CreateBranch(main, "j11.path.A");
-      ATBranch b = BranchTests.CreateBranch(main, "j11.path.B");
+      ATBranch a = TestData.Branch(main, "j11.path.A");
+      ATBranch b = TestData.Branch(main, "j11.path.B");
       ATConfigGroup def = main.ConfigGroupQueryDefault(a.ObjectGuid);
-      ATConfigGroup sales = BranchTests.CreateConfigGroup(main, a.ObjectGuid, "sales");
-      ATConfigGroup support = BranchTests.CreateConfigGroup(main, a.ObjectGuid, "support");
-      ATConfigGroup salesB = BranchTests.CreateConfigGroup(main, b.ObjectGuid, "sales");
+      ATConfigGroup sales = TestData.ConfigGroup(main, a.ObjectGuid, "sales");
+      ATConfigGroup support = TestData.ConfigGroup(main, a.ObjectGuid, "support");
+      ATConfigGroup salesB = TestData.ConfigGroup(main, b.ObjectGuid, "sales");
 
       // A second group of the same name in the branch is refused; an empty name too.
       ATConfigGroup again = main.ConfigGroupGetNew(a.ObjectGuid);
@@ -89,8 +89,8 @@ namespace Tests
     public void ConfigGroupUpdateOfTheDefaultGroupNamesTheTemplateOfAFunctionItKeeps()
     {
       UMMain main = m_host.Main;
-      ATBranch branch = BranchTests.CreateBranch(main, "j11.update");
-      ATConfigGroup noFax = BranchTests.CreateConfigGroup(main, branch.ObjectGuid, "nofax");
+      ATBranch branch = TestData.Branch(main, "j11.update");
+      ATConfigGroup noFax = TestData.ConfigGroup(main, branch.ObjectGuid, "nofax");
       noFax.Functions.Remove("Fax");
       main.ConfigGroupUpdate(noFax, ATGuid.EmptyGuid(), null, null);
       Assert.DoesNotContain("Fax", main.ConfigGroupQuery(noFax.ObjectGuid).Functions);
@@ -108,8 +108,8 @@ namespace Tests
     public void DefaultRelationshipsOfAConfigGroupAreSet()
     {
       UMMain main = m_host.Main;
-      ATBranch branch = BranchTests.CreateBranch(main, "j14.relationships");
-      ATConfigGroup cg = BranchTests.CreateConfigGroup(main, branch.ObjectGuid, "j14.cg");
+      ATBranch branch = TestData.Branch(main, "j14.relationships");
+      ATConfigGroup cg = TestData.ConfigGroup(main, branch.ObjectGuid, "j14.cg");
       RoleManager roles = RoleManager.Instance;
 
       main.RelationshipSetDefaultForExternal(cg.ObjectGuid, ATUserRelationshipType.BlockedPerson);

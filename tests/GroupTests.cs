@@ -52,7 +52,7 @@ namespace Tests
     public void GroupsAreCreatedReadSavedAndDeleted()
     {
       UMMain main = m_host.Main;
-      ATGuid configGroup = AuthenticationTests.ConfigGroup(main, "GroupTests");
+      ATGuid configGroup = TestData.ConfigGroup(main, "GroupTests.crud").ObjectGuid;
       ATGuid guid = NewGroup(main, configGroup, "grp.crud", 4);
       var changes = new List<DateTime>();
       ATDelegateOnGroupPrivilegeChanged onChanged = time => changes.Add(time);
@@ -90,8 +90,8 @@ namespace Tests
     public void PrivilegesFollowMembership()
     {
       UMMain main = m_host.Main;
-      ATGuid configGroup = AuthenticationTests.ConfigGroup(main, "GroupTests");
-      ATGuid user = AuthenticationTests.NewUser(main, configGroup, "grp.member");
+      ATGuid configGroup = TestData.ConfigGroup(main, "GroupTests.members").ObjectGuid;
+      ATGuid user = TestData.User(main, configGroup, "grp.member", TestData.PasswordLogin).ObjectGuid;
       ATGuid inner = NewGroup(main, configGroup, "grp.inner", 11);
       ATGuid outer = NewGroup(main, configGroup, "grp.outer", 12);
 
@@ -132,9 +132,9 @@ namespace Tests
     public void AccessComesWithGroupMembership()
     {
       UMMain main = m_host.Main;
-      ATGuid configGroup = AuthenticationTests.ConfigGroup(main, "GroupTests");
-      ATGuid owner = AuthenticationTests.NewUser(main, configGroup, "grp.owner");
-      ATGuid reader = AuthenticationTests.NewUser(main, configGroup, "grp.reader");
+      ATGuid configGroup = TestData.ConfigGroup(main, "GroupTests.access").ObjectGuid;
+      ATGuid owner = TestData.User(main, configGroup, "grp.owner", TestData.PasswordLogin).ObjectGuid;
+      ATGuid reader = TestData.User(main, configGroup, "grp.reader", TestData.PasswordLogin).ObjectGuid;
       ATGuid readers = NewGroup(main, configGroup, "grp.readers");
       // the owner's public container lets the group read the owner and monitor the owner's line
       var container = new USRPublicResourceContainer();

@@ -3,7 +3,6 @@ using System.Collections.Specialized;
 using System.Linq;
 using CALBEREL.Atlas;
 using CALBEREL.Atlas.ClientConfig;
-using CALBEREL.Atlas.Container;
 using CALBEREL.Atlas.Loader;
 using CALBEREL.Atlas.Security;
 using CALBEREL.Atlas.Template;
@@ -17,31 +16,11 @@ namespace Tests
   [Collection("Host")]
   public class LanguageAndWorkstationTests
   {
-    internal const string Password = "Xx1!abcdefgh";
     private readonly HostFixture m_host;
 
     public LanguageAndWorkstationTests(HostFixture host)
     {
       m_host = host;
-    }
-
-    // A new branch; returns its default config group.
-    internal static ATGuid NewConfigGroup(UMMain main, string name)
-    {
-      ATBranch branch = main.BranchGetNew(name, string.Empty);
-      main.BranchCreateNew(branch);
-      return main.BranchQuery(branch.ObjectGuid).GuidConfigGroupDefault;
-    }
-
-    internal static ATGuid NewUser(UMMain main, ATGuid configGroup, string account)
-    {
-      ATUserSerial user = main.UserGetNew(configGroup, ATGuid.EmptyGuid());
-      user.FirstName = "Test";
-      user.LastName = account;
-      user.AccountName = account + "@" + UMMain.GetXmppDomainFromCache();
-      user.XmppAccount = null;
-      user.Password = Password;
-      return main.UserCreate(configGroup, user);
     }
 
     private static string Locale(ATGuid user)
@@ -64,7 +43,7 @@ namespace Tests
       var languages = (ATUserLanguageManager)ATLoaderServices.GetObject(ATLoaderServices.ModuleIdAtlas, ATLoaderServices.ObjectNameUserLanguageManager);
       Assert.Same(ATUserLanguageManager.Instance, languages);
       Assert.Equal(new[] { "de", "en", "fr", "it" }, languages.GetSupportedLanguages().Keys.OrderBy(k => k));
-      ATGuid user = NewUser(main, NewConfigGroup(main, "langws.lang.branch"), "langws.lang.user");
+      ATGuid user = TestData.User(main, TestData.Branch(main, "langws.lang.branch").GuidConfigGroupDefault, "langws.lang.user").ObjectGuid;
       string before = languages.GetUserLanguage(user);
       Assert.Equal(languages.GetDefaultLanguage(), before);
       Assert.Equal(before, Locale(user));
@@ -108,8 +87,8 @@ namespace Tests
       Assert.Equal(new[] { "Voicemail" }, read.FunctionsInherited.Cast<string>());
       Assert.False(workstations.SaveTemplate(ATGuid.NewGuid(), read));
 
-      ATGuid configGroup = NewConfigGroup(main, "langws.ws.branch");
-      ATGuid user = NewUser(main, configGroup, "langws.ws.user");
+      ATGuid configGroup = TestData.Branch(main, "langws.ws.branch").GuidConfigGroupDefault;
+      ATGuid user = TestData.User(main, configGroup, "langws.ws.user").ObjectGuid;
       ATGuid template = main.ConfigGroupQuery(configGroup).GuidWorkstation;
       HashSet<string> functions = workstations.GetFunctionsForUser(user);
       Assert.NotEmpty(functions);

@@ -1,6 +1,4 @@
-using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
 using CALBEREL.Atlas;
 using CALBEREL.Atlas.Container;
@@ -21,57 +19,36 @@ namespace Tests
       m_host = host;
     }
 
-    // What the component logs (standard error) while a_action runs.
-    private static string Log(Action a_action)
-    {
-      TextWriter error = Console.Error;
-      var log = new StringWriter();
-      Console.SetError(log);
-      try
-      {
-        a_action();
-      }
-      finally
-      {
-        Console.SetError(error);
-      }
-      return log.ToString();
-    }
-
     [Fact]
     public void RefusedLicencesAreReportedAndBlockNoJob()
     {
       UMMain main = m_host.Main;
       ATLicenseServer server = ATLicenseServices.GetLicenseServer2();
-      ATBranch branch = BranchTests.CreateBranch(main, "j12.branch");
-      ATConfigGroup cg = BranchTests.CreateConfigGroup(main, branch.ObjectGuid, "j12.cg");
+      ATBranch branch = TestData.Branch(main, "j12.branch");
+      ATConfigGroup cg = TestData.ConfigGroup(main, branch.ObjectGuid, "j12.cg");
       Assert.NotEqual(main.GetLicenseTimestamp(), main.GetLicenseTimestamp());
       Assert.False(string.IsNullOrEmpty(branch.LicenseTimestamp));
 
-      ATUserSerial user = main.UserGetNew(cg.ObjectGuid, ATGuid.EmptyGuid());
-      user.FirstName = "Lic";
-      user.LastName = "Refused";
-      user.Password = "j12-Secret";
-      user.AccountName = user.XmppAccount = "j12.user@" + ATGeneralSettingsManager.Instance.XmppDomain;
+      ATUserSerial user = null;
       int refused = server.RefusedRequestCount;
-      string log = Log(() => user.ObjectGuid = main.UserCreate(cg.ObjectGuid, user));
+      string log = TestData.CaptureErrors(() => user = TestData.User(main, cg.ObjectGuid, "j12.user"));
       Assert.Contains("Licence error. User: " + user.ObjectGuid, log);
       Assert.True(main.UserExists(user.ObjectGuid));
       Assert.Equal(1, main.BranchQuery(branch.ObjectGuid, true).UserCount);
       Assert.True(server.RefusedRequestCount > refused);
 
-      log = Log(() => main.LicenseReload());
+      log = TestData.CaptureErrors(() => main.LicenseReload());
       Assert.Contains("UserManager.LicenseReload: ids_EmptyResource: Licence error. Exception: Licence request refused", log);
 
       // Branch and config-group jobs that request licences again still do their work.
       branch = main.BranchQuery(branch.ObjectGuid);
       branch.Functions.Remove("Telephony");
-      log = Log(() => main.BranchUpdate(branch));
+      log = TestData.CaptureErrors(() => main.BranchUpdate(branch));
       Assert.Contains("Licence function error. Branch: " + branch.ObjectGuid, log);
       Assert.DoesNotContain("Telephony", main.ConfigGroupQuery(cg.ObjectGuid).Functions);
       cg = main.ConfigGroupQuery(cg.ObjectGuid);
       cg.Functions.Remove("Presence");
-      log = Log(() => main.ConfigGroupUpdate(cg, ATGuid.EmptyGuid(), null, null));
+      log = TestData.CaptureErrors(() => main.ConfigGroupUpdate(cg, ATGuid.EmptyGuid(), null, null));
       Assert.Contains("Licence function error. Config group: " + cg.ObjectGuid, log);
       Assert.DoesNotContain("Presence", main.ConfigGroupQuery(cg.ObjectGuid).Functions);
 

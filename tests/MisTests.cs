@@ -1,10 +1,8 @@
 using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
 using System.Threading;
 using CALBEREL.Atlas;
-using CALBEREL.Atlas.Container;
 using CALBEREL.Atlas.User;
 using CALBEREL.Atlas.User.MIS;
 using Example;
@@ -34,11 +32,15 @@ namespace Tests
       Assert.Same(thread, MISUpdater.Instance);
       Assert.True(thread.IsWorking());
 
-      ATGuid group = CreateConfigGroup(main);
+      ATGuid group = TestData.ConfigGroup(main, "MisTests.batch").ObjectGuid;
       main.SetSyncADProxyAddressesFlag(true);
       try
       {
-        ATGuid user = CreateUser(main, group, "mis.batch", "S-1-5-21-0-0-0-2901");
+        ATGuid user = TestData.User(main, group, "mis.batch", u =>
+        {
+          u.Email = "mis.batch@example.org";
+          u.WindowsSid = "S-1-5-21-0-0-0-2901";
+        }).ObjectGuid;
         Assert.True(IsPending(thread, user));
 
         thread.DeleteUser(user);
@@ -68,35 +70,38 @@ namespace Tests
     {
       UMMain main = m_host.Main;
       var thread = (MISUpdateThread)MISUpdater.Instance;
-      ATGuid user = CreateUser(main, CreateConfigGroup(main), "mis.check", "S-1-5-21-0-0-0-2902");
+      ATGuid user = TestData.User(main, TestData.ConfigGroup(main, "MisTests.check").ObjectGuid, "mis.check", u =>
+      {
+        u.Email = "mis.check@example.org";
+        u.WindowsSid = "S-1-5-21-0-0-0-2902";
+      }).ObjectGuid;
       main.SetSyncADProxyAddressesFlag(false);
 
       var hold = new ProbeMessage(false);
       Assert.Equal(MISError.Success, thread.AddMessage(hold));
       Assert.True(StartTests.WaitFor(() => hold.Started, 120000));
       var after = new ProbeMessage(true);
-      TextWriter error = Console.Error;
       string level = Environment.GetEnvironmentVariable("ATLAS_LOGLEVEL");
-      var captured = new StringWriter();
+      string log;
       try
       {
         main.SetSyncADProxyAddressesFlag(true);
         Assert.Equal(MISError.Success, MISUpdater.PostUserCheckMessage());
         Assert.Equal(MISError.Success, thread.AddMessage(after));
         Environment.SetEnvironmentVariable("ATLAS_LOGLEVEL", "DEBUG");
-        Console.SetError(captured);
-        hold.Release();
-        Assert.True(StartTests.WaitFor(() => after.Started, 120000));
+        log = TestData.CaptureErrors(() =>
+        {
+          hold.Release();
+          Assert.True(StartTests.WaitFor(() => after.Started, 120000));
+        });
       }
       finally
       {
-        Console.SetError(error);
         Environment.SetEnvironmentVariable("ATLAS_LOGLEVEL", level);
         hold.Release();
         main.SetSyncADProxyAddressesFlag(false);
         main.UserDelete(user);
       }
-      string log = captured.ToString();
       // Each of the two checks read the user for its directory lookup, then went on.
       Assert.Equal(2, log.Split('\n').Count(l => l.Contains("UserManager.UserGet: Begin") && l.Contains(user.ToString())));
       Assert.True(thread.IsWorking());
@@ -135,31 +140,6 @@ namespace Tests
       }
       thread.DeleteUser(user);
       return false;
-    }
-
-    private static ATGuid CreateConfigGroup(UMMain main)
-    {
-      string name = "mis " + Guid.NewGuid().ToString("N").Substring(0, 8);
-      ATBranch branch = main.BranchGetNew(name, "MIS tests");
-      main.BranchCreateNew(branch);
-      ATConfigGroup group = main.ConfigGroupGetNew(branch.ObjectGuid);
-      group.Name = name;
-      main.ConfigGroupCreateNew(branch.ObjectGuid, group);
-      return group.ObjectGuid;
-    }
-
-    private static ATGuid CreateUser(UMMain main, ATGuid group, string account, string sid)
-    {
-      ATUserSerial user = main.UserGetNew(group, ATGuid.EmptyGuid());
-      user.FirstName = "Mis";
-      user.LastName = account;
-      user.AccountName = account + user.AccountName;
-      user.XmppAccount = user.AccountName;
-      user.XmppAddress = user.AccountName;
-      user.Email = account + "@example.org";
-      user.WindowsSid = sid;
-      user.Password = "secret1";
-      return main.UserCreate(group, user);
     }
 
     // A message of the test's own: records that the thread ran it; holds the thread until released.

@@ -25,7 +25,7 @@ namespace Tests
     {
       UMMain main = m_host.Main;
       ATGuid[] u;
-      RelationshipTests.CreateUsers(main, "photo", out u, "anna", "ben");
+      TestData.Users(main, "photo", out u, "anna", "ben");
       ATGuid anna = u[0], ben = u[1];
       var photo = new byte[] { 0x89, 0x50, 0x4E, 0x47, 1, 2, 3 };
 
@@ -54,7 +54,7 @@ namespace Tests
     {
       UMMain main = m_host.Main;
       ATGuid[] u;
-      RelationshipTests.CreateUsers(main, "cdata", out u, "anna", "ben");
+      TestData.Users(main, "cdata", out u, "anna", "ben");
       ATGuid anna = u[0], ben = u[1];
 
       main.ClientDataSave(anna, new Dictionary<string, string> { { "layout", "wide" }, { "theme", "dark" } });

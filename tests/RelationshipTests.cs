@@ -22,28 +22,6 @@ namespace Tests
       m_host = host;
     }
 
-    // A new branch with a config group and one user per name (account name@domain); returns the
-    // config group and the user guids.
-    internal static ATConfigGroup CreateUsers(UMMain main, string prefix, out ATGuid[] users, params string[] names)
-    {
-      ATBranch branch = main.BranchGetNew(prefix + ".branch", "");
-      main.BranchCreateNew(branch);
-      ATConfigGroup cg = main.ConfigGroupGetNew(branch.ObjectGuid);
-      cg.Name = prefix + ".cg";
-      main.ConfigGroupCreateNew(branch.ObjectGuid, cg);
-      users = names.Select(name =>
-      {
-        ATUserSerial user = main.UserGetNew(cg.ObjectGuid, ATGuid.EmptyGuid());
-        user.FirstName = "Test";
-        user.LastName = name;
-        user.AccountName = prefix + "." + name + user.AccountName; // UserGetNew gives "@domain"
-        user.XmppAccount = null;
-        user.Password = "Test-Pass-2024x";
-        return main.UserCreate(cg.ObjectGuid, user);
-      }).ToArray();
-      return main.ConfigGroupQuery(cg.ObjectGuid);
-    }
-
     private static ATUri U(ATGuid user)
     {
       return ATUri.FromUserGuid(user);
@@ -54,7 +32,7 @@ namespace Tests
     {
       UMMain main = m_host.Main;
       ATGuid[] u;
-      CreateUsers(main, "rel1", out u, "anna", "ben", "cora", "dan");
+      TestData.Users(main, "rel1", out u, "anna", "ben", "cora", "dan");
       ATGuid anna = u[0], ben = u[1], cora = u[2], dan = u[3];
       var partner = new ATUri("Ext@Partner.example", ATUri.UriKind.ExternalFederationXmpp);
 
@@ -89,7 +67,7 @@ namespace Tests
     {
       UMMain main = m_host.Main;
       ATGuid[] u;
-      CreateUsers(main, "rel2", out u, "anna", "ben", "cora");
+      TestData.Users(main, "rel2", out u, "anna", "ben", "cora");
       ATGuid anna = u[0], ben = u[1], cora = u[2];
 
       main.RelationshipUserAddContact(anna, ATUserRelationshipType.TeamMember, U(ben));
@@ -113,7 +91,7 @@ namespace Tests
     {
       UMMain main = m_host.Main;
       ATGuid[] u;
-      CreateUsers(main, "rel3", out u, "anna", "ben", "cora");
+      TestData.Users(main, "rel3", out u, "anna", "ben", "cora");
       ATGuid anna = u[0], ben = u[1], cora = u[2];
       main.RelationshipUserAddContacts(anna, ATUserRelationshipType.Friend, new HashSet<ATUri> { U(ben), U(cora) });
       main.RelationshipUserAddContact(anna, ATUserRelationshipType.BlockedPerson, new ATUri("spam@partner.example", ATUri.UriKind.ExternalFederationXmpp));
@@ -143,7 +121,7 @@ namespace Tests
     {
       UMMain main = m_host.Main;
       ATGuid[] u;
-      CreateUsers(main, "rel4", out u, "anna", "ben");
+      TestData.Users(main, "rel4", out u, "anna", "ben");
       ATGuid anna = u[0], ben = u[1];
       main.RelationshipUserAddContact(anna, ATUserRelationshipType.Friend, U(ben));
       Assert.True(main.HasAccess(anna, ben, "Appointment.RightRead"));
@@ -161,7 +139,7 @@ namespace Tests
     {
       UMMain main = m_host.Main;
       ATGuid[] u;
-      ATConfigGroup cg = CreateUsers(main, "rel5", out u, "anna", "ben", "cora");
+      ATConfigGroup cg = TestData.Users(main, "rel5", out u, "anna", "ben", "cora");
       ATGuid anna = u[0], ben = u[1], cora = u[2];
       main.RelationshipUserAddContact(anna, ATUserRelationshipType.BlockedPerson, U(ben));
       ATGuid parent;

@@ -20,10 +20,10 @@ namespace Tests
     public void TeamMembersAndRolesAreKept()
     {
       UMMain main = m_host.Main;
-      ATGuid configGroup = LanguageAndWorkstationTests.NewConfigGroup(main, "teamrole.branch");
-      ATGuid lead = LanguageAndWorkstationTests.NewUser(main, configGroup, "teamrole.lead");
-      ATGuid agent1 = LanguageAndWorkstationTests.NewUser(main, configGroup, "teamrole.agent1");
-      ATGuid agent2 = LanguageAndWorkstationTests.NewUser(main, configGroup, "teamrole.agent2");
+      ATGuid configGroup = TestData.Branch(main, "teamrole.branch").GuidConfigGroupDefault;
+      ATGuid lead = TestData.User(main, configGroup, "teamrole.lead").ObjectGuid;
+      ATGuid agent1 = TestData.User(main, configGroup, "teamrole.agent1").ObjectGuid;
+      ATGuid agent2 = TestData.User(main, configGroup, "teamrole.agent2").ObjectGuid;
       IATTeamRoleManager teams = ATTeamRoleManager.Instance;
       var info = new ATTeamRoleInfo
       {

@@ -30,52 +30,24 @@ namespace Tests
       if (!s_made)
       {
         UMMain main = host.Main;
-        ATBranch branch = main.BranchGetNew("ut-branch", "");
-        main.BranchCreateNew(branch);
-        s_branch = branch.ObjectGuid;
-        s_sales = NewConfigGroup(main, "ut-sales");
-        s_tech = NewConfigGroup(main, "ut-tech");
+        s_branch = TestData.Branch(main, "ut-branch").ObjectGuid;
+        s_sales = TestData.ConfigGroup(main, s_branch, "ut-sales").ObjectGuid;
+        s_tech = TestData.ConfigGroup(main, s_branch, "ut-tech").ObjectGuid;
         s_made = true;
       }
     }
 
-    private static ATGuid NewConfigGroup(UMMain main, string name)
-    {
-      ATConfigGroup group = main.ConfigGroupGetNew(s_branch);
-      group.Name = name;
-      main.ConfigGroupCreateNew(s_branch, group);
-      return group.ObjectGuid;
-    }
-
-    // A normal user "name@<xmpp domain>" with mail, phone number and a password.
+    // A normal user "name@<xmpp domain>" with names, mail, phone number and password of his own.
     private static ATUserSerial NewUser(UMMain main, ATGuid configGroup, string name, string phone = null)
     {
-      ATUserSerial user = main.UserGetNew(configGroup, ATGuid.EmptyGuid());
-      user.FirstName = "First" + name;
-      user.LastName = "Last" + name;
-      user.AccountName = name + user.AccountName;
-      user.XmppAccount = user.AccountName;
-      user.Email = name + "@mail.example";
-      user.TelephoneNumber = phone ?? "+49 231 555 " + Math.Abs(name.GetHashCode() % 100000);
-      user.Password = "Pw-" + name + "-7x";
-      user.ObjectGuid = main.UserCreate(configGroup, user);
-      return user;
-    }
-
-    private static string CaptureErrors(Action action)
-    {
-      TextWriter old = Console.Error;
-      var text = new StringWriter();
-      Console.SetError(TextWriter.Synchronized(text));
-      try
+      return TestData.User(main, configGroup, name, u =>
       {
-        action();
-      }
-      finally
-      {
-        Console.SetError(old);
-      }
-      return text.ToString();
+        u.FirstName = "First" + name;
+        u.LastName = "Last" + name;
+        u.Email = name + "@mail.example";
+        u.TelephoneNumber = phone ?? "+49 231 555 " + Math.Abs(name.GetHashCode() % 100000);
+        u.Password = "Pw-" + name + "-7x";
+      });
     }
 
     [Fact]
@@ -83,7 +55,7 @@ namespace Tests
     {
       UMMain main = m_host.Main;
       ATUserSerial anna = null;
-      string log = CaptureErrors(() => anna = NewUser(main, s_sales, "ut.anna"));
+      string log = TestData.CaptureErrors(() => anna = NewUser(main, s_sales, "ut.anna"));
 
       Assert.Equal(s_sales, ATDirectoryServices.ReadObject(anna.ObjectGuid, null).ParentObjectGuid);
       Assert.Equal(anna.ObjectGuid, main.UserGetGuid(anna.XmppAddress, ATUserIncludeFlag.NormalUser));
