@@ -201,43 +201,6 @@ namespace CALBEREL.Atlas.ContactList
 
     #region contact lists
 
-    public void ContactAdd(ATGuid a_ownerGuid, ATGuid a_contactGuid, string a_serverTimestamp)
-    {
-      lock (m_contactLists)
-      {
-        List<ATGuid> contacts;
-        if (!m_contactLists.TryGetValue(a_ownerGuid, out contacts))
-        {
-          contacts = new List<ATGuid>();
-          m_contactLists.Add(a_ownerGuid, contacts);
-        }
-        if (!contacts.Contains(a_contactGuid))
-        {
-          contacts.Add(a_contactGuid);
-          m_contactListTimestamps[a_ownerGuid] = a_serverTimestamp;
-        }
-      }
-    }
-
-    public List<ATGuid> ContactsOf(ATGuid a_ownerGuid)
-    {
-      lock (m_contactLists)
-      {
-        List<ATGuid> contacts;
-        return m_contactLists.TryGetValue(a_ownerGuid, out contacts) ? new List<ATGuid>(contacts) : new List<ATGuid>();
-      }
-    }
-
-    // The server timestamp of the last change of the owner's list, or null.
-    public string ContactListTimestamp(ATGuid a_ownerGuid)
-    {
-      lock (m_contactLists)
-      {
-        string timestamp;
-        return m_contactListTimestamps.TryGetValue(a_ownerGuid, out timestamp) ? timestamp : null;
-      }
-    }
-
     // Removes the user from every contact list; the owners of the changed lists are added to
     // a_affectedUsers (created if null).
     public void EfRemoveUserContactFromAllContactLists(ATGuid a_userGuid, string a_serverTimestamp, ref List<ATGuid> a_affectedUsers)

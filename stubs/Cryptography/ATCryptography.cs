@@ -5,7 +5,7 @@
 // - DecryptNewPassword reads a password change sent by a client: Encrypt2String(old + '\0' + new)
 //   (EncryptNewPassword makes it); it gives the new password when "old" is the current password.
 // - ATCryptographyBaseServices derives message keys (ATKey: AES key and IV) from a password and
-//   a salt with PBKDF2 and decrypts/encrypts messages with them.
+//   a salt with PBKDF2 and decrypts messages with them.
 using System;
 using System.IO;
 using System.Security.Cryptography;
@@ -65,11 +65,6 @@ namespace CALBEREL.Atlas.Cryptography
         throw new ArgumentNullException(nameof(a_base64));
       }
       a_bytes = Convert.FromBase64String(Encoding.ASCII.GetString(a_base64));
-    }
-
-    public static void Encrypt(byte[] a_plain, ATKey a_key, out byte[] a_cipher)
-    {
-      a_cipher = Transform(a_plain, a_key.Key, a_key.IV, true);
     }
 
     public static void Decrypt(byte[] a_cipher, ATKey a_key, out byte[] a_plain)

@@ -260,16 +260,6 @@ namespace CALBEREL.Atlas.License
       }
     }
 
-    // The contingent (product code -> count) configured for a branch; null if the branch is unknown.
-    public Dictionary<int, int> GetBranchContingent(ATGuid a_branch)
-    {
-      lock (ATLicenseStore.Sync)
-      {
-        ATLicenseStore.BranchContingent b;
-        return ATLicenseStore.Branches.TryGetValue(a_branch, out b) ? new Dictionary<int, int>(b.Counts) : null;
-      }
-    }
-
     // How many requests were refused so far (every request is).
     public int RefusedRequestCount
     {

@@ -74,16 +74,6 @@ namespace CALBEREL.Atlas.Security
       }
     }
 
-    public bool IsSet(int a_bit)
-    {
-      if (a_bit < 0) return false;
-      lock (this)
-      {
-        int word = a_bit / 64;
-        return word < m_words.Length && (m_words[word] & (1UL << (a_bit % 64))) != 0;
-      }
-    }
-
     public ATPrivilegeBits Clone()
     {
       return new ATPrivilegeBits { m_words = GetWords() };
