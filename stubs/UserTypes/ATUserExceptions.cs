@@ -18,11 +18,6 @@ namespace CALBEREL.Atlas
       : base(message)
     {
     }
-
-    public ATUserException(ATResourceString message, Exception inner)
-      : base(message, inner)
-    {
-    }
   }
 
   // The object may not be deleted.
@@ -30,7 +25,6 @@ namespace CALBEREL.Atlas
   public class ATUserExceptionDeleteDenied : ATUserException
   {
     public ATUserExceptionDeleteDenied(ATResourceString message) : base(message) { }
-    public ATUserExceptionDeleteDenied(ATResourceString message, Exception inner) : base(message, inner) { }
   }
 
   // The object changed in the directory since the caller read it.
@@ -38,21 +32,18 @@ namespace CALBEREL.Atlas
   public class ATUserExceptionDirObjectModified : ATUserException
   {
     public ATUserExceptionDirObjectModified(ATResourceString message) : base(message) { }
-    public ATUserExceptionDirObjectModified(ATResourceString message, Exception inner) : base(message, inner) { }
   }
 
   [Serializable]
   public class ATUserExceptionGroupExists : ATUserException
   {
     public ATUserExceptionGroupExists(ATResourceString message) : base(message) { }
-    public ATUserExceptionGroupExists(ATResourceString message, Exception inner) : base(message, inner) { }
   }
 
   [Serializable]
   public class ATUserExceptionGroupNotFound : ATUserException
   {
     public ATUserExceptionGroupNotFound(ATResourceString message) : base(message) { }
-    public ATUserExceptionGroupNotFound(ATResourceString message, Exception inner) : base(message, inner) { }
   }
 
   // The user is locked.
@@ -60,14 +51,12 @@ namespace CALBEREL.Atlas
   public class ATUserExceptionInterlock : ATUserException
   {
     public ATUserExceptionInterlock(ATResourceString message) : base(message) { }
-    public ATUserExceptionInterlock(ATResourceString message, Exception inner) : base(message, inner) { }
   }
 
   [Serializable]
   public class ATUserExceptionPassword : ATUserException
   {
     public ATUserExceptionPassword(ATResourceString message) : base(message) { }
-    public ATUserExceptionPassword(ATResourceString message, Exception inner) : base(message, inner) { }
   }
 
   // The password does not reach the required complexity.
@@ -87,13 +76,11 @@ namespace CALBEREL.Atlas
   public class ATUserExceptionUserExists : ATUserException
   {
     public ATUserExceptionUserExists(ATResourceString message) : base(message) { }
-    public ATUserExceptionUserExists(ATResourceString message, Exception inner) : base(message, inner) { }
   }
 
   [Serializable]
   public class ATUserExceptionUserNotFound : ATUserException
   {
     public ATUserExceptionUserNotFound(ATResourceString message) : base(message) { }
-    public ATUserExceptionUserNotFound(ATResourceString message, Exception inner) : base(message, inner) { }
   }
 }
