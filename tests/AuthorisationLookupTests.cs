@@ -128,6 +128,12 @@ namespace Tests
         Assert.Equal(new[] { other1, other2 }.OrderBy(u => u.ToString()), changed.Select(e => e.AccessUserGuid).OrderBy(u => u.ToString()));
         Assert.All(changed, e => Assert.Equal(monitorGroup, e.NewGroupCode));
         Assert.Equal(monitorGroup, lookup.GetGroupForUser(other2, observed));
+
+        // other1 blocks the observed user: the change of his role holder reaches the lookup by itself
+        main.RelationshipUserAddContact(other1, ATUserRelationshipType.BlockedPerson, ATUri.FromUserGuid(observed));
+        Assert.True(StartTests.WaitFor(() => { lock (changed) return changed.Any(e => e.AccessUserGuid == other1 && e.NewGroupCode != monitorGroup); }, 15000));
+        Assert.NotEqual(lookup.GetGroupForUser(other2, observed), lookup.GetGroupForUser(other1, observed));
+        Assert.Equal(monitorGroup, lookup.GetGroupForUser(other2, observed));
       }
       finally
       {

@@ -35,6 +35,7 @@ namespace Tests
         ATGuid bob = main.FedExtUserCreate("Bob", "Partner", "fed.bob@partner.example");
         ATGuid carol = main.FedExtUserCreate("Carol", "Partner", "fed.carol@partner.example");
         Assert.Throws<ATUserExceptionUserExists>(() => main.FedExtUserCreate("Bob", "Again", "fed.bob@partner.example"));
+        Assert.True(new HashSet<ATGuid> { alice, bob, carol }.SetEquals(main.UserGetByBranch(ATServices.FederationExtBranchGuid)));
 
         Assert.Equal(bob, main.FedExtUserGetGuid("FED.BOB@partner.example"));
         ATUserSerial bobSerial = main.FedExtUserGet("fed.bob@partner.example");

@@ -134,7 +134,8 @@ namespace Tests
       UMMain main = m_host.Main;
       ATGuid configGroup = TestData.ConfigGroup(main, "GroupTests.access").ObjectGuid;
       ATGuid owner = TestData.User(main, configGroup, "grp.owner", TestData.PasswordLogin).ObjectGuid;
-      ATGuid reader = TestData.User(main, configGroup, "grp.reader", TestData.PasswordLogin).ObjectGuid;
+      // the reader logs in with Windows only
+      ATGuid reader = TestData.User(main, configGroup, "grp.reader", u => u.LoginMode = (int)ATUserAuthenticationMode.System).ObjectGuid;
       ATGuid readers = NewGroup(main, configGroup, "grp.readers");
       // the owner's public container lets the group read the owner and monitor the owner's line
       var container = new USRPublicResourceContainer();

@@ -3,11 +3,13 @@ using System.Collections.Specialized;
 using System.Linq;
 using CALBEREL.Atlas;
 using CALBEREL.Atlas.ClientConfig;
+using CALBEREL.Atlas.Container;
 using CALBEREL.Atlas.Loader;
 using CALBEREL.Atlas.Security;
 using CALBEREL.Atlas.Template;
 using CALBEREL.Atlas.User;
 using CALBEREL.Atlas.User.Language;
+using Microsoft.Practices.Unity;
 using Xunit;
 
 namespace Tests
@@ -51,6 +53,8 @@ namespace Tests
       languages.ChangeUserLanguage(user, "FR");
       Assert.Equal("fr", languages.GetUserLanguage(user));
       Assert.Equal("fr", Locale(user));
+      var clients = (ConnectedClientsService)ATObjectFactory.Instance.ServerObjects.Resolve<IConnectedClientsService>();
+      Assert.True(StartTests.WaitFor(() => clients.LanguageReports.Contains(new KeyValuePair<ATGuid, string>(user, "fr"))));
       var changes = (ClientConfigManager)ATLoaderServices.GetObject("ClientConfig", "ClientConfig.Manager");
       Assert.True(StartTests.WaitFor(() => changes.GetChanges().Any(c => c.UserGuid == user && c.Sections == CCServerSectionType.LanguageId)));
       languages.ClearUserLanguageCacheSingle(user);
@@ -65,6 +69,16 @@ namespace Tests
       Assert.Equal("it", languages.GetDefaultLanguage());
       languages.SetDefaultLanguage(serverDefault);
       Assert.Equal(serverDefault, languages.GetDefaultLanguage());
+
+      // the language of a config group's template reaches its users without a language of their own
+      ATConfigGroup group = main.ConfigGroupQuery(TestData.Branch(main, "langws.template").GuidConfigGroupDefault);
+      ATGuid plain = TestData.User(main, group.ObjectGuid, "langws.template.plain").ObjectGuid;
+      ATGuid own = TestData.User(main, group.ObjectGuid, "langws.template.own").ObjectGuid;
+      languages.ChangeUserLanguage(own, "fr");
+      languages.SaveLanguageTemplate(group.GuidLanguage, new ATLanguageTemplate("_Lang", string.Empty, "it"));
+      main.ConfigGroupTemplateChanged(group.GuidLanguage, ATUserLanguageManager.LanguageTemplateCategory, null);
+      Assert.True(StartTests.WaitFor(() => languages.GetUserLanguage(plain) == "it"));
+      Assert.Equal("fr", languages.GetUserLanguage(own));
     }
 
     private static StringCollection Functions(params string[] names)

@@ -60,7 +60,9 @@ namespace Tests
       main.ClientDataSave(anna, new Dictionary<string, string> { { "layout", "wide" }, { "theme", "dark" } });
       main.ClientDataSave(anna, new Dictionary<string, string> { { "theme", "light" }, { "zoom", "2" } });
       Assert.Equal("layout=wide;theme=light;zoom=2", Text(main.ClientDataGet(anna)));
-      main.ClientDataSave(anna, new Dictionary<string, string> { { "zoom", "3" } }, false);
+      var zoom = new Dictionary<string, string> { { "zoom", "3" } };
+      main.ClientDataSave(anna, zoom, false);
+      zoom["zoom"] = "4";
       Assert.Equal("zoom=3", Text(main.ClientDataGet(anna)));
 
       main.ClientDataUpdate(anna, data => { data["pinned"] = "ben"; return true; });

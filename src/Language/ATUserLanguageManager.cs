@@ -233,10 +233,10 @@ namespace CALBEREL.Atlas.User.Language
         public void ChangeUserLanguage(ATGuid a_userGuid, string a_language)
         {
             bool bChanged = false;
+            string lang = a_language.ToLower().Trim();
             lock (MuxGetUserLanguage)
             {
                 Dictionary<string, string> supportedLanguages = GetSupportedLanguages();
-                string lang = a_language.ToLower().Trim();
                 if (supportedLanguages.ContainsKey(lang))
                 {
                     RegistryLanguage r = ReadLanguageTemplate(a_userGuid);
@@ -251,7 +251,7 @@ namespace CALBEREL.Atlas.User.Language
                 try
                 {
                         UMMain.Instance.OnUserLanguageChanged(a_userGuid);
-                    ReportUserLanguageChangeToConnection(a_userGuid, a_language);
+                    ReportUserLanguageChangeToConnection(a_userGuid, lang);
                 }
                 catch { }
             }

@@ -61,15 +61,18 @@ namespace CALBEREL.Atlas
   [Serializable]
   public class ATDbFieldStringDictionary : ICloneable
   {
-    // null = no data stored yet
-    public Dictionary<string, string> Dictionary { get; set; }
+    private Dictionary<string, string> m_dictionary;
+
+    // null = no data stored yet; the field stores a copy of what it is set to
+    public Dictionary<string, string> Dictionary
+    {
+      get { return m_dictionary; }
+      set { m_dictionary = value == null ? null : new Dictionary<string, string>(value, value.Comparer); }
+    }
 
     public ATDbFieldStringDictionary Clone()
     {
-      return new ATDbFieldStringDictionary
-      {
-        Dictionary = Dictionary == null ? null : new Dictionary<string, string>(Dictionary, Dictionary.Comparer)
-      };
+      return new ATDbFieldStringDictionary { Dictionary = Dictionary };
     }
 
     object ICloneable.Clone()

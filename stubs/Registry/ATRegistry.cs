@@ -4,10 +4,15 @@
 // root path / set name / category / owner guid / unit name; units of Department.Server are
 // shared by all owners. Read fills the fields (fields without a stored value keep what they
 // have) and remembers root, category and path, so that a later Write(owner) stores in the same
-// place.
+// place. With a category, a unit without a stored value takes the value of the template of that
+// category that the template manager gives for the owner (unit path: root path / path / unit name).
 using System;
 using System.Collections.Generic;
+using System.Globalization;
+using System.Linq;
 using System.Reflection;
+using CALBEREL.Atlas.Loader;
+using CALBEREL.Atlas.Template;
 
 namespace CALBEREL.Atlas.Registry
 {
@@ -69,6 +74,7 @@ namespace CALBEREL.Atlas.Registry
     public void Read(ATRegistrySetRoot a_root, string a_path, ATGuid a_owner, string a_category)
     {
       m_location = Location(a_root, a_path, a_category);
+      var missing = new List<KeyValuePair<FieldInfo, ATRegistryUnitAttribute>>();
       lock (s_lock)
       {
         foreach (KeyValuePair<FieldInfo, ATRegistryUnitAttribute> unit in Units())
@@ -78,6 +84,30 @@ namespace CALBEREL.Atlas.Registry
           {
             unit.Key.SetValue(this, value);
           }
+          else
+          {
+            missing.Add(unit);
+          }
+        }
+      }
+      if (missing.Count == 0 || string.IsNullOrEmpty(a_category))
+      {
+        return;
+      }
+      var templates = (IATTemplateManager)ATLoaderServices.GetObject(ATLoaderServices.ModuleIdAtlas, ATLoaderServices.ObjectNameTemplateManager);
+      ATTemplate template = templates.GetTemplateOfCategory(a_owner, a_category);
+      if (template == null)
+      {
+        return;
+      }
+      foreach (KeyValuePair<FieldInfo, ATRegistryUnitAttribute> unit in missing)
+      {
+        // the template's unit at root path / path / unit name
+        string path = string.Join("/", new[] { a_root == null ? null : a_root.RootPath, a_path, unit.Value.Name }.Where(p => !string.IsNullOrEmpty(p)));
+        ATTemplateUnit templateUnit = template.Units[path];
+        if (templateUnit != null && templateUnit.Values.Count > 0)
+        {
+          unit.Key.SetValue(this, Convert.ChangeType(templateUnit.Values[0], unit.Key.FieldType, CultureInfo.InvariantCulture));
         }
       }
     }

@@ -2,13 +2,14 @@
 // (a guid, a name and rights) are defined by the host with RoleSave; role holders are made and
 // filled by the component, and their members get the rights of the holder's role on the secured
 // objects whose role parent is the holder's owner (access check in ATSecuredObjectImpl).
-// "Empty the user cache" requests are kept as notices (GetEmptyUserCacheNotices) and the general
-// form is also raised as the EmptyUserCache event, for a security manager to follow. The object
-// registered with the loader under ObjectNameRoleManager is RoleManager.Instance.
+// "Empty the user cache" requests are kept as notices (GetEmptyUserCacheNotices) and handed to the
+// security manager's listeners (EventOnSecurityChanged), as are changes of the members of a user's
+// role holder. The object registered with the loader under ObjectNameRoleManager is RoleManager.Instance.
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using CALBEREL.Atlas.Loader;
+using CALBEREL.Atlas.Security;
 
 namespace CALBEREL.Atlas.Role
 {
@@ -86,9 +87,6 @@ namespace CALBEREL.Atlas.Role
       }
     }
 
-    // Raised by FireOnEmptyUserCache(ATOnEmptyUserCacheParams) with the time and the parameters.
-    public event Action<DateTime, ATOnEmptyUserCacheParams> EmptyUserCache;
-
     #region roles
 
     public void RoleSave(ATRole a_role)
@@ -140,36 +138,50 @@ namespace CALBEREL.Atlas.Role
 
     public void CreateRoleHolder(ATGuid a_userGuid, ATGuid a_containerGuid, ATGuid a_roleHolderGuid, string a_name, ATGuid a_roleGuid, ATUri a_contact)
     {
+      ATOnEmptyUserCacheParams change;
       lock (m_lock)
       {
         RoleHolder holder = NewHolder(a_userGuid, a_containerGuid, a_roleHolderGuid, a_name, a_roleGuid);
         Add(holder, a_contact);
+        change = MembersChange(holder, a_contact);
       }
+      ATSecurityManager.Instance.FireOnSecurityChanged(DateTime.Now, change);
     }
 
     public void CreateRoleHolder(ATGuid a_userGuid, ATGuid a_containerGuid, ATGuid a_roleHolderGuid, string a_name, ATGuid a_roleGuid, HashSet<ATGuid> a_contactGuids, HashSet<string> a_contactAddresses)
     {
+      ATOnEmptyUserCacheParams change;
       lock (m_lock)
       {
         RoleHolder holder = NewHolder(a_userGuid, a_containerGuid, a_roleHolderGuid, a_name, a_roleGuid);
         Add(holder, a_contactGuids, a_contactAddresses);
+        change = MembersChange(holder, a_contactGuids, a_contactAddresses);
       }
+      ATSecurityManager.Instance.FireOnSecurityChanged(DateTime.Now, change);
     }
 
     public void AddToRoleHolder(ATGuid a_userGuid, ATGuid a_containerGuid, ATGuid a_roleHolderGuid, ATUri a_contact)
     {
+      ATOnEmptyUserCacheParams change;
       lock (m_lock)
       {
-        Add(Holder(a_containerGuid, a_roleHolderGuid), a_contact);
+        RoleHolder holder = Holder(a_containerGuid, a_roleHolderGuid);
+        Add(holder, a_contact);
+        change = MembersChange(holder, a_contact);
       }
+      ATSecurityManager.Instance.FireOnSecurityChanged(DateTime.Now, change);
     }
 
     public void AddToRoleHolder(ATGuid a_userGuid, ATGuid a_containerGuid, ATGuid a_roleHolderGuid, HashSet<ATGuid> a_contactGuids, HashSet<string> a_contactAddresses)
     {
+      ATOnEmptyUserCacheParams change;
       lock (m_lock)
       {
-        Add(Holder(a_containerGuid, a_roleHolderGuid), a_contactGuids, a_contactAddresses);
+        RoleHolder holder = Holder(a_containerGuid, a_roleHolderGuid);
+        Add(holder, a_contactGuids, a_contactAddresses);
+        change = MembersChange(holder, a_contactGuids, a_contactAddresses);
       }
+      ATSecurityManager.Instance.FireOnSecurityChanged(DateTime.Now, change);
     }
 
     // The remove calls tolerate a role holder that is not there: there is nothing to remove.
@@ -179,6 +191,7 @@ namespace CALBEREL.Atlas.Role
       {
         throw new ArgumentNullException(nameof(a_contact));
       }
+      ATOnEmptyUserCacheParams change = null;
       lock (m_lock)
       {
         RoleHolder holder = FindHolder(a_containerGuid, a_roleHolderGuid);
@@ -195,7 +208,12 @@ namespace CALBEREL.Atlas.Role
           {
             holder.Addresses.Remove(address);
           }
+          change = MembersChange(holder, a_contact);
         }
+      }
+      if (change != null)
+      {
+        ATSecurityManager.Instance.FireOnSecurityChanged(DateTime.Now, change);
       }
       if (a_fireOnEmptyUserCache)
       {
@@ -205,6 +223,7 @@ namespace CALBEREL.Atlas.Role
 
     public void RemoveFromRoleHolderMultiple(ATGuid a_userGuid, ATGuid a_containerGuid, ATGuid a_roleHolderGuid, HashSet<ATGuid> a_contactGuids, HashSet<string> a_contactAddresses, bool a_fireOnEmptyUserCache)
     {
+      ATOnEmptyUserCacheParams change = null;
       lock (m_lock)
       {
         RoleHolder holder = FindHolder(a_containerGuid, a_roleHolderGuid);
@@ -218,7 +237,12 @@ namespace CALBEREL.Atlas.Role
           {
             holder.Addresses.ExceptWith(a_contactAddresses.Select(Normalize));
           }
+          change = MembersChange(holder, a_contactGuids, a_contactAddresses);
         }
+      }
+      if (change != null)
+      {
+        ATSecurityManager.Instance.FireOnSecurityChanged(DateTime.Now, change);
       }
       if (a_fireOnEmptyUserCache)
       {
@@ -228,14 +252,20 @@ namespace CALBEREL.Atlas.Role
 
     public void RemoveFromRoleHolderAll(ATGuid a_userGuid, ATGuid a_containerGuid, ATGuid a_roleHolderGuid, bool a_fireOnEmptyUserCache)
     {
+      ATOnEmptyUserCacheParams change = null;
       lock (m_lock)
       {
         RoleHolder holder = FindHolder(a_containerGuid, a_roleHolderGuid);
         if (holder != null)
         {
+          change = MembersChange(holder, holder.Guids, holder.Addresses);
           holder.Guids.Clear();
           holder.Addresses.Clear();
         }
+      }
+      if (change != null)
+      {
+        ATSecurityManager.Instance.FireOnSecurityChanged(DateTime.Now, change);
       }
       if (a_fireOnEmptyUserCache)
       {
@@ -323,15 +353,18 @@ namespace CALBEREL.Atlas.Role
       {
         m_notices.Add(notice);
       }
-      EmptyUserCache?.Invoke(notice.Time, aParams);
+      ATSecurityManager.Instance.FireOnSecurityChanged(notice.Time, aParams);
     }
 
     public void FireOnEmptyUserCache(ATGuid a_userGuid, ATGuid a_containerGuid, ATGuid a_roleHolderGuid)
     {
+      var notice = new ATEmptyUserCacheNotice(null, a_userGuid, a_containerGuid, a_roleHolderGuid);
       lock (m_lock)
       {
-        m_notices.Add(new ATEmptyUserCacheNotice(null, a_userGuid, a_containerGuid, a_roleHolderGuid));
+        m_notices.Add(notice);
       }
+      ATSecurityManager.Instance.FireOnSecurityChanged(notice.Time,
+        new ATOnEmptyUserCacheParams(ATOnEmptyUserCacheParams.UserRelationshipChanges.None, a_userGuid, a_containerGuid));
     }
 
     // The requests so far, oldest first.
@@ -375,6 +408,26 @@ namespace CALBEREL.Atlas.Role
         throw new KeyNotFoundException("Role holder " + a_roleHolderGuid + " not found in container " + a_containerGuid + ".");
       }
       return holder;
+    }
+
+    // What a change of a holder's members tells the security manager's listeners: the holder's
+    // user and the changed contacts, BlockedChanged for the blocked person role's holder,
+    // ContactsChanged otherwise.
+    private static ATOnEmptyUserCacheParams MembersChange(RoleHolder a_holder, IEnumerable<ATGuid> a_contactGuids, IEnumerable<string> a_contactAddresses)
+    {
+      ATOnEmptyUserCacheParams.UserRelationshipChanges changes = a_holder.Role == ATServices.RoleBlockedPerson
+        ? ATOnEmptyUserCacheParams.UserRelationshipChanges.BlockedChanged
+        : ATOnEmptyUserCacheParams.UserRelationshipChanges.ContactsChanged;
+      return new ATOnEmptyUserCacheParams(changes, a_holder.Owner, a_holder.Container,
+        new HashSet<ATGuid>(a_contactGuids ?? Enumerable.Empty<ATGuid>()), new HashSet<string>(a_contactAddresses ?? Enumerable.Empty<string>()));
+    }
+
+    private static ATOnEmptyUserCacheParams MembersChange(RoleHolder a_holder, ATUri a_contact)
+    {
+      ATGuid guid;
+      string address;
+      Split(a_contact, out guid, out address);
+      return MembersChange(a_holder, address == null ? new[] { guid } : null, address == null ? null : new[] { address });
     }
 
     private static void Add(RoleHolder a_holder, ATUri a_contact)

@@ -140,8 +140,17 @@ namespace CALBEREL.Atlas.Security
         {
           return false;
         }
-        netAuthentication.WCFGetAccessTokenByUserGuid(a_userGuid, out a_token, out a_identity);
-        return a_token != null;
+        // the host impersonates any existing user, whatever his login modes: the token comes from
+        // an authorization token of the user manager's, the identity's locale from the language manager
+        a_token = netAuthentication.GetSecurityAccessTokenFromAuthorizationToken(netAuthentication.CreateAuthorizationToken(a_userGuid));
+        if (a_token == null)
+        {
+          return false;
+        }
+        object languages = ATLoaderServices.GetObject(ATLoaderServices.ModuleIdAtlas, ATLoaderServices.ObjectNameUserLanguageManager);
+        object locale = languages.GetType().GetMethod("GetUserLanguage", new[] { typeof(ATGuid) }).Invoke(languages, new object[] { a_userGuid });
+        a_identity = new ATClientIdentity(a_userGuid, a_token.Name, locale as string);
+        return true;
       }
       catch (Exception ex)
       {

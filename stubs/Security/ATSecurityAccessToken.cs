@@ -21,7 +21,7 @@ namespace CALBEREL.Atlas.Security
       LinkedUser,
       WebUser,
       FederationUser,
-      ExtFederationUser
+      ExtFederationUser = FederationUser
     }
 
     public static readonly ATSecurityAccessToken SystemToken = new ATSecurityAccessToken(

@@ -10,7 +10,7 @@ namespace CALBEREL.Atlas.Security
     string CreateAuthorizationToken(ATGuid a_userId);
 
     // used by ATAuthenticationServices.ImpersonateUser
-    void WCFGetAccessTokenByUserGuid(ATGuid aUserGuid, out ATSecurityAccessToken aToken, out ATClientIdentity aIdentity);
+    ATSecurityAccessToken GetSecurityAccessTokenFromAuthorizationToken(string a_sessionKey);
   }
 
   // Implemented by the user manager (registered as loader object ObjectNameUserManager).
