@@ -373,7 +373,7 @@ namespace CALBEREL.Atlas.User {
 				, aUser.ObjectGuid, aUser.ObjectName, aNewParentGuid, user.ObjectGuid);
 
 			if (this.m_generalSettings.SyncADProxyAddresses) {
-				this.SignalUserEvent?.Invoke(UserChangeType.AddUser, user.ObjectGuid);
+				this.SignalUserEvent(UserChangeType.AddUser, user.ObjectGuid);
 			}
 			return user.ObjectGuid;
 		} // UserCreate

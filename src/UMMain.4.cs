@@ -781,7 +781,7 @@ namespace CALBEREL.Atlas.User
             }
 
             if (m_generalSettings.SyncADProxyAddresses)
-                SignalUserEvent?.Invoke(UserChangeType.DeleteUser, a_guid);
+                SignalUserEvent(UserChangeType.DeleteUser, a_guid);
 
             try
             {

@@ -406,7 +406,7 @@ namespace CALBEREL.Atlas.User
 
             if (bEmailChanged && m_generalSettings.SyncADProxyAddresses)
             {
-                SignalUserEvent?.Invoke(UserChangeType.ModifyUser, aUser.ObjectGuid);
+                SignalUserEvent(UserChangeType.ModifyUser, aUser.ObjectGuid);
             }
             ATWorkstationManager.Instance.ClearCache(aUser.ObjectGuid);
             //  Vorlage geändert Event

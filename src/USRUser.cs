@@ -313,9 +313,6 @@ namespace CALBEREL.Atlas.User
 			SetModifyTimeStamp(a_val, DateTimeKind.Utc);
 			var x = ModifyTimeStamp;
 		}
-		internal void SetModifyTimeStamp(DateTime a_val) {
-			SetModifyTimeStamp(a_val, DateTimeKind.Utc);
-		}
 		#endregion
 
 		#region ***** internal static Create... / Init... *****

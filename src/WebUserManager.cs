@@ -295,7 +295,7 @@ namespace CALBEREL.Atlas.User
                     }
 
                     DateTime dtNow = DateTime.UtcNow;
-                    userCurrent.SetModifyTimeStamp(dtNow);
+                    userCurrent.SetTimeStamps(dtNow);
 
                     ////////////////////////////////////////
                     a_main.Cfg.CollectUser.UpdateUserInMap(userCurrent, string.Empty, ATUserIncludeFlag.WebUser);
@@ -394,7 +394,7 @@ namespace CALBEREL.Atlas.User
                     userCurrent.Language = a_language;
 
                     DateTime dtNow = DateTime.UtcNow;
-                    userCurrent.SetModifyTimeStamp(dtNow);
+                    userCurrent.SetTimeStamps(dtNow);
 
                     ////////////////////////////////////////
                     a_main.Cfg.CollectUser.UpdateUserInMap(userCurrent, string.Empty, ATUserIncludeFlag.WebUser);

@@ -1013,11 +1013,22 @@ namespace CALBEREL.Atlas.User
       "calberelAtlasDirectoryClassSecured_securedObject",
     };
 
-    private static Dictionary<string, CALBEREL.Atlas.License.ATFeature[]> m_functionsToDefinedBaseFeatures = new Dictionary<string, ATFeature[]> {
-      { "Fax", new[] { ATFeature.Fax } }, { "Sms", new[] { ATFeature.Sms } }, { "Voicemail", new[] { ATFeature.Voicemail } }, { "Telephony", new[] { ATFeature.Telephony } },
-      { "Collaboration", new[] { ATFeature.Collaboration } }, { "Presence", new[] { ATFeature.Presence } }, { "InstantMessaging", new[] { ATFeature.InstantMessaging } }, { "Federation", new[] { ATFeature.Federation } } };
-    private static Dictionary<string, CALBEREL.Atlas.License.ATFeature[]> m_functionsToDefinedOptionalFeatures = new Dictionary<string, ATFeature[]> {
-      { "Telephony", new[] { ATFeature.Conferencing, ATFeature.AnyDevice, ATFeature.Softphone } }, { "Client", new[] { ATFeature.DesktopClient, ATFeature.MobileClient, ATFeature.Dashboard, ATFeature.TeamPanel } } };
+    private static Dictionary<string, CALBEREL.Atlas.License.ATFeature[]> m_functionsToDefinedBaseFeatures = new Dictionary<string, ATFeature[]>
+    {
+      { "Fax", new[] { ATFeature.Fax } },
+      { "Sms", new[] { ATFeature.Sms } },
+      { "Voicemail", new[] { ATFeature.Voicemail } },
+      { "Telephony", new[] { ATFeature.Telephony } },
+      { "Collaboration", new[] { ATFeature.Collaboration } },
+      { "Presence", new[] { ATFeature.Presence } },
+      { "InstantMessaging", new[] { ATFeature.InstantMessaging } },
+      { "Federation", new[] { ATFeature.Federation } },
+    };
+    private static Dictionary<string, CALBEREL.Atlas.License.ATFeature[]> m_functionsToDefinedOptionalFeatures = new Dictionary<string, ATFeature[]>
+    {
+      { "Telephony", new[] { ATFeature.Conferencing, ATFeature.AnyDevice, ATFeature.Softphone } },
+      { "Client", new[] { ATFeature.DesktopClient, ATFeature.MobileClient, ATFeature.Dashboard, ATFeature.TeamPanel } },
+    };
     #endregion UserManager
 
     #region USRGeneralSettings

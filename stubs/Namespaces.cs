@@ -115,7 +115,6 @@ namespace CALBEREL.Atlas.User.Media { internal static class NamespaceMarker { } 
 namespace CALBEREL.Atlas.User.Multitenancy { internal static class NamespaceMarker { } }
 namespace CALBEREL.Atlas.User.Policy { internal static class NamespaceMarker { } }
 namespace CALBEREL.Atlas.User.Resources { internal static class NamespaceMarker { } }
-namespace CALBEREL.Atlas.User.Service.Interface { internal static class NamespaceMarker { } }
 namespace CALBEREL.Atlas.User.Service.Model { internal static class NamespaceMarker { } }
 namespace CALBEREL.Atlas.User.ServiceReceiver.Interface { internal static class NamespaceMarker { } }
 namespace CALBEREL.Atlas.User.Settings { internal static class NamespaceMarker { } }

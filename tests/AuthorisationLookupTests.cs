@@ -39,12 +39,9 @@ namespace Tests
     public void SingleLookupTellsWhichUsersHoldWhichRights()
     {
       UMMain main = m_host.Main;
-      ATGuid configGroup = TestData.Branch(main, "authlookup.single.branch").GuidConfigGroupDefault;
-      ATGuid owner = TestData.User(main, configGroup, "authlookup.single.owner").ObjectGuid;
-      ATGuid writer = TestData.User(main, configGroup, "authlookup.single.writer").ObjectGuid;
-      ATGuid reader1 = TestData.User(main, configGroup, "authlookup.single.reader1").ObjectGuid;
-      ATGuid reader2 = TestData.User(main, configGroup, "authlookup.single.reader2").ObjectGuid;
-      ATGuid stranger = TestData.User(main, configGroup, "authlookup.single.stranger").ObjectGuid;
+      ATGuid[] u;
+      TestData.Users(main, "authlookup.single", out u, "owner", "writer", "reader1", "reader2", "stranger");
+      ATGuid owner = u[0], writer = u[1], reader1 = u[2], reader2 = u[3], stranger = u[4];
       var folder = new Folder(owner);
       folder.AddACE("Lookup.Read", writer, true);
       folder.AddACE("Lookup.Write", writer, true);
@@ -97,11 +94,9 @@ namespace Tests
     public void MultiLookupGroupsObserversAndReportsRightChanges()
     {
       UMMain main = m_host.Main;
-      ATGuid configGroup = TestData.Branch(main, "authlookup.multi.branch").GuidConfigGroupDefault;
-      ATGuid observed = TestData.User(main, configGroup, "authlookup.multi.observed").ObjectGuid;
-      ATGuid monitor = TestData.User(main, configGroup, "authlookup.multi.monitor").ObjectGuid;
-      ATGuid other1 = TestData.User(main, configGroup, "authlookup.multi.other1").ObjectGuid;
-      ATGuid other2 = TestData.User(main, configGroup, "authlookup.multi.other2").ObjectGuid;
+      ATGuid[] u;
+      TestData.Users(main, "authlookup.multi", out u, "observed", "monitor", "other1", "other2");
+      ATGuid observed = u[0], monitor = u[1], other1 = u[2], other2 = u[3];
       ATGuid line = ATGuid.NewGuid();
       SetLine(observed, line, monitor);
       var rights = new Hashtable { { "VirtualLine.Monitor", new ATRightAttribute("VirtualLine.Monitor") } };

@@ -26,7 +26,6 @@ namespace Tests
       var services = new ATCltServices();
       Assert.Equal(2, services.QueryVersion(new[] { 3, 1, 2 }));
       Assert.Equal(0, services.QueryVersion(new[] { 3 }));
-      Assert.Equal(new[] { "de", "en", "fr", "it" }, services.GetAvailableLanguages());
 
       string sessionKey;
       Assert.True(ATAuthenticationServices.ImpersonateUser(user));

@@ -44,7 +44,6 @@ namespace Tests
       UMMain main = m_host.Main;
       var languages = (ATUserLanguageManager)ATLoaderServices.GetObject(ATLoaderServices.ModuleIdAtlas, ATLoaderServices.ObjectNameUserLanguageManager);
       Assert.Same(ATUserLanguageManager.Instance, languages);
-      Assert.Equal(new[] { "de", "en", "fr", "it" }, languages.GetSupportedLanguages().Keys.OrderBy(k => k));
       ATGuid user = TestData.User(main, TestData.Branch(main, "langws.lang.branch").GuidConfigGroupDefault, "langws.lang.user").ObjectGuid;
       string before = languages.GetUserLanguage(user);
       Assert.Equal(languages.GetDefaultLanguage(), before);

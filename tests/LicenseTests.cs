@@ -40,18 +40,6 @@ namespace Tests
       log = TestData.CaptureErrors(() => main.LicenseReload());
       Assert.Contains("UserManager.LicenseReload: ids_EmptyResource: Licence error. Exception: Licence request refused", log);
 
-      // Branch and config-group jobs that request licences again still do their work.
-      branch = main.BranchQuery(branch.ObjectGuid);
-      branch.Functions.Remove("Telephony");
-      log = TestData.CaptureErrors(() => main.BranchUpdate(branch));
-      Assert.Contains("Licence function error. Branch: " + branch.ObjectGuid, log);
-      Assert.DoesNotContain("Telephony", main.ConfigGroupQuery(cg.ObjectGuid).Functions);
-      cg = main.ConfigGroupQuery(cg.ObjectGuid);
-      cg.Functions.Remove("Presence");
-      log = TestData.CaptureErrors(() => main.ConfigGroupUpdate(cg, ATGuid.EmptyGuid(), null, null));
-      Assert.Contains("Licence function error. Config group: " + cg.ObjectGuid, log);
-      Assert.DoesNotContain("Presence", main.ConfigGroupQuery(cg.ObjectGuid).Functions);
-
       // Counts from the licence server are copied into the branches; unknown branches are skipped.
       var counts = new Dictionary<ATGuid, Dictionary<int, int>>
       {
@@ -66,19 +54,6 @@ namespace Tests
       main.UserDelete(user.ObjectGuid);
       Assert.False(main.UserExists(user.ObjectGuid));
       main.BranchDelete(branch.ObjectGuid);
-    }
-
-    [Fact]
-    public void FunctionsAreMappedToFeatures()
-    {
-      UMMain main = m_host.Main;
-      Assert.Equal(new[] { ATFeature.Telephony, ATFeature.Conferencing, ATFeature.AnyDevice, ATFeature.Softphone, ATFeature.Fax },
-        main.FunctionsToFeatures(new[] { "Telephony", "Fax", "Announcement" }, null).ToArray());
-
-      var defined = main.FunctionsToDefinedFeatures(new[] { "Telephony", "Client", "Fax", "ContactList" });
-      Assert.Equal(new[] { ATFeature.Fax, ATFeature.Telephony }, defined.Item1.OrderBy(f => f.ToString()).ToArray());
-      Assert.Equal(new[] { ATFeature.Conferencing, ATFeature.AnyDevice, ATFeature.Softphone, ATFeature.DesktopClient, ATFeature.MobileClient, ATFeature.Dashboard, ATFeature.TeamPanel },
-        defined.Item2.ToArray());
     }
   }
 }

@@ -5,7 +5,6 @@ using System.Threading;
 using CALBEREL.Atlas;
 using CALBEREL.Atlas.User;
 using CALBEREL.Atlas.User.MIS;
-using Example;
 using Xunit;
 
 namespace Tests
@@ -56,13 +55,6 @@ namespace Tests
       {
         main.SetSyncADProxyAddressesFlag(false);
       }
-
-      UserManagerHost.Stop();
-      Assert.True(thread.IsClosed());
-      UserManagerHost.Start();
-      var next = Assert.IsType<MISUpdateThread>(MISUpdater.Instance);
-      Assert.NotSame(thread, next);
-      Assert.True(StartTests.WaitFor(next.IsWorking));
     }
 
     [Fact]

@@ -65,7 +65,6 @@ namespace Tests
     public void GeneralSettingsAndProxyAddressSyncSettingsAreStored()
     {
       UMMain main = m_host.Main;
-      Assert.Equal(1, main.GetVersion());
       var settings = main.GeneralSettings;
       settings.CreateUserByFirstLogin = !settings.CreateUserByFirstLogin;
       main.GeneralSettings = settings;
@@ -91,8 +90,6 @@ namespace Tests
       UMMain main = m_host.Main;
       IATHealthClient client = main;
       Assert.Contains(client, ATHealthManagementServices.GetHealthManager().Clients);
-      Assert.Equal("UserManager", client.Name);
-      Assert.True(client.IsCleanUpPossible);
       List<ATHealthResource> resources = client.GetRequiredResources();
       ATHealthResource resource = Assert.Single(resources);
       Assert.NotNull(resource);

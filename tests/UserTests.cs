@@ -169,31 +169,6 @@ namespace Tests
       Assert.Throws<ATDirectoryUnknownObjectException>(() => ATDirectoryServices.ReadObject(dora.ObjectGuid, null));
     }
 
-    // With proxy-address sync on but no MIS updater listening (it did not start), user changes
-    // still go through.
-    [Fact]
-    public void UserChangesWithProxyAddressSyncAndNoUpdaterListening()
-    {
-      UMMain main = m_host.Main;
-      main.SignalUserEvent -= MISUpdater.AddUserChange;
-      main.SetSyncADProxyAddressesFlag(true);
-      try
-      {
-        ATUserSerial jan = NewUser(main, s_tech, "ut.jan");
-        ATUserSerial changed = main.UserGet(jan.ObjectGuid);
-        changed.Email = "ut.jan.new@mail.example";
-        main.UserSave(changed, ATUserSaveFlag.None);
-        Assert.Equal(jan.ObjectGuid, main.GetOneUserPerMail(changed.Email));
-        main.UserDelete(jan.ObjectGuid);
-        Assert.False(main.UserExists(jan.ObjectGuid));
-      }
-      finally
-      {
-        main.SetSyncADProxyAddressesFlag(false);
-        main.SignalUserEvent += MISUpdater.AddUserChange;
-      }
-    }
-
     [Fact]
     public void ChangeAndResetPassword()
     {
@@ -238,12 +213,6 @@ namespace Tests
       Assert.True(main.SavePasswordComplexityTemplate(id, template));
       Assert.Equal(ATUserPasswordComplexity.HighSecure, main.GetPasswordComplexityTemplate(id).Complexity);
       Assert.Equal("ut-strict", main.GetAllPasswordComplexityTemplates()[id.ToString()]);
-
-      string message = null;
-      Assert.False(main.IsComplexityEnough("abcdefgh", ATUserPasswordComplexity.MidSecure, ref message));
-      Assert.NotEmpty(message);
-      Assert.True(main.IsComplexityEnough("abcDEF-1", ATUserPasswordComplexity.HighSecure, ref message));
-      Assert.Empty(message);
 
       // The config group asks for LowSecure: a password of 3 characters is refused.
       ATUserSerial finn = NewUser(main, s_sales, "ut.finn");

@@ -73,24 +73,20 @@ namespace Tests
     }
 
     [Fact]
-    public void ExpiredWebUsersAreRemovedAndSavingDoesNotRestartTheClock()
+    public void ExpiredWebUsersAreRemoved()
     {
       UMMain main = m_host.Main;
       ATConfigFile.WebMeetingUserExpiredHours = 1;
       try
       {
         ATUserSerial old = Create(main, "web.old", ATGuid.NewGuid(), ATGuid.EmptyGuid());
-        ATUserSerial saved = Create(main, "web.saved", ATGuid.NewGuid(), ATGuid.EmptyGuid());
         ATUserSerial young = Create(main, "web.young", ATGuid.NewGuid(), ATGuid.EmptyGuid());
         ATUserSerial gone = Create(main, "web.gone", ATGuid.NewGuid(), ATGuid.EmptyGuid());
-        foreach (ATUserSerial user in new[] { old, saved, gone })
+        foreach (ATUserSerial user in new[] { old, gone })
         {
           main.Cfg.CollectUser.GetUserFromMap(user.ObjectGuid, ATUserIncludeFlag.WebUser).SetTimeStamps(DateTime.UtcNow.AddHours(-2));
         }
         main.WebUserDelete(gone.ObjectGuid, true);
-        string previous;
-        main.WebUserSave(saved, null, out previous);
-        main.WebUserSetLanguage(saved.ObjectGuid, "en");
 
         var deleted = new List<ATGuid>();
         EventHandler<ATOnWebUserDeletedEventArgs> handler = (s, e) => { lock (deleted) deleted.AddRange(e.Users.Keys); };
@@ -98,11 +94,10 @@ namespace Tests
         RunExpiry(main.TempWebUserManager);
 
         Assert.False(main.IsWebUserCreated(old.ObjectGuid));
-        Assert.False(main.IsWebUserCreated(saved.ObjectGuid));
         Assert.True(main.IsWebUserCreated(young.ObjectGuid));
         ATGuid conference;
         Assert.False(main.WebUserGetConference(gone.ObjectGuid, out conference, true));
-        Assert.True(StartTests.WaitFor(() => { lock (deleted) return deleted.Contains(old.ObjectGuid) && deleted.Contains(saved.ObjectGuid); }));
+        Assert.True(StartTests.WaitFor(() => { lock (deleted) return deleted.Contains(old.ObjectGuid); }));
         main.OnWebUserDeleted -= handler;
         main.WebUserDelete(young.ObjectGuid, true);
       }

@@ -3,7 +3,7 @@
 // (AppDomain base directory). Format: one "key = value" per line; blank lines and lines starting
 // with '#' or ';' are skipped; keys are case-insensitive. A missing file means all defaults.
 // Code (the start, tests) sets values with Set(key, value) or the settable properties; such values
-// win over the file until Reset(). ATGeneralSettingsManager, ATInstallation, ATDataServices and
+// win over the file until set to null. ATGeneralSettingsManager, ATInstallation, ATDataServices and
 // others read their settings through GetValue.
 using System;
 using System.Collections.Generic;
@@ -90,16 +90,6 @@ namespace CALBEREL.Atlas.Config
         {
           s_setValues[a_key] = a_value;
         }
-      }
-    }
-
-    // Forgets the values set in code and reads the file again on the next access.
-    public static void Reset()
-    {
-      lock (s_lock)
-      {
-        s_setValues.Clear();
-        s_fileValues = null;
       }
     }
 

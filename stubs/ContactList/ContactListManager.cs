@@ -1,7 +1,7 @@
 // Stand-in for the host server's contact-list module ("ContactList", "ContactList.Manager"):
 // contact-list templates (kept in the common template manager, category "ContactList"); in memory:
-// per-user contact-list settings, the users' contact lists (which users each user has as contact)
-// and the master-data change notifications it is given.
+// per-user contact-list settings and the notices it is given (master-data changes, removals of a
+// user from all contact lists). There are no contact lists here: a removal affects no owner.
 using System;
 using System.Collections.Generic;
 using CALBEREL.Atlas.Template;
@@ -87,10 +87,7 @@ namespace CALBEREL.Atlas.ContactList
     private readonly Dictionary<ATGuid, ATCLContactListUserSettingsSerial> m_userSettings =
       new Dictionary<ATGuid, ATCLContactListUserSettingsSerial>();
     private readonly List<ATGuid> m_masterDataChanged = new List<ATGuid>();
-    // Owner -> contacts, and owner -> server timestamp of the last change of the list.
-    private readonly Dictionary<ATGuid, List<ATGuid>> m_contactLists = new Dictionary<ATGuid, List<ATGuid>>();
-    private readonly Dictionary<ATGuid, string> m_contactListTimestamps = new Dictionary<ATGuid, string>();
-    private int m_fullMasterDataChanges;
+    private readonly List<ATGuid> m_removedContacts = new List<ATGuid>();
 
     #region templates
 
@@ -201,26 +198,28 @@ namespace CALBEREL.Atlas.ContactList
 
     #region contact lists
 
-    // Removes the user from every contact list; the owners of the changed lists are added to
-    // a_affectedUsers (created if null).
+    // Records the removal of the user from every contact list; no owner is affected, a_affectedUsers
+    // is only created if null.
     public void EfRemoveUserContactFromAllContactLists(ATGuid a_userGuid, string a_serverTimestamp, ref List<ATGuid> a_affectedUsers)
     {
       if (a_affectedUsers == null)
       {
         a_affectedUsers = new List<ATGuid>();
       }
-      lock (m_contactLists)
+      lock (m_removedContacts)
       {
-        foreach (KeyValuePair<ATGuid, List<ATGuid>> kv in m_contactLists)
+        m_removedContacts.Add(a_userGuid);
+      }
+    }
+
+    // Users removed from all contact lists, in order of the requests.
+    public List<ATGuid> RemovedContacts
+    {
+      get
+      {
+        lock (m_removedContacts)
         {
-          if (kv.Value.Remove(a_userGuid))
-          {
-            m_contactListTimestamps[kv.Key] = a_serverTimestamp;
-            if (!a_affectedUsers.Contains(kv.Key))
-            {
-              a_affectedUsers.Add(kv.Key);
-            }
-          }
+          return new List<ATGuid>(m_removedContacts);
         }
       }
     }
@@ -237,16 +236,12 @@ namespace CALBEREL.Atlas.ContactList
       }
     }
 
-    // a_userGuids null: the master data of all users may have changed.
+    // a_userGuids null: the master data of all users may have changed (no user is recorded).
     public void OnMasterDataChanged(bool a_notifyClients, IEnumerable<ATGuid> a_userGuids)
     {
       lock (m_masterDataChanged)
       {
-        if (a_userGuids == null)
-        {
-          ++m_fullMasterDataChanges;
-        }
-        else
+        if (a_userGuids != null)
         {
           m_masterDataChanged.AddRange(a_userGuids);
         }
@@ -261,18 +256,6 @@ namespace CALBEREL.Atlas.ContactList
         lock (m_masterDataChanged)
         {
           return new List<ATGuid>(m_masterDataChanged);
-        }
-      }
-    }
-
-    // How often all users were reported as changed.
-    public int FullMasterDataChangeCount
-    {
-      get
-      {
-        lock (m_masterDataChanged)
-        {
-          return m_fullMasterDataChanges;
         }
       }
     }

@@ -73,16 +73,6 @@ namespace CALBEREL.Atlas.Data
       }
       return text.ToString();
     }
-
-    // Forgets versions and server infos (for a fresh start).
-    public static void Reset()
-    {
-      lock (s_lock)
-      {
-        s_versions.Clear();
-        s_serverInfos.Clear();
-      }
-    }
   }
 }
 

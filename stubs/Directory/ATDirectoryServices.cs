@@ -46,12 +46,6 @@ namespace CALBEREL.Atlas.Directory
       return ATDirectoryStore.GetObjectGuidsOfClass(a_type);
     }
 
-    // Empties the store (for tests); the configuration root and organisation root remain.
-    public static void Reset()
-    {
-      ATDirectoryStore.Reset();
-    }
-
     internal static string Escape(string a_value)
     {
       StringBuilder sb = new StringBuilder();

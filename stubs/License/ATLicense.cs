@@ -1,8 +1,8 @@
 // Stand-in for the host server's licence server. It grants NOTHING: every licence request is
 // refused when it is committed (CommitRequestAndRelease throws ATLicenseRefusedException, which the
 // component catches and logs as a licence warning). No key, setting or hook changes that. It keeps
-// in memory what it is told (branch contingents, enable/disable, releases, refused requests) and
-// maps features to product codes with a fixed table (a lookup, not a grant).
+// in memory the branch contingents it is told and counts the refused requests, and maps features
+// to product codes with a fixed table (a lookup, not a grant).
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -64,9 +64,7 @@ namespace CALBEREL.Atlas.License
 
     internal static readonly object Sync = new object();
     internal static readonly Dictionary<ATGuid, BranchContingent> Branches = new Dictionary<ATGuid, BranchContingent>();
-    internal static bool ContingentsEnabled;
     internal static int RefusedRequests;
-    internal static int Releases;
   }
 
   // Branch contingents collected before they are handed to the server with Enable.
@@ -94,35 +92,30 @@ namespace CALBEREL.Atlas.License
   {
     private readonly List<Tuple<List<int>, ATGuid, ATGuid, string>> m_requests =
       new List<Tuple<List<int>, ATGuid, ATGuid, string>>();
-    private int m_releases;
 
     public void Request(IEnumerable<int> a_codes, ATGuid a_branch, ATGuid a_user, string a_timestamp)
     {
       m_requests.Add(Tuple.Create(new List<int>(a_codes ?? Enumerable.Empty<int>()), a_branch, a_user, a_timestamp));
     }
 
-    // Nothing is ever held, so a release frees nothing; it is counted.
+    // Nothing is ever held, so a release frees nothing.
     public void Release(IEnumerable<int> a_codes, ATGuid a_branch, ATGuid a_user, string a_timestamp)
     {
-      ++m_releases;
     }
 
     public void ReleaseAll(ATGuid a_branch, ATGuid a_user, string a_timestamp)
     {
-      ++m_releases;
     }
 
-    // Applies the releases and refuses every pending request.
+    // Refuses every pending request.
     public void CommitRequestAndRelease()
     {
       int refused = m_requests.Count;
       string codes = string.Join(", ", m_requests.SelectMany(r => r.Item1).Distinct());
       lock (ATLicenseStore.Sync)
       {
-        ATLicenseStore.Releases += m_releases;
         ATLicenseStore.RefusedRequests += refused;
       }
-      m_releases = 0;
       m_requests.Clear();
       if (refused > 0)
       {
@@ -137,10 +130,8 @@ namespace CALBEREL.Atlas.License
       lock (ATLicenseStore.Sync)
       {
         ATLicenseStore.Branches.Clear();
-        ATLicenseStore.ContingentsEnabled = false;
       }
       m_requests.Clear();
-      m_releases = 0;
     }
 
     public void Enable(ATLicenseContingent a_contingent)
@@ -155,16 +146,12 @@ namespace CALBEREL.Atlas.License
         {
           ATLicenseStore.Branches[kv.Key] = kv.Value;
         }
-        ATLicenseStore.ContingentsEnabled = true;
       }
     }
 
+    // The contingents stay as they are: nothing is granted from them.
     public void Disable()
     {
-      lock (ATLicenseStore.Sync)
-      {
-        ATLicenseStore.ContingentsEnabled = false;
-      }
     }
 
     public void Add(ATGuid a_branch, Dictionary<int, int> a_counts, string a_timestamp)
@@ -249,17 +236,6 @@ namespace CALBEREL.Atlas.License
       return result;
     }
 
-    public bool ContingentsEnabled
-    {
-      get
-      {
-        lock (ATLicenseStore.Sync)
-        {
-          return ATLicenseStore.ContingentsEnabled;
-        }
-      }
-    }
-
     // How many requests were refused so far (every request is).
     public int RefusedRequestCount
     {
@@ -270,24 +246,6 @@ namespace CALBEREL.Atlas.License
           return ATLicenseStore.RefusedRequests;
         }
       }
-    }
-
-    // How many releases were committed so far.
-    public int ReleaseCount
-    {
-      get
-      {
-        lock (ATLicenseStore.Sync)
-        {
-          return ATLicenseStore.Releases;
-        }
-      }
-    }
-
-    // Licences held by anyone: always 0, nothing is ever granted.
-    public int GrantedCount
-    {
-      get { return 0; }
     }
   }
 

@@ -25,7 +25,6 @@ namespace CALBEREL.Atlas.Loader
 
     private static readonly object s_lock = new object();
     private static readonly Dictionary<string, object> s_objects = new Dictionary<string, object>(StringComparer.OrdinalIgnoreCase);
-    private static readonly Dictionary<string, ATModuleState> s_moduleStates = new Dictionary<string, ATModuleState>(StringComparer.OrdinalIgnoreCase);
     private static int s_shutDownRequests;
     private static readonly ATLogging s_log = new ATLogging("Atlas", "Loader");
 
@@ -71,26 +70,11 @@ namespace CALBEREL.Atlas.Loader
       throw new ATException(string.Format("Object '{0}' of module '{1}' is not loaded.", a_objectName, a_module));
     }
 
-    // Sets a module's state explicitly (e.g. Disabled for a module that is installed but switched off).
-    public static void SetModuleState(string a_module, ATModuleState a_state)
-    {
-      lock (s_lock)
-      {
-        s_moduleStates[a_module] = a_state;
-      }
-    }
-
-    // A state set with SetModuleState; else Running when the module has a registered object,
-    // Disabled otherwise.
+    // Running when the module has a registered object, Disabled otherwise.
     public static ATModuleState GetModuleState(string a_module)
     {
       lock (s_lock)
       {
-        ATModuleState state;
-        if (a_module != null && s_moduleStates.TryGetValue(a_module, out state))
-        {
-          return state;
-        }
         string prefix = a_module + "/";
         foreach (string key in s_objects.Keys)
         {
@@ -125,17 +109,6 @@ namespace CALBEREL.Atlas.Loader
         {
           return s_shutDownRequests;
         }
-      }
-    }
-
-    // Forgets all registrations, module states and shutdown requests (for a fresh start).
-    public static void Reset()
-    {
-      lock (s_lock)
-      {
-        s_objects.Clear();
-        s_moduleStates.Clear();
-        s_shutDownRequests = 0;
       }
     }
   }

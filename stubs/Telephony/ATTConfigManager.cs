@@ -20,12 +20,10 @@ namespace CALBEREL.Atlas.Telephony.Config
     // One configuration for the whole server, whichever ATTConfigManager reads it.
     private static readonly ATTConfigManagerImpl m_shared = new ATTConfigManagerImpl();
 
+    // a_server: whether it is read on the server (there is one configuration either way)
     public ATTConfigManager(bool a_server)
     {
-      IsServer = a_server;
     }
-
-    public bool IsServer { get; private set; }
 
     public IATTConfigManager ConfigManager
     {

@@ -1,6 +1,6 @@
 // Stand-in for the host server's telephony client connection and its auxiliary event server:
-// a connection is local (Connect/Disconnect only switch its state), the event server keeps the
-// events fired through it in memory instead of sending them to other servers.
+// a connection is local (Connect/Disconnect only switch its state); there are no other servers,
+// so the events fired through the event server go nowhere and nobody registers for them.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -37,26 +37,8 @@ namespace CALBEREL.Atlas
     void Disconnect(object a_context);
   }
 
-  // One event fired through an event server.
-  public class ATTAuxSrvFiredEvent
-  {
-    public ATTAuxSrvFiredEvent(string key, enumAuxSrvFlags flags, object args)
-    {
-      Key = key;
-      Flags = flags;
-      Args = args;
-      Time = DateTime.UtcNow;
-    }
-
-    public string Key { get; private set; }
-    public enumAuxSrvFlags Flags { get; private set; }
-    public object Args { get; private set; }
-    public DateTime Time { get; private set; }
-  }
-
   public class ATTAuxSrvEventsServer
   {
-    private readonly List<ATTAuxSrvFiredEvent> m_fired = new List<ATTAuxSrvFiredEvent>();
     private readonly object m_sync = new object();
     private bool m_active;
 
@@ -79,7 +61,7 @@ namespace CALBEREL.Atlas
       return new ATTAuxSrvEventsServer(a_connection, a_id);
     }
 
-    // Raised when other servers register (true) or unregister (false) for event keys.
+    // Raised when other servers register (true) or unregister (false) for event keys: never here.
     public event Action<ATTAuxSrvEventsServer, ArrayList, bool> OnRegister;
 
     public IATTConnection Connection { get; private set; }
@@ -115,27 +97,7 @@ namespace CALBEREL.Atlas
         {
           throw new InvalidOperationException("The connection is not connected.");
         }
-        m_fired.Add(new ATTAuxSrvFiredEvent(a_key, a_flags, a_args));
       }
-    }
-
-    // The events fired so far, oldest first.
-    public List<ATTAuxSrvFiredEvent> FiredEvents
-    {
-      get
-      {
-        lock (m_sync)
-        {
-          return new List<ATTAuxSrvFiredEvent>(m_fired);
-        }
-      }
-    }
-
-    // Another server registers or unregisters for keys (no other server exists here; this is the
-    // entry point where one would report it).
-    public void Register(ArrayList a_keys, bool a_register)
-    {
-      OnRegister?.Invoke(this, a_keys, a_register);
     }
   }
 }
