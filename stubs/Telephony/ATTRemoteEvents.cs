@@ -3,7 +3,6 @@
 // so the events fired through the event server go nowhere and nobody registers for them.
 using System;
 using System.Collections;
-using System.Collections.Generic;
 
 namespace CALBEREL.Atlas
 {
