@@ -436,9 +436,13 @@ namespace CALBEREL.Atlas.User
 		      // The default template gets the given functions and no inherited functions.
 		      var workstationTemplate = new ATWorkstationTemplate(name, description, a_functions, new StringCollection());
           var guid = CreateTemplate(workstationTemplate);
+          if (guid == ATGuid.EmptyGuid())
+          {
+            throw new ATException(ResX.Ids_TemplateWorkstationErrorCoulNotCreateDefaultObj(workstationTemplate.Name));
+          }
 
-		      // The markers are written after CreateTemplate returns, so creation is attempted
-		      // only once, even across restarts.
+		      // The markers are written only after CreateTemplate returns a guid, so a successful
+		      // creation happens only once, even across restarts.
 		      ATDataServices.SetVersion(TemplateCategory + StandardTemplate, Version);
 		      ATDataServices.SetVersion(TemplateCategory + NewInstallation, 1);
           
