@@ -581,7 +581,17 @@ namespace CALBEREL.Atlas.User.AuthorisationLookup
 
 					bool bUserChanged = false;
 
-					var snapshotRightList = CheckUserRights(a_userManager, userKey);
+					StringCollection snapshotRightList;
+					try
+					{
+						snapshotRightList = CheckUserRights(a_userManager, userKey);
+					}
+					catch (Exception e)
+					{
+						// Rights could not be determined: grant nothing until the next successful refresh.
+						SecurityLogServices.LOG_ERROR("ATAuthorisationSingleLookup.RefreshUserRights", "ids_EmptyResource", e);
+						snapshotRightList = new StringCollection();
+					}
 
                     int rightsHashCode = CreateRightCollectionUniqueKey(snapshotRightList);
 
@@ -626,7 +636,10 @@ namespace CALBEREL.Atlas.User.AuthorisationLookup
 						}
 					}
 				}
-				catch { }
+				catch (Exception e)
+				{
+					SecurityLogServices.LOG_ERROR("ATAuthorisationSingleLookup.RefreshUserRights", "ids_EmptyResource", e);
+				}
 			}
 		}
 
