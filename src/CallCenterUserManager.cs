@@ -195,6 +195,7 @@ namespace CALBEREL.Atlas.User
 			if (a_main == null)
 				throw new ArgumentNullException(nameof(a_main));
 
+			var deleted = false;
 			try
 			{
 				var user = a_main.Cfg.CollectUser.GetUserFromMap(a_guid, ATUserIncludeFlag.All, false, (ATUserIncludeFlag)0);
@@ -202,6 +203,7 @@ namespace CALBEREL.Atlas.User
 					return false;
 
 				a_main.UserDelete(a_guid, false);
+				deleted = true;
 
 				var parentConfigGroupGuid = user.ParentObjectGuid;
 				if (parentConfigGroupGuid != ATServices.CallCenterDefaultGroupGuid)
@@ -218,7 +220,7 @@ namespace CALBEREL.Atlas.User
 			{
 				UserLogServices.LOG_DEBUG("CallCenterUserManager.UserDelete", "Exception: {0}", ex.Message);
 			}
-			return false;
+			return deleted;
 		}
 
 
