@@ -142,6 +142,7 @@ namespace CALBEREL.Atlas.User
         [ATDirectoryClassMember("calberelAtlas_group_memberGuids")]
         internal
             ATDbFieldHashSetGuid m_memberGuids = new ATDbFieldHashSetGuid();
+        private readonly object m_memberGuidsLock = new object();
         #endregion
 
         public override string Description
@@ -211,18 +212,21 @@ namespace CALBEREL.Atlas.User
         {
             if (a_cfg.OptimizeGroupUsers && this.ObjectGuid == ATServices.GroupXSUserGuid)
             {
-                ATSearchListString memberKeep = m_member;
-                ATDbFieldHashSetGuid memberGuidsKeep = m_memberGuids;
-                m_member = new ATSearchListString();
-                m_memberGuids = new ATDbFieldHashSetGuid();
-                try
+                lock (m_memberGuidsLock)
                 {
-                    this.Modify(false);
-                }
-                finally
-                {
-                    m_member = memberKeep;
-                    m_memberGuids = memberGuidsKeep;
+                    ATSearchListString memberKeep = m_member;
+                    ATDbFieldHashSetGuid memberGuidsKeep = m_memberGuids;
+                    m_member = new ATSearchListString();
+                    m_memberGuids = new ATDbFieldHashSetGuid();
+                    try
+                    {
+                        this.Modify(false);
+                    }
+                    finally
+                    {
+                        m_member = memberKeep;
+                        m_memberGuids = memberGuidsKeep;
+                    }
                 }
             }
             else
@@ -235,18 +239,21 @@ namespace CALBEREL.Atlas.User
         {
             if (a_cfg.OptimizeGroupUsers && this.ObjectGuid == ATServices.GroupXSUserGuid)
             {
-                ATSearchListString memberKeep = m_member;
-                ATDbFieldHashSetGuid memberGuidsKeep = m_memberGuids;
-                m_member = new ATSearchListString();
-                m_memberGuids = new ATDbFieldHashSetGuid();
-                try
+                lock (m_memberGuidsLock)
                 {
-                    this.Insert(a_rdnAttribute, a_rdnValue, a_parentGuid);
-                }
-                finally
-                {
-                    m_member = memberKeep;
-                    m_memberGuids = memberGuidsKeep;
+                    ATSearchListString memberKeep = m_member;
+                    ATDbFieldHashSetGuid memberGuidsKeep = m_memberGuids;
+                    m_member = new ATSearchListString();
+                    m_memberGuids = new ATDbFieldHashSetGuid();
+                    try
+                    {
+                        this.Insert(a_rdnAttribute, a_rdnValue, a_parentGuid);
+                    }
+                    finally
+                    {
+                        m_member = memberKeep;
+                        m_memberGuids = memberGuidsKeep;
+                    }
                 }
             }
             else
@@ -495,7 +502,7 @@ namespace CALBEREL.Atlas.User
 
         internal bool AddMember(ATGuid a_guid)
         {
-            lock (m_memberGuids)
+            lock (m_memberGuidsLock)
             {
                 if (m_memberGuids.Hashset.Contains(a_guid))
                 {
@@ -507,21 +514,21 @@ namespace CALBEREL.Atlas.User
         }
         internal void RemoveMember(ATGuid a_guid)
         {
-            lock (m_memberGuids)
+            lock (m_memberGuidsLock)
             {
                 m_memberGuids.Hashset.Remove(a_guid);
             }
         }
         internal HashSet<ATGuid> GetMembers()
         {
-            lock (m_memberGuids)
+            lock (m_memberGuidsLock)
             {
 				return new HashSet<ATGuid>(m_memberGuids.Hashset);
             }
         }
         internal bool ContainsMember(ATGuid a_guid)
         {
-            lock (m_memberGuids)
+            lock (m_memberGuidsLock)
             {
                 return m_memberGuids.Hashset.Contains(a_guid);
             }
