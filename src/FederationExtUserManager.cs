@@ -80,13 +80,16 @@ namespace CALBEREL.Atlas.User
 						continue;
 					}
 
-					if ((_oUser.DtToDelete != DateTime.MinValue) &&
-						(_oUser.DtToDelete <= DateTime.UtcNow))
+					lock (UMMain.MuxDBWrite)
 					{
-						if (this.DeleteUserByGuid(a_main, _oUserGuid))
+						if ((_oUser.DtToDelete != DateTime.MinValue) &&
+							(_oUser.DtToDelete <= DateTime.UtcNow))
 						{
-							deletedUserGuids.Add(_oUserGuid);
-							iDel++;
+							if (this.DeleteUserByGuid(a_main, _oUserGuid))
+							{
+								deletedUserGuids.Add(_oUserGuid);
+								iDel++;
+							}
 						}
 					}
 				}
@@ -405,7 +408,10 @@ namespace CALBEREL.Atlas.User
 
 				DateTime oNewDtToDelete = oDt + new TimeSpan(0, 0, ConstUserAliveActivity, 0);
 
-				_oUser.DtToDelete = oNewDtToDelete;
+				lock (UMMain.MuxDBWrite)
+				{
+					_oUser.DtToDelete = oNewDtToDelete;
+				}
 
 				this.EventQueue.Enqueue(true, true);
 			}
@@ -436,7 +442,10 @@ namespace CALBEREL.Atlas.User
 
 				DateTime oNewDtToDelete = oDt + new TimeSpan(0, 0, ConstUserAliveActivity, 0);
 
-				_oUser.DtToDelete = oNewDtToDelete;
+				lock (UMMain.MuxDBWrite)
+				{
+					_oUser.DtToDelete = oNewDtToDelete;
+				}
 
 				this.EventQueue.Enqueue(true, true);
 			}
