@@ -47,6 +47,9 @@ namespace CALBEREL.Atlas.User.MIS
 				}
 			}
 			if (usr == null) {
+				if (pc != null) {
+					pc.Dispose ();
+				}
 				return rc;
 			}
 			addValidUser (usr, al);
@@ -54,6 +57,7 @@ namespace CALBEREL.Atlas.User.MIS
 				usr.Dispose ();
 				usr = null;
 			}
+			pc.Dispose ();
 			return rc;
 		}
 
