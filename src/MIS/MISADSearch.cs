@@ -257,10 +257,13 @@ namespace CALBEREL.Atlas.User.MIS
         {
           result.ObjectType = MISADEntry.ADObjectDomain;
         }
-        rootDSE.Dispose();
-        ad.Dispose();
       }
       catch (Exception ex) { x = ex.Message; result = null; }
+      finally
+      {
+        if (rootDSE != null) { rootDSE.Dispose(); }
+        if (ad != null) { ad.Dispose(); }
+      }
       return result;
     }
 
@@ -285,9 +288,11 @@ namespace CALBEREL.Atlas.User.MIS
     {
       string x;
       ArrayList result = new ArrayList();
+      System.DirectoryServices.ActiveDirectory.Forest ad = null;
+      System.DirectoryServices.ActiveDirectory.DomainCollection upper = null;
       try
       {
-        System.DirectoryServices.ActiveDirectory.Forest ad =
+        ad =
              System.DirectoryServices.ActiveDirectory.Forest.GetCurrentForest();
         if (ad == null)
         {
@@ -295,7 +300,7 @@ namespace CALBEREL.Atlas.User.MIS
         }
         DirectoryEntry de;
         MISADEntry entry;
-        System.DirectoryServices.ActiveDirectory.DomainCollection upper = ad.Domains;
+        upper = ad.Domains;
         if (upper == null)
         {
           return null;
@@ -317,6 +322,11 @@ namespace CALBEREL.Atlas.User.MIS
         }
       }
       catch (Exception ex) { x = ex.Message; result = null; }
+      finally
+      {
+        free(upper);
+        if (ad != null) { ad.Dispose(); }
+      }
       return result;
     }
 
