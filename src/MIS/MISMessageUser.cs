@@ -196,6 +196,7 @@ namespace CALBEREL.Atlas.User.MIS {
                return true;
             }
             m_userGuids = add(m_userGuids, devs);
+            bRet = true;
          }
          return bRet;
       }
