@@ -50,6 +50,7 @@ namespace CALBEREL.Atlas.User.MIS
 
       if (a_UMMain != null)
       {
+        a_UMMain.SignalUserEvent -= new UMMain.SignalUser(AddUserChange);
         a_UMMain.SignalUserEvent += new UMMain.SignalUser(AddUserChange);
       }
 
