@@ -361,7 +361,8 @@ namespace CALBEREL.Atlas.User {
         ///    Looks up a localized string similar to Reset of password for user {0} failed; {1}.
         /// </summary>
         public static string Ids_UserResetPasswordException(object arg0) {
-            return CALBEREL.Atlas.Resource.ATResourceServices.Format("AtlasSrv", "ids_UserResetPasswordException", new object[] { arg0});
+            return CALBEREL.Atlas.Resource.ATResourceServices.Format("AtlasSrv", "ids_UserResetPasswordException", new object[] { arg0,
+                        string.Empty});
         }
         
         /// <summary>
@@ -370,7 +371,8 @@ namespace CALBEREL.Atlas.User {
         public static global::CALBEREL.Atlas.Resource.ATResourceString Ids_UserResetPasswordExceptionObj(object arg0) {
             return new global::CALBEREL.Atlas.Resource.ATResourceString("AtlasSrv", "ids_UserResetPasswordException", new object[]
                     {
-                        arg0});
+                        arg0,
+                        string.Empty});
         }
         
         /// <summary>
@@ -397,7 +399,8 @@ namespace CALBEREL.Atlas.User {
         ///    Looks up a localized string similar to Send of password for user {0} failed; {1}.
         /// </summary>
         public static string Ids_UserSendPasswordException(object arg0) {
-            return CALBEREL.Atlas.Resource.ATResourceServices.Format("AtlasSrv", "ids_UserSendPasswordException", new object[] { arg0});
+            return CALBEREL.Atlas.Resource.ATResourceServices.Format("AtlasSrv", "ids_UserSendPasswordException", new object[] { arg0,
+                        string.Empty});
         }
         
         /// <summary>
@@ -406,7 +409,8 @@ namespace CALBEREL.Atlas.User {
         public static global::CALBEREL.Atlas.Resource.ATResourceString Ids_UserSendPasswordExceptionObj(object arg0) {
             return new global::CALBEREL.Atlas.Resource.ATResourceString("AtlasSrv", "ids_UserSendPasswordException", new object[]
                     {
-                        arg0});
+                        arg0,
+                        string.Empty});
         }
         
         /// <summary>

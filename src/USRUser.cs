@@ -1403,7 +1403,7 @@ namespace CALBEREL.Atlas.User
 					ATVisualActionLogging.Log(
 					a_actionID,
 					a_admin,
-						string.Format(ATResourceServices.GetString("AtlasSrv", a_resourceEx, a_ci), ATUserCltServices.BuildUserName(FirstName, LastName)),
+						string.Format(ATResourceServices.GetString("AtlasSrv", a_resourceEx, a_ci), ATUserCltServices.BuildUserName(FirstName, LastName), a_ex.Message),
 					(IsAdmin) ?
 						ATResourceServices.GetString("AtlasSrv", "ids_NameSystemSettingsContainer", a_ci) + " > " + ATResourceServices.GetString("AtlasSrv", "ids_nameAdminContainer", a_ci) :
 						ATResourceServices.GetString("AtlasSrv", "ids_FolderOrganisation", a_ci) + " > " + UMMain.Instance.ConfigGroupGetPath(ParentObjectGuid),
