@@ -258,6 +258,7 @@ namespace CALBEREL.Atlas.User
         }
         catch
         {
+          throw;
         }
       }
     }
