@@ -303,6 +303,19 @@ namespace CALBEREL.Atlas.User
             UMCollectUser       a_collectUser,
             UMCollectGroup      a_collectGroup)
         {
+            FillMapPrivilegeForAllUsersAndGroups(a_mapPrivilege, a_collectUser, a_collectGroup, null);
+        }
+
+        /// <summary>
+        /// Fills the privilege map for all users and groups, using the given group
+        /// membership map (or the current one if null).
+        /// </summary>
+        private void FillMapPrivilegeForAllUsersAndGroups(
+            ATMapGuidToObject   a_mapPrivilege,
+            UMCollectUser       a_collectUser,
+            UMCollectGroup      a_collectGroup,
+            Dictionary<ATGuid, HashSet<ATGuid>> a_mapGroupMembership)
+        {
             // we iterate over copies of the user and group lists to not block more
             // than necessary
             ATGuid[] guids = null;
@@ -325,7 +338,7 @@ namespace CALBEREL.Atlas.User
                 {
                     USRUser user = a_collectUser.GetNormalUserFromMap(guid);
                     if (user != null)
-                        FillMapPrivilegeForUserOrGroup(user.ObjectGuid, user.PrivilegeBits, a_mapPrivilege, a_collectGroup);
+                        FillMapPrivilegeForUserOrGroup(user.ObjectGuid, user.PrivilegeBits, a_mapPrivilege, a_collectGroup, a_mapGroupMembership);
                 }
             }
 
@@ -335,7 +348,7 @@ namespace CALBEREL.Atlas.User
                 {
                     USRGroup group = a_collectGroup.GetGroupFromMap(guid);
                     if (group != null)
-                        FillMapPrivilegeForUserOrGroup(group.ObjectGuid, group.PrivilegeBits, a_mapPrivilege, a_collectGroup);
+                        FillMapPrivilegeForUserOrGroup(group.ObjectGuid, group.PrivilegeBits, a_mapPrivilege, a_collectGroup, a_mapGroupMembership);
                 }
             }
         }
@@ -377,11 +390,9 @@ namespace CALBEREL.Atlas.User
         {
             Dictionary<ATGuid, HashSet<ATGuid>> a_mapGroupMembership = new Dictionary<ATGuid, HashSet<ATGuid>>();
             FillMapGroupMembershipForAllUsersAndGroups(a_mapGroupMembership, a_collectUser, a_collectGroup);
-            // the privileges are accumulated over the memberships GetGroupMembership reads: the new ones
-            Replace(a_mapGroupMembership, m_mapPrivilege);
 
             ATMapGuidToObject a_mapPrivilege = new ATMapGuidToObject();
-            FillMapPrivilegeForAllUsersAndGroups(a_mapPrivilege, a_collectUser, a_collectGroup);
+            FillMapPrivilegeForAllUsersAndGroups(a_mapPrivilege, a_collectUser, a_collectGroup, a_mapGroupMembership);
 
             // Replace(...) WOULD write-lock the auth maps for the whole time of the 
             // recalculation. That's why we call FillXX(...) with new (local) maps and replace
@@ -422,12 +433,30 @@ namespace CALBEREL.Atlas.User
             ATMapGuidToObject       a_mapPrivilege,
             UMCollectGroup          a_collectGroup)
         {
+            FillMapPrivilegeForUserOrGroup(a_objectGuid, a_privileges, a_mapPrivilege, a_collectGroup, null);
+        }
+
+        /// <summary>
+        /// Fills the privilege map for the given user or group, using the given group
+        /// membership map (or the current one if null).
+        /// </summary>
+        private void FillMapPrivilegeForUserOrGroup(
+            ATGuid                  a_objectGuid,
+            ATPrivilegeBits         a_privileges,
+            ATMapGuidToObject       a_mapPrivilege,
+            UMCollectGroup          a_collectGroup,
+            Dictionary<ATGuid, HashSet<ATGuid>> a_mapGroupMembership)
+        {
             // calculate accumulated privileges
             ATPrivilegeBits priv = null;
             if (a_privileges != null) priv = a_privileges.Clone();   
             else                      priv = new ATPrivilegeBits();
         
-            HashSet<ATGuid> associatedGroups = GetGroupMembership(a_objectGuid);
+            HashSet<ATGuid> associatedGroups = null;
+            if (a_mapGroupMembership == null)
+                associatedGroups = GetGroupMembership(a_objectGuid);
+            else
+                a_mapGroupMembership.TryGetValue(a_objectGuid, out associatedGroups);
 
             if (associatedGroups != null)
             {
