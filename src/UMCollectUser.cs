@@ -130,8 +130,9 @@ namespace CALBEREL.Atlas.User
 						}
 										mapAccount2User.Add(accountNameLower, user);
 					}
-					catch (Exception)
+					catch (Exception ex)
 					{
+						UserLogServices.LOG_DEBUG("UserManager.XmppDomainChanged", "Exception: Benutzer {0} konnte nicht in die UserMap übernommen werden. '{1}'", user.ObjectName, ex.Message);
 					}
 				}
 				m_mapAccount2User = mapAccount2User;
