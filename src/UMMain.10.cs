@@ -79,7 +79,11 @@ namespace CALBEREL.Atlas.User
 								if (mgrContainer.ContainerGet(gBranch) is ATBranch branchObj)
 									GroupMemberAddUser(branchObj.GuidSecGroupAdmins, gObj2.ObjectGuid, false);
 							}
-							catch { /* continue with next */ }
+							catch (Exception ex)
+							{
+								UserLogServices.LOG_WARNING("UserManager.AdminUpdate", "ids_EmptyResource", "Cannot add admin " + gObj2.ObjectGuid.ToString() + " to admin group of branch " + gBranch.ToString() + ". Exception: " + ex.Message);
+								/* continue with next */
+							}
 						}
 
 						// remove admin from groups of deleted branches
@@ -90,7 +94,11 @@ namespace CALBEREL.Atlas.User
 								if (mgrContainer.ContainerGet(gBranch) is ATBranch branchObj)
 									GroupMemberRemoveUser(branchObj.GuidSecGroupAdmins, gObj2.ObjectGuid, false);
 							}
-							catch { /* continue with next */ }
+							catch (Exception ex)
+							{
+								UserLogServices.LOG_WARNING("UserManager.AdminUpdate", "ids_EmptyResource", "Cannot remove admin " + gObj2.ObjectGuid.ToString() + " from admin group of branch " + gBranch.ToString() + ". Exception: " + ex.Message);
+								/* continue with next */
+							}
 						}
 						// refresh auth cache
 						try
