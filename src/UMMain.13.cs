@@ -214,6 +214,7 @@ namespace CALBEREL.Atlas.User
                 Template.IATTemplateManager templateManager = GetTemplateManager();
 
                 List<ATBranch> branches = container.BranchGetAll(true);
+                bool bAllUpgraded = true;
                 foreach (ATBranch branch in branches)
                 {
                     try
@@ -252,10 +253,12 @@ namespace CALBEREL.Atlas.User
                     catch (Exception lex)
                     {
                         UserLogServices.LOG_ERROR("UserManager.ConfigGroupUpgradeFederationTemplate", "ids_EmptyResource", new object[] {"Cannot upgrade branch '" + branch.Name + "'. Exception: " + lex.Message});
+                        bAllUpgraded = false;
                     }
                 }
 
-                ATDataServices.SetVersion(UMInternal.VersionID, 3);
+                if (bAllUpgraded)
+                    ATDataServices.SetVersion(UMInternal.VersionID, 3);
             }
             catch (Exception lex)
             {
