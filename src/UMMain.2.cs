@@ -453,8 +453,9 @@ namespace CALBEREL.Atlas.User {
 					foreach (var cfg in cfgChilds) {
 						configGuids.Add(cfg.ObjectGuid);
 					}
-				} catch {
-					//Ignore
+				} catch (Exception e) {
+					UserLogServices.LOG_DEBUG("UserManager.UserAnyByBranch", "Branch {0}. Exception: {1}", aBranchGuid, e.Message);
+					throw;
 				}
 			}
 
