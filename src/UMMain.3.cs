@@ -246,7 +246,7 @@ namespace CALBEREL.Atlas.User
 			foreach (ATGuid g in arr)
 			{
 				USRUser u = Cfg.CollectUser.GetNormalUserFromMap(g);
-				if (u != null && !u.IsAdmin && !u.InternalUser && !String.IsNullOrWhiteSpace(u.Email))
+				if (u != null && !u.IsAdmin && !u.InternalUser)
 				{
 					string testFN = "|" + u.FirstName.ToLower().Trim() + "|";
 					testFN = testFN.Replace("||", "|");
@@ -314,7 +314,7 @@ namespace CALBEREL.Atlas.User
 				return ret;
             }
 
-			a_filterValue = a_filterValue.ToLower();
+			a_filterValue = (a_filterValue ?? String.Empty).ToLower();
 
             foreach (ATGuid g in arr)
 			{

@@ -100,6 +100,7 @@ namespace Tests
       Assert.Contains(carl.ObjectGuid, main.UserGetAllGuids().Cast<ATGuid>());
       Assert.Equal(2, main.UserGetByUserGuids(new ArrayList { bob.ObjectGuid, carl.ObjectGuid, ATGuid.NewGuid() }).Count);
       Assert.Equal(new[] { carl.ObjectGuid }, main.UserGetAll3("", ATUserServices.User.Filter.FIRSTNAME, "firstut.carl").Cast<ATUserSerial>().Select(u => u.ObjectGuid));
+      Assert.Contains(main.UserGetAll3("", ATUserServices.User.Filter.ALL, null).Cast<ATUserSerial>(), u => u.ObjectGuid == bob.ObjectGuid);
       Assert.Equal(new[] { bob.ObjectGuid }, main.UserGetByBranches(new List<ATGuid> { s_branch }, "Lastut.bob", ATUserIncludeFlag.NormalUser).Cast<ATUserSerial>().Select(u => u.ObjectGuid));
       Assert.Subset(new HashSet<ATGuid>(main.UserGetByBranch(s_branch)), new HashSet<ATGuid> { bob.ObjectGuid, carl.ObjectGuid });
       Assert.Contains(carl.ObjectGuid, main.UserGetByConfigGroup(s_tech));
@@ -123,6 +124,13 @@ namespace Tests
       var found = new HashSet<ATGuid>();
       main.UserGetByEmail(new ATStringCollection { " UT.Bob@mail.example " }, ref found);
       Assert.Equal(new[] { bob.ObjectGuid }, found);
+      found = new HashSet<ATGuid>();
+      main.UserGetByFirstAndLastName(new ATStringCollection { "lastut.carl firstut.carl" }, ref found);
+      Assert.Equal(new[] { carl.ObjectGuid }, found);
+      // a user without an e-mail address is found by name too
+      ATUserSerial carlNoMail = main.UserGet(carl.ObjectGuid);
+      carlNoMail.Email = "";
+      main.UserSave(carlNoMail, ATUserSaveFlag.None);
       found = new HashSet<ATGuid>();
       main.UserGetByFirstAndLastName(new ATStringCollection { "lastut.carl firstut.carl" }, ref found);
       Assert.Equal(new[] { carl.ObjectGuid }, found);
