@@ -745,7 +745,17 @@ namespace CALBEREL.Atlas.User
                 {
                     try
                     {
-                        _ = Task.Delay(100).ContinueWith(f => Relationship.OnContactDeleted(this, usr.ObjectGuid));
+                        _ = Task.Delay(100).ContinueWith(f =>
+                        {
+                            try
+                            {
+                                Relationship.OnContactDeleted(this, usr.ObjectGuid);
+                            }
+                            catch (Exception exc)
+                            {
+                                UserLogServices.LOG_WARNING("UserManager.UserDelete", "ids_EmptyResource", "Cannot delete relationship from role holder. User: " + usr.ObjectGuid.ToString() + ", " + usr.ObjectName + ". Exception: " + exc.Message);
+                            }
+                        });
                     }
                     catch (Exception exc)
                     {
@@ -755,7 +765,17 @@ namespace CALBEREL.Atlas.User
                     //Domänenmodell B369926
                     try
                     {
-                        _ = Task.Delay(200).ContinueWith(f => Cfg.EfOnUserDeleted(usr.ObjectGuid, a_deletedByConnector));
+                        _ = Task.Delay(200).ContinueWith(f =>
+                        {
+                            try
+                            {
+                                Cfg.EfOnUserDeleted(usr.ObjectGuid, a_deletedByConnector);
+                            }
+                            catch (Exception exc)
+                            {
+                                UserLogServices.LOG_WARNING("UserManager.UserDelete", "ids_EmptyResource", "Cannot update ef model. User: " + usr.ObjectGuid.ToString() + ", " + usr.ObjectName + ". Exception: " + exc.Message);
+                            }
+                        });
                     }
                     catch (Exception exc)
                     {
