@@ -376,7 +376,7 @@ namespace CALBEREL.Atlas.User
                 {
                     throw new ATUserException(ResX.Ids_Empty("Empty user guid."));
                 }
-                if (!ATUserLanguageManager.Instance.GetSupportedLanguages().ContainsKey(a_language))
+                if (!ATUserLanguageManager.Instance.GetSupportedLanguages().ContainsKey(a_language.ToLower()))
                 {
                     throw new ATUserException(ResX.Ids_NotSupportedLanguageObj(a_language));
                 }
@@ -543,11 +543,11 @@ namespace CALBEREL.Atlas.User
                         {
                             user.DtToDelete = dtDelete;
                             i++;
+
+                            a_main.RemoveJwtRefreshToken(userGuid);
+                            a_main.TryRemoveUserLogInfo(userGuid);
                         }
                     }
-
-                    a_main.RemoveJwtRefreshToken(userGuid);
-                    a_main.TryRemoveUserLogInfo(userGuid);
                 }
 
                 EventQueue.Enqueue(true, forceFire: true);

@@ -62,10 +62,17 @@ namespace Tests
       Assert.True(main.WebUserGetConference(a.ObjectGuid, out found, true));
       Assert.Equal(organizer, main.WebUserGetConferenceOrganizer(a.ObjectGuid, true));
 
-      // By conference: only that conference's users are marked to go after their sessions close.
+      // By conference: only that conference's users are marked to go after their sessions close,
+      // and only they lose their refresh tokens.
+      Guid session = Guid.NewGuid();
+      string token, reason;
+      main.AddOrUpdateJwtRefreshToken(b.ObjectGuid, session, "b", TimeSpan.FromMinutes(5));
+      main.AddOrUpdateJwtRefreshToken(c.ObjectGuid, session, "c", TimeSpan.FromMinutes(5));
       main.WebUserDeleteByConference(conference);
       Assert.NotEqual(DateTime.MinValue, main.Cfg.CollectUser.GetUserFromMap(b.ObjectGuid, ATUserIncludeFlag.WebUser).DtToDelete);
       Assert.Equal(DateTime.MinValue, main.Cfg.CollectUser.GetUserFromMap(c.ObjectGuid, ATUserIncludeFlag.WebUser).DtToDelete);
+      Assert.False(main.GetJwtRefreshToken(b.ObjectGuid, session, out token, out reason));
+      Assert.True(main.GetJwtRefreshToken(c.ObjectGuid, session, out token, out reason));
 
       main.WebUserDeleteAll();
       Assert.False(main.IsWebUserCreated(b.ObjectGuid));
