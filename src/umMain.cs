@@ -795,9 +795,9 @@ namespace CALBEREL.Atlas.User
         }
 
       }
-      catch
+      catch (Exception e)
       {
-        ;
+        UserLogServices.LOG_ERROR("UserManager.InitializeBase", "ids_EmptyResource", "Exception: " + e.Message);
       }
 
       UserLogServices.LOG_DEBUG("UserManager.InitializeBase", "End: Basis-Initialisierung von UserManager.");
@@ -936,6 +936,10 @@ namespace CALBEREL.Atlas.User
           {
             UserLogServices.LOG_DEBUG("UserManager.Instance.set", "UserManager auf null gesetzt.");
             m_this.DetachXmppDomainChanged();
+            if (m_this.m_sessionTimer != null)
+              m_this.m_sessionTimer.Dispose();
+            if (m_this.m_keepAliveTimer != null)
+              m_this.m_keepAliveTimer.Dispose();
           }
           m_this = null;
         }
