@@ -6,7 +6,7 @@ using Xunit;
 
 namespace Tests
 {
-  // J9: administrators, through the example's start.
+  // Administrators, through the example's start.
   [Collection("Host")]
   public class AdminTests
   {

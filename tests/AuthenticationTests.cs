@@ -7,7 +7,7 @@ using Xunit;
 
 namespace Tests
 {
-  // J6: authentication and tokens, through the example's start.
+  // Authentication and tokens, through the example's start.
   [Collection("Host")]
   public class AuthenticationTests
   {

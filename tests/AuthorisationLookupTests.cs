@@ -11,7 +11,7 @@ using Xunit;
 
 namespace Tests
 {
-  // J28: which users hold which rights on a secured object (single lookup) and observers grouped
+  // Which users hold which rights on a secured object (single lookup) and observers grouped
   // by their right sets (multi lookup), as other modules use them.
   [Collection("Host")]
   public class AuthorisationLookupTests

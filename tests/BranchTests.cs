@@ -8,7 +8,7 @@ using Xunit;
 
 namespace Tests
 {
-  // J10: branches (tenants), through the example's start.
+  // Branches (tenants), through the example's start.
   [Collection("Host")]
   public class BranchTests
   {

@@ -6,7 +6,7 @@ using Xunit;
 
 namespace Tests
 {
-  // J19: call-centre users, through the start.
+  // Call-centre users, through the start.
   [Collection("Host")]
   public class CallCenterUserTests
   {

@@ -6,7 +6,7 @@ using Xunit;
 
 namespace Tests
 {
-  // J30: the client services, on behalf of the user the call runs as.
+  // The client services, on behalf of the user the call runs as.
   [Collection("Host")]
   public class ClientServicesTests
   {

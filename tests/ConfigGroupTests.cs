@@ -9,7 +9,7 @@ using Xunit;
 
 namespace Tests
 {
-  // J11: config groups and their templates; J14: their default relationships.
+  // Config groups, their templates and their default relationships.
   [Collection("Host")]
   public class ConfigGroupTests
   {

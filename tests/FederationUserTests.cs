@@ -9,7 +9,7 @@ using Xunit;
 
 namespace Tests
 {
-  // J18: federation external users, through the start.
+  // Federation external users, through the start.
   [Collection("Host")]
   public class FederationUserTests
   {

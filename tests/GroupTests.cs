@@ -10,7 +10,7 @@ using Xunit;
 
 namespace Tests
 {
-  // J7 rights and access checks, J8 security groups and membership, through the example's start.
+  // Rights and access checks, security groups and membership, through the example's start.
   [Collection("Host")]
   public class GroupTests
   {

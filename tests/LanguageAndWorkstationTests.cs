@@ -14,7 +14,7 @@ using Xunit;
 
 namespace Tests
 {
-  // J25, J26: the language and workstation managers other modules fetch from the loader.
+  // The language and workstation managers other modules fetch from the loader.
   [Collection("Host")]
   public class LanguageAndWorkstationTests
   {

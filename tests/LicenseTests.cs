@@ -8,7 +8,7 @@ using Xunit;
 
 namespace Tests
 {
-  // J12: licences and features; the licence server refuses every request.
+  // Licences and features; the licence server refuses every request.
   [Collection("Host")]
   public class LicenseTests
   {

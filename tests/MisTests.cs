@@ -9,7 +9,7 @@ using Xunit;
 
 namespace Tests
 {
-  // J29: the Active Directory proxy-address sync (MIS). Its thread, queue and messages run here;
+  // The Active Directory proxy-address sync (MIS). Its thread, queue and messages run here;
   // every AD call fails under Mono (no domain), so no test reaches a directory.
   [Collection("Host")]
   public class MisTests

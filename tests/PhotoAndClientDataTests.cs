@@ -9,7 +9,7 @@ using Xunit;
 
 namespace Tests
 {
-  // J15 photos, J16 client data: kept in the users' own-settings objects.
+  // Photos, client data: kept in the users' own-settings objects.
   [Collection("Host")]
   public class PhotoAndClientDataTests
   {

@@ -11,7 +11,7 @@ using Xunit;
 
 namespace Tests
 {
-  // J13: relationships between users, kept in the role holders of the role-holder stand-in.
+  // Relationships between users, kept in the role holders of the role-holder stand-in.
   [Collection("Host")]
   public class RelationshipTests
   {

@@ -14,7 +14,7 @@ using Xunit;
 
 namespace Tests
 {
-  // J1, J20, J23, J24: start, settings, health client and events, through the example's start.
+  // Start, settings, health client and events, through the example's start.
   [Collection("Host")]
   public class StartTests
   {

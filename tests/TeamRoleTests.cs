@@ -5,7 +5,7 @@ using Xunit;
 
 namespace Tests
 {
-  // J27: teams of the team role manager, their members and roles.
+  // Teams of the team role manager, their members and roles.
   [Collection("Host")]
   public class TeamRoleTests
   {

@@ -15,7 +15,7 @@ using Xunit;
 
 namespace Tests
 {
-  // J2-J5, J21, J22: users, passwords, search and XMPP addresses, through the example's start.
+  // Users, passwords, search and XMPP addresses, through the example's start.
   // The users live in a branch "ut-branch" with the config groups "ut-sales" and "ut-tech".
   [Collection("Host")]
   public class UserTests

@@ -8,7 +8,7 @@ using Xunit;
 
 namespace Tests
 {
-  // J17: web (conference) users, through the start.
+  // Web (conference) users, through the start.
   [Collection("Host")]
   public class WebUserTests
   {
