@@ -31,8 +31,8 @@ namespace Tests
       Assert.True(main.BranchIsBranch(ATServices.CallCenterBranchGuid));
       Assert.DoesNotContain(main.BranchQueryAll(false, false, false), b => b.ObjectGuid == ATServices.WebMeetingBranchGuid);
 
-      ATBranch a = TestData.Branch(main, "j10.A");
-      ATConfigGroup cg = TestData.ConfigGroup(main, a.ObjectGuid, "j10.A.cg");
+      ATBranch a = TestData.Branch(main, "branch.A");
+      ATConfigGroup cg = TestData.ConfigGroup(main, a.ObjectGuid, "branch.A.cg");
       ATConfigGroup def = main.ConfigGroupQueryDefault(a.ObjectGuid);
       Assert.Equal(ATWorkstationManager.GetBranchFunctions(), a.Functions.Take(ATWorkstationManager.GetBranchFunctions().Count));
       Assert.True(main.GroupExists(a.GuidSecGroupUsers));
@@ -43,26 +43,26 @@ namespace Tests
       Assert.Equal(ATServices.RoleCoworker, RoleManager.Instance.GetRoleOfRoleHolder(def.GuidResContainer, def.GuidRoleHolderCoworkerOwnBranch));
 
       // A second branch with the same name is refused and leaves the first one whole.
-      var exc = Assert.Throws<ATException>(() => main.BranchCreateNew(main.BranchGetNew("j10.A", "")));
+      var exc = Assert.Throws<ATException>(() => main.BranchCreateNew(main.BranchGetNew("branch.A", "")));
       Assert.IsType<ATContainerExceptionContainerExists>(exc.InnerException);
-      Assert.Single(main.BranchQueryAll(false, false), b => b.Name == "j10.A");
+      Assert.Single(main.BranchQueryAll(false, false), b => b.Name == "branch.A");
       Assert.True(main.GroupExists(a.GuidSecGroupUsers));
 
       Assert.True(main.BranchIsBranch(a.ObjectGuid));
       Assert.False(main.BranchIsBranch(cg.ObjectGuid));
       var root = new ATAdministrator(ATGuid.EmptyGuid()) { AdminRole = ATAdminRoleEnum.Root };
       var tree = main.BranchGetTree(root).Single(t => t.Item1.ObjectGuid == a.ObjectGuid);
-      Assert.Equal(new[] { "j10.A.cg" }, tree.Item2.Select(g => g.Name));
+      Assert.Equal(new[] { "branch.A.cg" }, tree.Item2.Select(g => g.Name));
       main.QueryAll(out var branches, out var groups);
       Assert.Contains(branches, b => b.ObjectGuid == a.ObjectGuid);
       Assert.Contains(groups, g => g.ObjectGuid == cg.ObjectGuid);
 
-      ATGuid bGuid = main.BranchDuplicate(a.ObjectGuid, "j10.B", "copy");
+      ATGuid bGuid = main.BranchDuplicate(a.ObjectGuid, "branch.B", "copy");
       ATBranch b2 = main.BranchQuery(bGuid, true);
-      Assert.Equal("j10.B", b2.Name);
-      Assert.Equal(new[] { def.Name, "j10.A.cg" }, main.ConfigGroupQueryAll(bGuid, false, false).Select(g => g.Name));
+      Assert.Equal("branch.B", b2.Name);
+      Assert.Equal(new[] { def.Name, "branch.A.cg" }, main.ConfigGroupQueryAll(bGuid, false, false).Select(g => g.Name));
       Assert.NotEqual(def.GuidSecGroupUsers, main.ConfigGroupQueryDefault(bGuid).GuidSecGroupUsers);
-      Assert.Throws<ATContainerExceptionContainerExists>(() => main.BranchDuplicate(a.ObjectGuid, "j10.B", ""));
+      Assert.Throws<ATContainerExceptionContainerExists>(() => main.BranchDuplicate(a.ObjectGuid, "branch.B", ""));
 
       main.BranchDelete(bGuid);
       Assert.False(main.BranchIsBranch(bGuid));
@@ -77,16 +77,16 @@ namespace Tests
     public void BranchUpdateRemovesFunctionsFromItsConfigGroupsAndAddsThemBack()
     {
       UMMain main = m_host.Main;
-      ATBranch branch = TestData.Branch(main, "j10.update");
-      ATConfigGroup cg = TestData.ConfigGroup(main, branch.ObjectGuid, "j10.update.cg");
+      ATBranch branch = TestData.Branch(main, "branch.update");
+      ATConfigGroup cg = TestData.ConfigGroup(main, branch.ObjectGuid, "branch.update.cg");
 
       branch.Functions.Remove("Fax");
-      branch.Name = "j10.update.renamed";
+      branch.Name = "branch.update.renamed";
       main.BranchUpdate(branch);
       Assert.DoesNotContain("Fax", main.BranchQuery(branch.ObjectGuid).Functions);
       Assert.DoesNotContain("Fax", main.ConfigGroupQueryDefault(branch.ObjectGuid).Functions);
       Assert.DoesNotContain("Fax", main.ConfigGroupQuery(cg.ObjectGuid).Functions);
-      Assert.StartsWith("j10.update.renamed", main.GroupGet(branch.GuidSecGroupAdmins).Name);
+      Assert.StartsWith("branch.update.renamed", main.GroupGet(branch.GuidSecGroupAdmins).Name);
 
       branch = main.BranchQuery(branch.ObjectGuid);
       branch.Functions.Add("Fax");

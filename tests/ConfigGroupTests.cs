@@ -33,8 +33,8 @@ namespace Tests
     public void ConfigGroupsAreCreatedFoundChangedAndDeleted()
     {
       UMMain main = m_host.Main;
-      ATBranch a = TestData.Branch(main, "j11.path.A");
-      ATBranch b = TestData.Branch(main, "j11.path.B");
+      ATBranch a = TestData.Branch(main, "cgtest.path.A");
+      ATBranch b = TestData.Branch(main, "cgtest.path.B");
       ATConfigGroup def = main.ConfigGroupQueryDefault(a.ObjectGuid);
       ATConfigGroup sales = TestData.ConfigGroup(main, a.ObjectGuid, "sales");
       ATConfigGroup support = TestData.ConfigGroup(main, a.ObjectGuid, "support");
@@ -50,19 +50,19 @@ namespace Tests
       Assert.Equal(def.Functions, sales.Functions);
       Assert.Equal(new[] { def.ObjectGuid, sales.ObjectGuid, support.ObjectGuid }, main.ConfigGroupQueryAll(a.ObjectGuid, true, true).Select(g => g.ObjectGuid));
       Assert.Equal(new[] { sales.ObjectGuid, support.ObjectGuid }, main.ConfigGroupQueryAllInherited(def, "Fax").Select(g => g.ObjectGuid));
-      Assert.Equal("j11.path.A > sales", main.ConfigGroupGetPath(sales.ObjectGuid));
-      Assert.Equal("j11.path.A", main.ConfigGroupGetPath(def.ObjectGuid));
-      Assert.Equal("j11.path.A", main.ConfigGroupGetBranchName(support.ObjectGuid));
+      Assert.Equal("cgtest.path.A > sales", main.ConfigGroupGetPath(sales.ObjectGuid));
+      Assert.Equal("cgtest.path.A", main.ConfigGroupGetPath(def.ObjectGuid));
+      Assert.Equal("cgtest.path.A", main.ConfigGroupGetBranchName(support.ObjectGuid));
       ATGuid language = main.ConfigGroupGetTemplate(sales.ObjectGuid, "Language");
       Assert.Equal(sales.ObjectGuid, main.ConfigGroupQueryByTemplate(language).ObjectGuid);
 
-      Assert.Equal(new[] { sales.ObjectGuid }, main.ConfigGroupGetFromPath("j11.path.A/sales"));
-      Assert.Equal(new[] { def.ObjectGuid }, main.ConfigGroupGetFromPath("j11.path.A"));
-      Assert.Equal(new[] { sales.ObjectGuid, support.ObjectGuid }, main.ConfigGroupGetFromPath("j11.path.A/s*"));
-      Assert.Equal(3, main.ConfigGroupGetFromPath("j11.path.A/*").Count);
-      Assert.Equal(new[] { sales.ObjectGuid, salesB.ObjectGuid }, main.ConfigGroupGetFromPath("j11.path.*/sales"));
-      Assert.Equal(new[] { def.ObjectGuid, main.ConfigGroupQueryDefault(b.ObjectGuid).ObjectGuid }, main.ConfigGroupGetFromPath("j11.path.*/"));
-      Assert.Empty(main.ConfigGroupGetFromPath("j11.path.A/nothing"));
+      Assert.Equal(new[] { sales.ObjectGuid }, main.ConfigGroupGetFromPath("cgtest.path.A/sales"));
+      Assert.Equal(new[] { def.ObjectGuid }, main.ConfigGroupGetFromPath("cgtest.path.A"));
+      Assert.Equal(new[] { sales.ObjectGuid, support.ObjectGuid }, main.ConfigGroupGetFromPath("cgtest.path.A/s*"));
+      Assert.Equal(3, main.ConfigGroupGetFromPath("cgtest.path.A/*").Count);
+      Assert.Equal(new[] { sales.ObjectGuid, salesB.ObjectGuid }, main.ConfigGroupGetFromPath("cgtest.path.*/sales"));
+      Assert.Equal(new[] { def.ObjectGuid, main.ConfigGroupQueryDefault(b.ObjectGuid).ObjectGuid }, main.ConfigGroupGetFromPath("cgtest.path.*/"));
+      Assert.Empty(main.ConfigGroupGetFromPath("cgtest.path.A/nothing"));
 
       // A template change of the default group reaches the groups that inherit the function.
       var events = ListenTemplateChanged(main, a.ObjectGuid);
@@ -89,7 +89,7 @@ namespace Tests
     public void ConfigGroupUpdateOfTheDefaultGroupNamesTheTemplateOfAFunctionItKeeps()
     {
       UMMain main = m_host.Main;
-      ATBranch branch = TestData.Branch(main, "j11.update");
+      ATBranch branch = TestData.Branch(main, "cgtest.update");
       ATConfigGroup noFax = TestData.ConfigGroup(main, branch.ObjectGuid, "nofax");
       noFax.Functions.Remove("Fax");
       main.ConfigGroupUpdate(noFax, ATGuid.EmptyGuid(), null, null);
@@ -108,8 +108,8 @@ namespace Tests
     public void DefaultRelationshipsOfAConfigGroupAreSet()
     {
       UMMain main = m_host.Main;
-      ATBranch branch = TestData.Branch(main, "j14.relationships");
-      ATConfigGroup cg = TestData.ConfigGroup(main, branch.ObjectGuid, "j14.cg");
+      ATBranch branch = TestData.Branch(main, "cgtest.relationships");
+      ATConfigGroup cg = TestData.ConfigGroup(main, branch.ObjectGuid, "cgtest.relationships.cg");
       RoleManager roles = RoleManager.Instance;
 
       main.RelationshipSetDefaultForExternal(cg.ObjectGuid, ATUserRelationshipType.BlockedPerson);

@@ -54,8 +54,8 @@ namespace Tests
       Assert.Equal("fr", Locale(user));
       var clients = (ConnectedClientsService)ATObjectFactory.Instance.ServerObjects.Resolve<IConnectedClientsService>();
       Assert.True(StartTests.WaitFor(() => clients.LanguageReports.Contains(new KeyValuePair<ATGuid, string>(user, "fr"))));
-      var changes = (ClientConfigManager)ATLoaderServices.GetObject("ClientConfig", "ClientConfig.Manager");
-      Assert.True(StartTests.WaitFor(() => changes.GetChanges().Any(c => c.UserGuid == user && c.Sections == CCServerSectionType.LanguageId)));
+      var clientConfig = (ClientConfigManager)ATLoaderServices.GetObject("ClientConfig", "ClientConfig.Manager");
+      Assert.True(StartTests.WaitFor(() => clientConfig.GetChanges().Any(c => c.UserGuid == user && c.Sections == CCServerSectionType.LanguageId)));
       languages.ClearUserLanguageCacheSingle(user);
       Assert.Equal("fr", languages.GetUserLanguage(user));
 

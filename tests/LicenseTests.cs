@@ -24,14 +24,14 @@ namespace Tests
     {
       UMMain main = m_host.Main;
       ATLicenseServer server = ATLicenseServices.GetLicenseServer2();
-      ATBranch branch = TestData.Branch(main, "j12.branch");
-      ATConfigGroup cg = TestData.ConfigGroup(main, branch.ObjectGuid, "j12.cg");
+      ATBranch branch = TestData.Branch(main, "lic.branch");
+      ATConfigGroup cg = TestData.ConfigGroup(main, branch.ObjectGuid, "lic.cg");
       Assert.NotEqual(main.GetLicenseTimestamp(), main.GetLicenseTimestamp());
       Assert.False(string.IsNullOrEmpty(branch.LicenseTimestamp));
 
       ATUserSerial user = null;
       int refused = server.RefusedRequestCount;
-      string log = TestData.CaptureErrors(() => user = TestData.User(main, cg.ObjectGuid, "j12.user"));
+      string log = TestData.CaptureErrors(() => user = TestData.User(main, cg.ObjectGuid, "lic.user"));
       Assert.Contains("Licence error. User: " + user.ObjectGuid, log);
       Assert.True(main.UserExists(user.ObjectGuid));
       Assert.Equal(1, main.BranchQuery(branch.ObjectGuid, true).UserCount);

@@ -124,9 +124,9 @@ namespace Tests
       Assert.Empty(observer.Events);
 
       var user = ATGuid.NewGuid();
-      var changes = ((ClientConfigManager)ATLoaderServices.GetObject("ClientConfig", "ClientConfig.Manager"));
+      var clientConfig = (ClientConfigManager)ATLoaderServices.GetObject("ClientConfig", "ClientConfig.Manager");
       main.OnUserLanguageChanged(user);
-      Assert.True(WaitFor(() => changes.GetChanges().Any(c => c.UserGuid == user && c.Sections == CCServerSectionType.LanguageId)));
+      Assert.True(WaitFor(() => clientConfig.GetChanges().Any(c => c.UserGuid == user && c.Sections == CCServerSectionType.LanguageId)));
 
       ATOnWebUserDeletedEventArgs deleted = null;
       main.OnWebUserDeleted += (s, e) => deleted = e;

@@ -125,12 +125,9 @@ namespace CALBEREL.Atlas.Role
         RoleHolder holder = NewHolder(ATGuid.Empty, a_containerGuid, a_roleHolderGuid, a_name, a_roleGuid);
         if (a_members != null)
         {
-          foreach (object member in a_members)
+          foreach (ATGuid guid in a_members)
           {
-            if (member is ATGuid guid)
-            {
-              holder.Guids.Add(guid);
-            }
+            holder.Guids.Add(guid);
           }
         }
       }

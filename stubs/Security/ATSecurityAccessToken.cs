@@ -88,11 +88,7 @@ namespace CALBEREL.Atlas.Security
       {
         principals.Add(FolderGuid);
       }
-      object all = ATServices.GroupXSAllGuid;
-      if (all is ATGuid)
-      {
-        principals.Add((ATGuid)all);
-      }
+      principals.Add(ATServices.GroupXSAllGuid);
       return principals;
     }
 
