@@ -310,9 +310,9 @@ namespace CALBEREL.Atlas.User {
     internal ATUserRelationshipType UserGetContactV5(UMMain aMain, ATGuid aUserGuid, ATGuid aContactGuid) {
       UserLogServices.LOG_DEBUG("UMRelationship.UserGetContactV5", "Begin. User {0}, contact {1}", aUserGuid, aContactGuid);
       USRUser user = aMain.Cfg.CollectUser.GetUserFromMapWithException(aUserGuid, "UMRelationship.UserGetContactV5", ATUserIncludeFlag.NormalUser);
-      ATUserRelationshipType eointType = GetRelationshipOfContactV5(aMain, user, aContactGuid);
-      UserLogServices.LOG_DEBUG("UMRelationship.UserGetContactV5", "End. User {0}, contact {1}, relationship={2}", aUserGuid, aContactGuid, eointType.ToString());
-      return eointType;
+      ATUserRelationshipType relationshipType = GetRelationshipOfContactV5(aMain, user, aContactGuid);
+      UserLogServices.LOG_DEBUG("UMRelationship.UserGetContactV5", "End. User {0}, contact {1}, relationship={2}", aUserGuid, aContactGuid, relationshipType.ToString());
+      return relationshipType;
     }
 
     internal Tuple<ATUserRelationshipType, List<ATUserRelationshipType>, bool> UserGetContactV6(UMMain aMain, ATGuid aUserGuid, ATUri aContact) {
@@ -731,14 +731,14 @@ namespace CALBEREL.Atlas.User {
         return new Tuple<ATUserRelationshipType, List<ATUserRelationshipType>, bool>(ATUserRelationshipType.Undefined, null, false);
       }
       ATUserRelationshipType userRelationshipOfContact;
-      bool atGuid;
+      bool isVip;
       List<ATUserRelationshipType> atUserRelationshipTypes;
       try {
         userRelationshipOfContact = IsContactInRoleHolder(aMain, aUser, aContactGuid);
-        GetDefaultRoleParentGuid(aMain, aUser, out atGuid);
+        GetDefaultRoleParentGuid(aMain, aUser, out isVip);
       } catch ( Exception exception) {
         userRelationshipOfContact = ATUserRelationshipType.Undefined;
-        atGuid = false;
+        isVip = false;
         // Protokoll
         UserLogServices.LOG_DEBUG("UMRelationship.GetRelationshipOfContactV6_ContactGuid", "Exception IsContactInRoleHolder '{0}', contact {1}, user {2}", exception, aContactGuid, aUser.ObjectGuid);
       }
@@ -779,10 +779,9 @@ namespace CALBEREL.Atlas.User {
         if (aUser.HasDefaultRelationship("Appointment.RoleBlockedPerson", aUser.PublicContainer)) {
           atUserRelationshipTypes.Add(ATUserRelationshipType.BlockedPerson);
         }
-        return new Tuple<ATUserRelationshipType, List<ATUserRelationshipType>, bool>(userRelationshipOfContact, atUserRelationshipTypes, atGuid);
+        return new Tuple<ATUserRelationshipType, List<ATUserRelationshipType>, bool>(userRelationshipOfContact, atUserRelationshipTypes, isVip);
       }
-      catch (Exception exception1) {
-        Exception exc = exception1;
+      catch (Exception exc) {
         // Protokoll
         UserLogServices.LOG_DEBUG("UMRelationship.GetRelationshipOfContactV6_ContactGuid", "Exception '{0}', contact {1}, user {2}", exc, aContactGuid, aUser.ObjectGuid);
         return new Tuple<ATUserRelationshipType, List<ATUserRelationshipType>, bool>(ATUserRelationshipType.Undefined, null, false);
@@ -832,14 +831,14 @@ namespace CALBEREL.Atlas.User {
       }
       aContactSipXmppAddress = aContactSipXmppAddress.ToLower();
       ATUserRelationshipType userRelationshipOfContact;
-      bool atGuid;
+      bool isVip;
       try {
         userRelationshipOfContact = IsContactInRoleHolder(aMain, aUser, aContactSipXmppAddress);
-        GetDefaultRoleParentGuid(aMain, aUser, out atGuid);
+        GetDefaultRoleParentGuid(aMain, aUser, out isVip);
       }
       catch ( Exception exception) {
         userRelationshipOfContact = ATUserRelationshipType.Undefined;
-        atGuid = false;
+        isVip = false;
         // Protokoll
         UserLogServices.LOG_DEBUG("UMRelationship.GetRelationshipOfContactV6_SipXmppAddress", "Exception IsContactInRoleHolder '{0}', contact {1}, user {2}", exception, aContactSipXmppAddress, aUser.ObjectGuid);
       }
@@ -847,46 +846,45 @@ namespace CALBEREL.Atlas.User {
       if (string.IsNullOrEmpty(userName)) {
         userName = "Federation";
       }
-      ATSecurityAccessToken safeHandle = aMain.Cfg.CollectAuth.GetAccessTokenOfFederationUser_Reduced(aMain, aContactSipXmppAddress, userName);
-      if(safeHandle == null) {
+      ATSecurityAccessToken federationToken = aMain.Cfg.CollectAuth.GetAccessTokenOfFederationUser_Reduced(aMain, aContactSipXmppAddress, userName);
+      if(federationToken == null) {
         return new Tuple<ATUserRelationshipType, List<ATUserRelationshipType>, bool>(ATUserRelationshipType.Undefined, null, false);
       }
       List<ATUserRelationshipType> atUserRelationshipTypes = new List<ATUserRelationshipType>();
       try {
-        if (aUser.HasDefaultRelationship(safeHandle, "Appointment.RoleAssistantPlus", aUser.PublicContainer)) {
+        if (aUser.HasDefaultRelationship(federationToken, "Appointment.RoleAssistantPlus", aUser.PublicContainer)) {
           atUserRelationshipTypes.Add(ATUserRelationshipType.AssistantPlus);
         }
-        if (aUser.HasDefaultRelationship(safeHandle, "Appointment.RoleAssistant", aUser.PublicContainer)) {
+        if (aUser.HasDefaultRelationship(federationToken, "Appointment.RoleAssistant", aUser.PublicContainer)) {
           atUserRelationshipTypes.Add(ATUserRelationshipType.Assistant);
         }
-        if (aUser.HasDefaultRelationship(safeHandle, "Appointment.RoleTeamMember", aUser.PublicContainer)) {
+        if (aUser.HasDefaultRelationship(federationToken, "Appointment.RoleTeamMember", aUser.PublicContainer)) {
           atUserRelationshipTypes.Add(ATUserRelationshipType.TeamMember);
         }
-        if (aUser.HasDefaultRelationship(safeHandle, "Appointment.RoleObserver", aUser.PublicContainer)) {
+        if (aUser.HasDefaultRelationship(federationToken, "Appointment.RoleObserver", aUser.PublicContainer)) {
           atUserRelationshipTypes.Add(ATUserRelationshipType.Observer);
         }
-        if (aUser.HasDefaultRelationship(safeHandle, "Appointment.RoleObservedUser", aUser.PublicContainer)) {
+        if (aUser.HasDefaultRelationship(federationToken, "Appointment.RoleObservedUser", aUser.PublicContainer)) {
           atUserRelationshipTypes.Add(ATUserRelationshipType.ObservedUser);
         }
-        if (aUser.HasDefaultRelationship(safeHandle, "Appointment.RoleCoworker", aUser.PublicContainer)) {
+        if (aUser.HasDefaultRelationship(federationToken, "Appointment.RoleCoworker", aUser.PublicContainer)) {
           atUserRelationshipTypes.Add(ATUserRelationshipType.Coworker);
         }
-        if (aUser.HasDefaultRelationship(safeHandle, "Appointment.RoleFriend", aUser.PublicContainer)) {
+        if (aUser.HasDefaultRelationship(federationToken, "Appointment.RoleFriend", aUser.PublicContainer)) {
           atUserRelationshipTypes.Add(ATUserRelationshipType.Friend);
         }
-        if (aUser.HasDefaultRelationship(safeHandle, "Appointment.RoleExternalPerson", aUser.PublicContainer)) {
+        if (aUser.HasDefaultRelationship(federationToken, "Appointment.RoleExternalPerson", aUser.PublicContainer)) {
           atUserRelationshipTypes.Add(ATUserRelationshipType.ExternalPerson);
         }
-        if (aUser.HasDefaultRelationship(safeHandle, "Appointment.RoleUnknownPerson", aUser.PublicContainer)) {
+        if (aUser.HasDefaultRelationship(federationToken, "Appointment.RoleUnknownPerson", aUser.PublicContainer)) {
           atUserRelationshipTypes.Add(ATUserRelationshipType.UnknownPerson);
         }
-        if (aUser.HasDefaultRelationship(safeHandle, "Appointment.RoleBlockedPerson", aUser.PublicContainer)) {
+        if (aUser.HasDefaultRelationship(federationToken, "Appointment.RoleBlockedPerson", aUser.PublicContainer)) {
           atUserRelationshipTypes.Add(ATUserRelationshipType.BlockedPerson);
         }
-        return new Tuple<ATUserRelationshipType, List<ATUserRelationshipType>, bool>(userRelationshipOfContact, atUserRelationshipTypes, atGuid);
+        return new Tuple<ATUserRelationshipType, List<ATUserRelationshipType>, bool>(userRelationshipOfContact, atUserRelationshipTypes, isVip);
       }
-      catch (Exception exception1) {
-        Exception exc = exception1;
+      catch (Exception exc) {
         // Protokoll
         UserLogServices.LOG_DEBUG("UMRelationship.GetRelationshipOfContactV6_SipXmppAddress", "Exception '{0}', contact {1}, user {2}", exc, aContactSipXmppAddress, aUser.ObjectGuid);
         return new Tuple<ATUserRelationshipType, List<ATUserRelationshipType>, bool>(ATUserRelationshipType.Undefined, null, false);
@@ -912,12 +910,12 @@ namespace CALBEREL.Atlas.User {
       if (string.IsNullOrEmpty(userName)) {
         userName = "Federation";
       }
-      ATSecurityAccessToken safeHandle = aMain.Cfg.CollectAuth.GetAccessTokenOfFederationUser_Reduced(aMain, aContactSipXmppAddress, userName);
-      if (safeHandle == null) {
+      ATSecurityAccessToken federationToken = aMain.Cfg.CollectAuth.GetAccessTokenOfFederationUser_Reduced(aMain, aContactSipXmppAddress, userName);
+      if (federationToken == null) {
         return false;
       }
       try {
-        if (aUser.HasDefaultRelationship(safeHandle, "Appointment.RoleBlockedPerson", aUser.PublicContainer)) {
+        if (aUser.HasDefaultRelationship(federationToken, "Appointment.RoleBlockedPerson", aUser.PublicContainer)) {
           return true;
         }
       } catch (Exception ex) {
