@@ -388,16 +388,16 @@ namespace CALBEREL.Atlas.User
             UMCollectUser       a_collectUser,
             UMCollectGroup      a_collectGroup)
         {
-            Dictionary<ATGuid, HashSet<ATGuid>> a_mapGroupMembership = new Dictionary<ATGuid, HashSet<ATGuid>>();
-            FillMapGroupMembershipForAllUsersAndGroups(a_mapGroupMembership, a_collectUser, a_collectGroup);
+            Dictionary<ATGuid, HashSet<ATGuid>> groupMembership = new Dictionary<ATGuid, HashSet<ATGuid>>();
+            FillMapGroupMembershipForAllUsersAndGroups(groupMembership, a_collectUser, a_collectGroup);
 
-            ATMapGuidToObject a_mapPrivilege = new ATMapGuidToObject();
-            FillMapPrivilegeForAllUsersAndGroups(a_mapPrivilege, a_collectUser, a_collectGroup, a_mapGroupMembership);
+            ATMapGuidToObject privileges = new ATMapGuidToObject();
+            FillMapPrivilegeForAllUsersAndGroups(privileges, a_collectUser, a_collectGroup, groupMembership);
 
             // Replace(...) WOULD write-lock the auth maps for the whole time of the 
             // recalculation. That's why we call FillXX(...) with new (local) maps and replace
             // the existing maps afterwards (using an atomic operation).
-            Replace(a_mapGroupMembership, a_mapPrivilege);
+            Replace(groupMembership, privileges);
         }
 
         /// <summary>
@@ -691,24 +691,24 @@ namespace CALBEREL.Atlas.User
 
 
             // collects the parent groups of the input guids
-            HashSet<ATGuid> a_preberepare = new HashSet<ATGuid>();
+            HashSet<ATGuid> parentGroups = new HashSet<ATGuid>();
 
             foreach (ATGuid id in a_input)
             {
                 a_result.Add(id);  // make sure id itself is included
 
-                // guids of parent groups of the given guid are added to the guids (a_preberepare) which need to be processed next 
-                a_collectGroup.FillParentGroupsFromMap(id, a_preberepare);
+                // guids of parent groups of the given guid are added to the guids (parentGroups) which need to be processed next 
+                a_collectGroup.FillParentGroupsFromMap(id, parentGroups);
 
             }
 
             // Avoid infinite recursion.
-            if (a_preberepare.Count == 0)
+            if (parentGroups.Count == 0)
                 return;
 
             // for each group, which is not already in the map, find its parent groups
-            HashSet<ATGuid> a_new = new HashSet<ATGuid>();
-            foreach (ATGuid groupId in a_preberepare)
+            HashSet<ATGuid> newGroups = new HashSet<ATGuid>();
+            foreach (ATGuid groupId in parentGroups)
             {
                 if (a_mapGroupMembership.TryGetValue(groupId, out var idAuxSearch))
                 {
@@ -724,14 +724,14 @@ namespace CALBEREL.Atlas.User
                     continue;
                 }
 
-                a_new.Add(groupId); // not yet found, so search recursively
+                newGroups.Add(groupId); // not yet found, so search recursively
             }
 
             // Avoid infinite recursion.
-            if (a_new.Count == 0)
+            if (newGroups.Count == 0)
                 return;
 
-            FillSubGroupsRecursive(a_new, a_result, a_mapGroupMembership, a_collectGroup);
+            FillSubGroupsRecursive(newGroups, a_result, a_mapGroupMembership, a_collectGroup);
         }
 
         #endregion Auth for groups
