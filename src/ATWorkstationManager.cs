@@ -403,10 +403,10 @@ namespace CALBEREL.Atlas.User
     private bool IsDefaultLanguageDefined()
     {
       // The language manager is fetched from the loader on every call.
-      IATUserLanguageManager m_langMan = ATLoaderServices.GetObject(ATLoaderServices.ModuleIdAtlas, ATLoaderServices.ObjectNameUserLanguageManager) as IATUserLanguageManager;
-      if (m_langMan != null)
+      IATUserLanguageManager languageManager = ATLoaderServices.GetObject(ATLoaderServices.ModuleIdAtlas, ATLoaderServices.ObjectNameUserLanguageManager) as IATUserLanguageManager;
+      if (languageManager != null)
 			{
-		    string userDefaultLanguage = m_langMan.GetDefaultLanguage();
+		    string userDefaultLanguage = languageManager.GetDefaultLanguage();
 		    ATServerInfo si = ATDataServices.GetServerInfo(1);
 		    // Any non-empty default language counts as defined.
 		    if (userDefaultLanguage.Length > 0)

@@ -302,7 +302,7 @@ namespace CALBEREL.Atlas.User
 				_oUserSerial.XmppAddress = USRUser.FormatXmppAddress(_oUserGuid,
 				  $"{_oUserGuid}", strEmail, false, false, null, false);
 
-				string strXmppAddressNotNeeded = USRUser.CheckUserAccountNameAndXmppAddress(
+				string accountNameDb = USRUser.CheckUserAccountNameAndXmppAddress(
 					_oUserSerial.ObjectGuid, _oUserSerial.AccountName, _oUserSerial.XmppAddress,
 					strEmail, false, false);
 
@@ -313,7 +313,7 @@ namespace CALBEREL.Atlas.User
 				// ----------
 				// Fill in some additional fields for the user, they are used during creation
 				var _oUser = new USRUser(_oUserSerial.ObjectGuid);
-				_oUser.InitForCreate(_oUserSerial, strXmppAddressNotNeeded);
+				_oUser.InitForCreate(_oUserSerial, accountNameDb);
 				_oUser.SetXmppAddress(a_sipXmppAddress);
 				_oUser.SetXmppAccount(a_sipXmppAddress);
 

@@ -1429,8 +1429,8 @@ namespace CALBEREL.Atlas.User
 		{
 			lock (m_muxInterlock) {
 				if (!m_authUserLocked) { return; }
-				double now = (DateTime.UtcNow - m_authUserLockedDateTime).TotalMinutes;
-				if (now < UMMain.TimeoutWrongLoginMinutes) {
+				double minutesLocked = (DateTime.UtcNow - m_authUserLockedDateTime).TotalMinutes;
+				if (minutesLocked < UMMain.TimeoutWrongLoginMinutes) {
 					throw new ATUserException(ResX.Ids_ExceptionLoginObj) { HResult = new ATHResult(1538) };
 				}
 				this.Auth_Reset();

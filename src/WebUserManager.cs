@@ -191,10 +191,10 @@ namespace CALBEREL.Atlas.User
                     ATConfigGroup configGroup = a_main.GetConfigGroupFromCacheNoLock(branch.GuidConfigGroupDefault, false);
 
                     // check password complexity
-                    ATGuid guidPasswordComplexity = configGroup.ObjectGuid;
-                    ATUserPasswordComplexityManager.CheckWithException(a_user.Password, guidPasswordComplexity);
+                    ATGuid configGroupGuid = configGroup.ObjectGuid;
+                    ATUserPasswordComplexityManager.CheckWithException(a_user.Password, configGroupGuid);
 
-                    userNew.SetParentObjectGuid(guidPasswordComplexity);
+                    userNew.SetParentObjectGuid(configGroupGuid);
 
                     string dnValue = rdn + ", " + configGroup.DN;
                     userNew.SetDn(dnValue);

@@ -636,9 +636,9 @@ namespace CALBEREL.Atlas.User.AuthorisationLookup
         {
             try
             {
-                string rightManager = DoAccessCheck(a_userData, a_roleParentGuid, a_entry, a_userData.SecuredObject);
+                string rightString = DoAccessCheck(a_userData, a_roleParentGuid, a_entry, a_userData.SecuredObject);
 
-                a_tempResultRightList.Add(a_objectName, rightManager);
+                a_tempResultRightList.Add(a_objectName, rightString);
 
             }
             catch (Exception exc)

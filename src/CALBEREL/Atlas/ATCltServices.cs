@@ -62,11 +62,11 @@ namespace CALBEREL.Atlas
 			byte[] aDecBase64;
 			Cryptography.ATCryptographyBaseServices.Decrypt(aEncbase64, key, out aDecBase64);
 
-			System.IO.MemoryStream m_MemoryStream = new System.IO.MemoryStream(aDecBase64);
-			System.Text.Encoding a_Encoding = System.Text.Encoding.GetEncoding("UTF-16LE");
-			System.IO.BinaryReader a_BinaryReader = new System.IO.BinaryReader(m_MemoryStream, a_Encoding);
-			string a_LogEntry = a_BinaryReader.ReadString();
-			return a_LogEntry;
+			System.IO.MemoryStream memoryStream = new System.IO.MemoryStream(aDecBase64);
+			System.Text.Encoding encoding = System.Text.Encoding.GetEncoding("UTF-16LE");
+			System.IO.BinaryReader reader = new System.IO.BinaryReader(memoryStream, encoding);
+			string decryptedValue = reader.ReadString();
+			return decryptedValue;
 		}
 
 		//***************************************************************
