@@ -30,8 +30,8 @@ namespace CALBEREL.Atlas.User
 			if (ATUri.IsUriNullOrEmpty(a_account))
 				a_account = new ATUri(USRUser.FormatFullAccount(a_guid, string.Format("{0}", a_guid), false, false, null, false), ATUri.UriKind.XmppAddress);
 
-			string uri = null;
-			return new ATUri(USRUser.FormatXmppAddress(a_guid, a_account.UserInfo, uri, false, false, null, false), ATUri.UriKind.XmppAddress);
+			string userKey = null;
+			return new ATUri(USRUser.FormatXmppAddress(a_guid, a_account.UserInfo, userKey, false, false, null, false), ATUri.UriKind.XmppAddress);
 		}
 
 

@@ -298,13 +298,13 @@ namespace CALBEREL.Atlas.User
 
 				// ----------
 				// Build some data
-				string strEmail = null;
+				string userKey = null;
 				_oUserSerial.XmppAddress = USRUser.FormatXmppAddress(_oUserGuid,
-				  $"{_oUserGuid}", strEmail, false, false, null, false);
+				  $"{_oUserGuid}", userKey, false, false, null, false);
 
 				string accountNameDb = USRUser.CheckUserAccountNameAndXmppAddress(
 					_oUserSerial.ObjectGuid, _oUserSerial.AccountName, _oUserSerial.XmppAddress,
-					strEmail, false, false);
+					userKey, false, false);
 
 				// SipXmppAddress and XmppAccount
 				_oUserSerial.XmppAddress = a_sipXmppAddress;
@@ -1037,7 +1037,7 @@ namespace CALBEREL.Atlas.User
 							stopwatch.Start();
 							foreach (var extUserGuid in externalUserGuids)
 							{
-								multiLookup.AddUser(extUserGuid, gPytlak, true, out int violations);
+								multiLookup.AddUser(extUserGuid, gPytlak, true, out int groupCode);
 							}
 
 							stopwatch.Stop();

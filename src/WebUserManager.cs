@@ -130,10 +130,10 @@ namespace CALBEREL.Atlas.User
                 a_user.XmppAccount = USRUser.FormatXmppAccount(a_user);
                 USRUser.CheckUserAccountNameAndXmppAccount(a_user.ObjectGuid, a_user.AccountName, a_user.XmppAccount, 
                     false, false);
-                string gatewayAccount = null;
-                a_user.XmppAddress = USRUser.FormatXmppAddress(a_user, gatewayAccount);
+                string userKey = null;
+                a_user.XmppAddress = USRUser.FormatXmppAddress(a_user, userKey);
                 string xmppAccount = USRUser.CheckUserAccountNameAndXmppAddress(a_user.ObjectGuid, a_user.AccountName, 
-                    a_user.XmppAddress, gatewayAccount, false, false);
+                    a_user.XmppAddress, userKey, false, false);
 
                 USRUser userNew = new USRUser(a_user.ObjectGuid);
 
