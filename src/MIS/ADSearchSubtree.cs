@@ -342,7 +342,7 @@ namespace CALBEREL.Atlas.User.MIS
 		{
 			int rc = 0;			
         	string[] properties = {PropKey, PropName, PropSid, PropMail, PropProxyAddresses};
-			ArrayList issueList = new ArrayList();						
+			ArrayList foundEntries = new ArrayList();						
 			string ldapFilter = a_filter;
 			if (ldapFilter == null) {				
 				return null;
@@ -371,7 +371,7 @@ namespace CALBEREL.Atlas.User.MIS
 							continue;							
 						}
 						cADEntry.ACEType = MISACEType.WindowsUser;
-						addValidUser (cADEntry, issueList);									
+						addValidUser (cADEntry, foundEntries);									
 						mclose (ref de);						
 					} // foreach
 					return null;
@@ -379,14 +379,14 @@ namespace CALBEREL.Atlas.User.MIS
 			if (rc != 0) {				
 				return null;
 			}
-			return issueList;
+			return foundEntries;
 		}
 
 		private static bool findUsers (ADNamingContext a_namingContext, string a_dn, string a_filter, IMISSearchResultHandler a_handler)
 		{
 			int rc = 0;			
         	string[] properties = {PropKey, PropName, PropSid, PropMail, PropProxyAddresses};
-			ArrayList issueList = new ArrayList();						
+			ArrayList foundEntries = new ArrayList();						
 			string ldapFilter = a_filter;
 			if (ldapFilter == null) {				
 				return false;
@@ -429,7 +429,7 @@ namespace CALBEREL.Atlas.User.MIS
 		{
 			int rc = 0;			
         	string[] properties = {PropKey, PropName, PropSid, PropMail, PropProxyAddresses};
-			ArrayList issueList = new ArrayList();						
+			ArrayList foundEntries = new ArrayList();						
 			string ldapFilter = a_filter;
 			if (ldapFilter == null) {				
 				return false;
@@ -455,7 +455,7 @@ namespace CALBEREL.Atlas.User.MIS
 		{
 			int rc = 0;			
         	string[] properties = {PropKey, PropName, PropSid, PropMail, PropProxyAddresses};
-			ArrayList issueList = new ArrayList();						
+			ArrayList foundEntries = new ArrayList();						
 			string ldapFilter = a_filter;
 			if (ldapFilter == null) {				
 				return false;
@@ -481,7 +481,7 @@ namespace CALBEREL.Atlas.User.MIS
 		{
 			int rc = 0;			
         	string[] properties = {PropKey, PropName, PropSid};
-			ArrayList issueList = new ArrayList();						
+			ArrayList foundEntries = new ArrayList();						
 			string ldapFilter = UserFilter;
 			if (!(a_prefix == null)) {
 				ldapFilter = string.Format(SubstringUserFilter, escapeFilterValue (a_prefix));
@@ -510,7 +510,7 @@ namespace CALBEREL.Atlas.User.MIS
 							continue;							
 						}
 						cADEntry.ACEType = MISACEType.WindowsUser;
-						addValidUser (cADEntry, issueList);							
+						addValidUser (cADEntry, foundEntries);							
 						mclose (ref de);						
 					} // foreach
 					return null;
@@ -518,14 +518,14 @@ namespace CALBEREL.Atlas.User.MIS
 			if (rc != 0) {				
 				return null;
 			}
-			return issueList;
+			return foundEntries;
 		}
 
 		private static ArrayList getGroups (ADNamingContext a_namingContext, string a_dn, string a_prefix)
 		{
 			int rc = 0;			
         	string[] properties = null;
-			ArrayList issueList = new ArrayList();						
+			ArrayList foundEntries = new ArrayList();						
 			string ldapFilter = GroupFilter;
 			if (!(a_prefix == null)) {
 				ldapFilter = string.Format(SubstringGroupFilter, escapeFilterValue (a_prefix));
@@ -554,7 +554,7 @@ namespace CALBEREL.Atlas.User.MIS
 							continue;							
 						}
 						cADEntry.ACEType = MISACEType.WindowsGroup;
-						addValidUser (cADEntry, issueList);							
+						addValidUser (cADEntry, foundEntries);							
 						mclose (ref de);						
 					} // foreach										
 					return null;
@@ -562,7 +562,7 @@ namespace CALBEREL.Atlas.User.MIS
 			if (rc != 0) {				
 				return null;
 			}
-			return issueList;			
+			return foundEntries;			
 		}		
 
 		private static bool addValidUser (MISADEntry entry, ArrayList al)

@@ -357,7 +357,7 @@ namespace CALBEREL.Atlas.User.MIS
       IDictionary props = a_dict;
       if (props == null) { return result; }
       ArrayList proxyAddresses = null;
-      string x;
+      string displayName;
       string val_s = null;
       int val_i = 0;
       byte[] val_ba = null;
@@ -370,15 +370,15 @@ namespace CALBEREL.Atlas.User.MIS
       getVal<string>(props, ADDefines.PropName, out val_s);
 
       // get DisplayName
-      getVal<string>(props, ADDefines.PropDisplayName, out x);
+      getVal<string>(props, ADDefines.PropDisplayName, out displayName);
 
       if (val_s == null)
       {
-        val_s = x;
+        val_s = displayName;
       }
       a_entry.Name = val_s;
-      a_entry.DisplayName = x;
-      if (x == null)
+      a_entry.DisplayName = displayName;
+      if (displayName == null)
       {
         a_entry.DisplayName = val_s;
       }

@@ -212,13 +212,13 @@ namespace CALBEREL.Atlas.User.MIS
       if (m_disposed)
         return (MISError.Disposed);
 
-      MISMessageQueue prob = null;
+      MISMessageQueue queue = null;
 
-      exchange(ref prob, m_messages);
-      if (prob == null)
+      exchange(ref queue, m_messages);
+      if (queue == null)
         return (MISError.NotInitialized);
 
-      int rc = prob.AddMessage(a_message, a_message.Priority);
+      int rc = queue.AddMessage(a_message, a_message.Priority);
 
       if (rc == MISMessageBase.ErrorSuccess)
         return (MISError.Success);
@@ -235,13 +235,13 @@ namespace CALBEREL.Atlas.User.MIS
         return (MISError.Disposed);
 
 
-      MISMessageQueue prob = null;
+      MISMessageQueue queue = null;
 
-      exchange(ref prob, m_messages);
-      if (prob == null)
+      exchange(ref queue, m_messages);
+      if (queue == null)
         return (MISError.NotInitialized);
 
-      int rc = prob.AddUser(a_guid, DoSignal);
+      int rc = queue.AddUser(a_guid, DoSignal);
 
       if (rc == MISMessageBase.ErrorSuccess)
         return (MISError.Success);
@@ -257,13 +257,13 @@ namespace CALBEREL.Atlas.User.MIS
         return (MISError.Disposed);
 
 
-      MISMessageQueue prob = null;
+      MISMessageQueue queue = null;
 
-      exchange(ref prob, m_messages);
-      if (prob == null)
+      exchange(ref queue, m_messages);
+      if (queue == null)
         return (MISError.NotInitialized);
 
-      int rc = prob.DeleteUser(a_guid);
+      int rc = queue.DeleteUser(a_guid);
 
       if (rc == MISMessageBase.ErrorSuccess)
         return (MISError.Success);
