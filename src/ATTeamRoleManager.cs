@@ -291,8 +291,7 @@ namespace CALBEREL.Atlas.User
 		/// <returns>Type of role or Agent, if error occured or default</returns>
 		private ATUserRelationshipType GetRelationshipTypeOfRole(ATGuid a_role)
 		{
-			var result = (UMMain.Instance.Relationship.GetRelationship(a_role));
-			return result;
+			return UMMain.Instance.Relationship.GetRelationship(a_role);
 		}
 
 		/// <summary>

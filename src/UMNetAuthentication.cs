@@ -74,8 +74,7 @@ namespace CALBEREL.Atlas.User
 		{
 			try
 			{
-				string l_response = string.Format("Authentication-Cache. MapSessionKey: {0} elements. MapAnnounce: {1} elements.", m_mapSessionKey.Count, m_mapAnnounce.Count);
-				return l_response;
+				return string.Format("Authentication-Cache. MapSessionKey: {0} elements. MapAnnounce: {1} elements.", m_mapSessionKey.Count, m_mapAnnounce.Count);
 			}
 			catch (Exception ex)
 			{

@@ -67,8 +67,7 @@ namespace CALBEREL.Atlas.User.MIS {
       #region IMISSearchResultCollectionHandler Member
       public int HandleSearchResults(ADNamingContext a_nc, SearchResultCollection a_searchResults, 
          object a_attr) {
-         int ret = handleSearchResultsImplEx(a_nc, a_searchResults, a_attr);
-         return ret;
+         return handleSearchResultsImplEx(a_nc, a_searchResults, a_attr);
       }
       #endregion
 

@@ -62,8 +62,7 @@ namespace CALBEREL.Atlas.User.MIS
                                   , SearchResultCollection  a_searchResults
                                   , Object  a_attr)
     {
-      int result = handleSearchResultsImplEx(a_nc, a_searchResults, a_attr);
-      return result;
+      return handleSearchResultsImplEx(a_nc, a_searchResults, a_attr);
     }
 
     private int handleUsers() {

@@ -100,8 +100,7 @@ namespace CALBEREL.Atlas.User.MIS
       if (d == null)
         return (MISError.NotInitialized);
 
-      MISError rc = d.AddMessage(MISMessageFactory.Create(MISMessageType.UserCheck));
-      return (rc);
+      return (d.AddMessage(MISMessageFactory.Create(MISMessageType.UserCheck)));
     }
 
     public static bool AddUserChange(UMMain.UserChangeType a_type, ATGuid a_guid)

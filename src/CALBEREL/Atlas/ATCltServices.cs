@@ -41,8 +41,7 @@ namespace CALBEREL.Atlas
 			}
 			catch (Exception e)
 			{
-				string failDescription = CALBEREL.Atlas.User.ResX.Ids_ChangePWDResult(e.Message);
-				return failDescription;
+				return CALBEREL.Atlas.User.ResX.Ids_ChangePWDResult(e.Message);
 			}
 		}
 
