@@ -110,7 +110,7 @@ namespace CALBEREL.Atlas.User
 			}
 			else
 			{ 
-				ATGuid objectGuid = (ATGuid)directoryList.ObjectGuids[0];
+				ATGuid objectGuid = directoryList.ObjectGuids[0];
 				Read(objectGuid);
 				return;
 			}
