@@ -379,13 +379,13 @@ namespace CALBEREL.Atlas.User
 
         // Loop through all event handler methods.
         ATDelegateOnGroupPrivilegeChanged evH = null;
-        foreach (Delegate milestoneHandler in arr)
+        foreach (Delegate handler in arr)
         {
           try
           {
-            evH = (ATDelegateOnGroupPrivilegeChanged)milestoneHandler;
+            evH = (ATDelegateOnGroupPrivilegeChanged)handler;
             UserLogServices.LOG_DEBUGHIGH(CLSNAME, "Versende EmptyCache-Events {0}. Rufe Handler '{1}' auf.", 
-              a_timeNow, milestoneHandler.Method.Name);
+              a_timeNow, handler.Method.Name);
 
             evH(a_timeNow);
           }
@@ -572,12 +572,12 @@ namespace CALBEREL.Atlas.User
       if ((null == collObjects) || (0 == collObjects.Count))
         return adminCol;
 
-      IEnumerator ph = collObjects.GetEnumerator();
-      ph.Reset();
+      IEnumerator enumerator = collObjects.GetEnumerator();
+      enumerator.Reset();
 
-      while (ph.MoveNext())
+      while (enumerator.MoveNext())
       {
-        ATDirectoryObject obj = ph.Current as ATDirectoryObject;
+        ATDirectoryObject obj = enumerator.Current as ATDirectoryObject;
         if (null != obj)
         {
           ATGuid guid = obj.ObjectGuid;
@@ -814,9 +814,9 @@ namespace CALBEREL.Atlas.User
       // updated ggf. die Branchzugehörigkeit der Config-Groups
       try
       {
-        IATContainerManager ghg = GetContainerManager();
+        IATContainerManager containerManager = GetContainerManager();
         a_groupToBranch[a_branch.GuidConfigGroupDefault] = a_branch;
-        List<ATGuid> l = ghg.ConfigGroupGetGuidsAll(a_branch.GuidConfigGroupDefault);
+        List<ATGuid> l = containerManager.ConfigGroupGetGuidsAll(a_branch.GuidConfigGroupDefault);
         foreach (ATGuid subconfigGroup in l)
           a_groupToBranch[subconfigGroup] = a_branch;
       }

@@ -251,9 +251,9 @@ namespace CALBEREL.Atlas.User
 				else
 				{
 					branchesAdmin = new List<ATBranch>();
-					foreach (var admin2 in a_admin.ListBranches)
+					foreach (var branchGuid in a_admin.ListBranches)
 					{
-						var branchObj = branches.FirstOrDefault(b => b.ObjectGuid == admin2);
+						var branchObj = branches.FirstOrDefault(b => b.ObjectGuid == branchGuid);
 						if (branchObj != null)
 							branchesAdmin.Add(branchObj);
 					}

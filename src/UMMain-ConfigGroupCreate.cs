@@ -41,7 +41,7 @@ namespace CALBEREL.Atlas.User
                 {
                     ATBranch branch = BranchQuery(aBranchGuid, false);
 
-                    ATConfigGroup guidConfigGroupDef = ConfigGroupQuery(branch.GuidConfigGroupDefault, false, true, false);
+                    ATConfigGroup configGroupDefault = ConfigGroupQuery(branch.GuidConfigGroupDefault, false, true, false);
 
                     List<ATConfigGroup> cfgGroups = manContainer.ConfigGroupGetAll(branch.GuidConfigGroupDefault);
 
@@ -53,18 +53,18 @@ namespace CALBEREL.Atlas.User
                         {
                             ATConfigGroup cfgGroup2 = ConfigGroupQuery(cfgGroup.ObjectGuid, false, true, false);
 
-                            cfgGroup2.ConfigGroupDefault = guidConfigGroupDef;
+                            cfgGroup2.ConfigGroupDefault = configGroupDefault;
 
                             retValues.Add(cfgGroup2);
                         }
                         else
-                            cfgGroup.ConfigGroupDefault = guidConfigGroupDef;
+                            cfgGroup.ConfigGroupDefault = configGroupDefault;
                     }
                     if (aFunctions)
                         cfgGroups = retValues;
 
                     if (aIncludeDefaultConfigGroup)
-                        cfgGroups.Insert(0, guidConfigGroupDef);
+                        cfgGroups.Insert(0, configGroupDefault);
 
                     if (aUserCount)
                         UpdateConfigGroupUserCount(cfgGroups);
@@ -320,13 +320,13 @@ namespace CALBEREL.Atlas.User
             //
             // Resource Container and Role Holders for Users
             //
-            CfgGroupResourceContainer z = new CfgGroupResourceContainer();
-            z.Insert("cn=ResourceContainer", a_params.gCfgGroup);
-            a_params.gResContainer = z.ObjectGuid;
+            CfgGroupResourceContainer resContainer = new CfgGroupResourceContainer();
+            resContainer.Insert("cn=ResourceContainer", a_params.gCfgGroup);
+            a_params.gResContainer = resContainer.ObjectGuid;
 
-            CfgGroupResourceContainer zv = new CfgGroupResourceContainer();
-            zv.Insert("cn=ResourceContainerVIP", a_params.gCfgGroup);
-            a_params.gResContainerVip = zv.ObjectGuid;
+            CfgGroupResourceContainer resContainerVip = new CfgGroupResourceContainer();
+            resContainerVip.Insert("cn=ResourceContainerVIP", a_params.gCfgGroup);
+            a_params.gResContainerVip = resContainerVip.ObjectGuid;
 
             ATGuid g;
             g = ATGuid.NewGuid();

@@ -213,11 +213,11 @@ namespace CALBEREL.Atlas.User {
 							}
 						}
 						if (lstChangedConfigGroups.Count > 0) {
-							var inBranchFuncs = aChangedTemplateGuid;
+							var branchTemplateGuid = aChangedTemplateGuid;
 							if (!branchFuncs.Contains(aChangedFunction)) {
-								inBranchFuncs = ATGuid.Empty;
+								branchTemplateGuid = ATGuid.Empty;
 							}
-							onTemplateChangedEventArgs = new ATOnTemplateChangedEventArgs(branch.ObjectGuid, lstChangedConfigGroups, inBranchFuncs, aChangedFunction, aChangedValues);
+							onTemplateChangedEventArgs = new ATOnTemplateChangedEventArgs(branch.ObjectGuid, lstChangedConfigGroups, branchTemplateGuid, aChangedFunction, aChangedValues);
 						}
 
 						lstChangedConfigGroups_UploadRefresh = new HashSet<ATGuid>(lstChangedConfigGroups);
@@ -244,13 +244,13 @@ namespace CALBEREL.Atlas.User {
 					} else {
 						#region The other Config Groups
 
-						var inGroupFuncs = aChangedTemplateGuid;
+						var groupTemplateGuid = aChangedTemplateGuid;
 						if (!objConfigGroup.Functions.Contains(aChangedFunction)) {
-							inGroupFuncs = ATGuid.Empty;
+							groupTemplateGuid = ATGuid.Empty;
 						}
 
 						onTemplateChangedEventArgs = new ATOnTemplateChangedEventArgs(objConfigGroup.GuidBranch, objConfigGroup.ObjectGuid,
-							inGroupFuncs, aChangedFunction, aChangedValues);
+							groupTemplateGuid, aChangedFunction, aChangedValues);
 
 						lstChangedConfigGroups_UploadRefresh = new HashSet<ATGuid>();
 						lstChangedConfigGroups_UploadRefresh.Add(objConfigGroup.ObjectGuid);

@@ -349,11 +349,11 @@ namespace CALBEREL.Atlas.User
 
 				if (securityObjImpl == null) throw new Exception("Cannot get secured object " + a_lineObj.ToString() + " from database");
 
-				bool propertyValPublicLine = false;
+				bool isPrivateLine = false;
 				try
 				{
 					String str = ((StringCollection)(dirObject.Properties["calberelAtlasVirtualLine_PublicLine"].Values))[0];
-					propertyValPublicLine = !Boolean.Parse(str);
+					isPrivateLine = !Boolean.Parse(str);
 				}
 				catch (Exception ex)
 				{
@@ -365,7 +365,7 @@ namespace CALBEREL.Atlas.User
 				// im Enumerator ist der Schlüssel der Rechtname sowie der Wert der entsprechende RightAttribute.
 				foreach (string right in allRightsOfLineObj.Keys)
 				{
-					if (securityObjImpl.HasAccess(right, allRightsOfLineObj, dirObject.ParentObjectGuid, propertyValPublicLine))
+					if (securityObjImpl.HasAccess(right, allRightsOfLineObj, dirObject.ParentObjectGuid, isPrivateLine))
 						a_allowed.Add(right);
 					else
 						a_denied.Add(right);

@@ -683,9 +683,9 @@ namespace CALBEREL.Atlas.User
 
             #endregion
 
-            ATTemplateCollector templateVectorLocked = templateManager.GetTemplateCollector(aGuid);
-            templateVectorLocked.InheritanceAllowed = aValue;
-            templateManager.SetTemplateCollector(aGuid, templateVectorLocked);
+            ATTemplateCollector templateCollector = templateManager.GetTemplateCollector(aGuid);
+            templateCollector.InheritanceAllowed = aValue;
+            templateManager.SetTemplateCollector(aGuid, templateCollector);
 
             UserLogServices.LOG_DEBUG(aSource, "SetTemplateCollectorInheritance: TemplateInheritance-Flag für {0} wurde gesetzt.", aGuid);
         }

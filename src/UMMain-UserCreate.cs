@@ -268,23 +268,23 @@ namespace CALBEREL.Atlas.User {
 				USRGroup groupStd = default(USRGroup);
 				USRGroup groupUsers = default(USRGroup);
 				USRGroup groupAdmins = default(USRGroup);
-				bool johJustReloadedAlTheGroups = false;
+				bool groupsReloadedFromDb = false;
 				#region try to read group standard(all users) and config group users (especial users) and reload from db if necessary
 				#region case administrator: clear groups standard/users
 				{
 					if (aUser.IsAdmin) {
 						// to force an update of the admin, calculate admins also
-						groupAdmins = FindGroupAndRefreshFromDB(ATServices.GroupXSAdminGuid, ResX.Ids_WellknownGroupXSAdminDisplName, ref johJustReloadedAlTheGroups);
+						groupAdmins = FindGroupAndRefreshFromDB(ATServices.GroupXSAdminGuid, ResX.Ids_WellknownGroupXSAdminDisplName, ref groupsReloadedFromDb);
 
 					} else {
 						// hinzufügen benutzer gruppe: dient zur identifizierung des benutzer an sich
 						// falls die gruppe noch nicht geholt ist, holen oder aktualisieren
-						groupStd = FindGroupAndRefreshFromDB(ATServices.GroupXSUserGuid, ResX.Ids_WellknownGroupXSUserDisplName, ref johJustReloadedAlTheGroups);
+						groupStd = FindGroupAndRefreshFromDB(ATServices.GroupXSUserGuid, ResX.Ids_WellknownGroupXSUserDisplName, ref groupsReloadedFromDb);
 
 						// cache <group> neu lesen erzwingen
 						try {
 							configGroup = GetConfigGroupFromCacheNoLock(aNewParentGuid, true);
-							groupUsers = FindGroupAndRefreshFromDB(configGroup.GuidSecGroupUsers, configGroup.ObjectName, ref johJustReloadedAlTheGroups);
+							groupUsers = FindGroupAndRefreshFromDB(configGroup.GuidSecGroupUsers, configGroup.ObjectName, ref groupsReloadedFromDb);
 
 						} catch (Exception ee) {
 							UserLogServices.LOG_DEBUG("UserManager.UserCreate"
@@ -338,8 +338,8 @@ namespace CALBEREL.Atlas.User {
 						Cfg.AddMemberToGroup(user.ObjectGuid, groupUsers, true);
 					}
 
-					if (johJustReloadedAlTheGroups) {
-						johJustReloadedAlTheGroups = false;
+					if (groupsReloadedFromDb) {
+						groupsReloadedFromDb = false;
 						Cfg.CollectAuth.FillMapsForGroup(Cfg.CollectUser, Cfg.CollectGroup);
 					} else {
 						Cfg.CollectAuth.FillMapsForUser(user, true, true, true, null
@@ -352,7 +352,7 @@ namespace CALBEREL.Atlas.User {
 				} catch (Exception e) {
 					throw e;
 				} finally {
-					if (johJustReloadedAlTheGroups) {
+					if (groupsReloadedFromDb) {
 						Cfg.CollectAuth.FillMapsForGroup(Cfg.CollectUser, Cfg.CollectGroup);
 					}
 				}

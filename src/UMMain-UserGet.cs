@@ -604,9 +604,9 @@ namespace CALBEREL.Atlas.User
                 {
                     lock (MuxDBWrite)
                     {
-                        UMInternal xxx = new UMInternal();
-                        xxx.LoadCurrentConfiguration(m_this);
-                        m_this.m_umInternal = xxx;
+                        UMInternal newInternal = new UMInternal();
+                        newInternal.LoadCurrentConfiguration(m_this);
+                        m_this.m_umInternal = newInternal;
                         m_this.m_umInternal.CurrentUMMain = m_this;
                         m_this.m_netAuthentication.Clear();
                         try

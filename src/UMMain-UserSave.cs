@@ -267,7 +267,7 @@ namespace CALBEREL.Atlas.User
 
                 if (aUser.AccountName != existingUser.AccountName ||
                     aUser.LastLoginDate != existingUser.LastLoginDate ||
-                    ((aUser.LoginMode ^ existingUser.LoginMode) & 1) != 0)
+                    ((aUser.LoginMode ^ existingUser.LoginMode) & (int)ATUserAuthenticationMode.Standard) != 0)
                 {
                     bCheckPasswordChanged = true;
                 }
@@ -503,8 +503,7 @@ namespace CALBEREL.Atlas.User
         public string TestGetString(int a_size)
         {
             USRGroup cfg = new USRGroup(ATGuid.NewGuid());
-            string sFileNameStemp = new string('a', a_size);
-            return sFileNameStemp;
+            return new string('a', a_size);
         }
 
 		public ATUserPasswordComplexity GetPasswordComplexity(ATGuid a_guid)
