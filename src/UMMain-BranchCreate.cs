@@ -355,7 +355,6 @@ public sealed partial class UMMain : IUMInternal,
 
         aObject.ObjectName = "Branch " + aObject.ObjectGuid.ToString();
 
-        // CST-WS-22287
         List<ATBranch> branchList = BranchQueryAll(false, false, true);
         foreach (var objB in branchList)
         {
@@ -481,7 +480,6 @@ public sealed partial class UMMain : IUMInternal,
       {
         objBranch.ObjectName = "Branch " + objBranch.ObjectGuid.ToString();
 
-        // CST-WS-22287
         branchList = BranchQueryAll(false, false, true);
         foreach (var objB in branchList)
         {

@@ -733,14 +733,14 @@ namespace CALBEREL.Atlas.User
                                                                        ATOnUserTemplateChangedEventArgs.EnAction.Delete);
                 }
 
-                // B15381 - Update-Error im Konnektor
+                // Update-Error im Konnektor
                 foreach (USRGroup group in groups)
                 {
                     if (group != null)
                         Cfg.RemoveMemberFromGroup(usr.ObjectGuid, group);
                 }
 
-                // Remove Contact, B20423B20429
+                // Remove Contact
                 if (!usr.IsAdmin && !usr.InternalUser)
                 {
                     try
@@ -762,7 +762,7 @@ namespace CALBEREL.Atlas.User
                         UserLogServices.LOG_WARNING("UserManager.UserDelete", "ids_EmptyResource", "Cannot delete relationship from role holder. User: " + usr.ObjectGuid.ToString() + ", " + usr.ObjectName + ". Exception: " + exc.Message);
                     }
 
-                    //Domänenmodell B369926
+                    //Domänenmodell
                     try
                     {
                         _ = Task.Delay(200).ContinueWith(f =>

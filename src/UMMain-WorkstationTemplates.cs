@@ -438,7 +438,7 @@ namespace CALBEREL.Atlas.User
         {
             ATAdministrator newObject = new ATAdministrator(ATGuid.EmptyGuid());
             ATProductCALBEREL product = new ATProductInfoFromRegistry().GetInstalledProduct();
-            newObject.AdminRole = (product == ATProductCALBEREL.CollaborationSuite) ? ATAdminRoleEnum.Organizational : ATAdminRoleEnum.Root;    // SD-821
+            newObject.AdminRole = (product == ATProductCALBEREL.CollaborationSuite) ? ATAdminRoleEnum.Organizational : ATAdminRoleEnum.Root;
             newObject.ObjectGuid = ATGuid.EmptyGuid();
             return newObject;
         }
@@ -553,7 +553,7 @@ namespace CALBEREL.Atlas.User
                         aObject.ObjectGuid = ATGuid.NewGuid();
                     }
 
-                    // SD-821 Adjust admin role
+                    // Adjust admin role
                     CheckSubAdminRole(aObject);
 
                     lock (MuxDBWrite)
