@@ -1048,7 +1048,7 @@ namespace CALBEREL.Atlas.User
 						IATContainerManager cm = GetContainerManager();
 						if (cm != null)
 						{
-							folderId = (user.RelationshipRole & 1) == 0
+							folderId = (user.RelationshipRole & (int)ATUserRelationshipRoleEnum.PublicUser) == 0
 								? cm.ConfigGroupGuidGetResContainer(user.ParentObjectGuid)		// root container
 								: cm.ConfigGroupGuidGetResContainerVip(user.ParentObjectGuid);	// VIP container
 						}

@@ -1211,7 +1211,7 @@ namespace CALBEREL.Atlas.User {
       if(srvContainer == null) {
         return ATGuid.EmptyGuid();
       }
-      if ((aUser.RelationshipRole & 1) != 0) {
+      if ((aUser.RelationshipRole & (int)ATUserRelationshipRoleEnum.PublicUser) != 0) {
         ATGuid guid = srvContainer.ConfigGroupGuidGetResContainerVip(aUser.ParentObjectGuid);
         if (!guid.IsEmptyGuid) {
           aVip = true;
