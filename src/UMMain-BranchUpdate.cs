@@ -37,15 +37,15 @@ namespace CALBEREL.Atlas.User
 
             lock (MuxBranch)
             {
-                List<string> priv_removed_1 = null;
+                List<string> removedFunctions = null;
 
                 try
                 {
                     // Alte Branch laden
-                    var priv_container_manager_1 = GetContainerManager();
-                    var priv_result_1 = priv_container_manager_1.ContainerGet(aObject.ObjectGuid) as ATBranch;
+                    var containerManager = GetContainerManager();
+                    var branch = containerManager.ContainerGet(aObject.ObjectGuid) as ATBranch;
 
-                    if (null == priv_result_1)
+                    if (null == branch)
                     {
                         throw new ATContainerExceptionContainerNotFound(ResX.Ids_ExceptionContainerNotFoundGuidObj(aObject.ObjectGuid));
                     }
@@ -53,146 +53,146 @@ namespace CALBEREL.Atlas.User
                     // Prüfung begin
 
                     // Wenn der Name der Branch geändert wird, prüfen ob der neue Name schon existiert
-                    var priv_name_changed_1 = (aObject.Name != priv_result_1.Name);
+                    var nameChanged = (aObject.Name != branch.Name);
 
-                    foreach (var priv_branch_1 in this.BranchQueryAll(aUserCount: false, aFunctions: false, aIncludeWellKnown: true))
+                    foreach (var otherBranch in this.BranchQueryAll(aUserCount: false, aFunctions: false, aIncludeWellKnown: true))
                     {
-                        if ((priv_branch_1.ObjectGuid != aObject.ObjectGuid)
-                            && (priv_branch_1.Name == aObject.Name))
+                        if ((otherBranch.ObjectGuid != aObject.ObjectGuid)
+                            && (otherBranch.Name == aObject.Name))
                         {
-                            throw new CALBEREL.Atlas.Container.ATContainerExceptionContainerExists(ResX.Ids_ExceptionContainerExistsGuidObj(priv_branch_1.ObjectGuid.ToString()));
+                            throw new CALBEREL.Atlas.Container.ATContainerExceptionContainerExists(ResX.Ids_ExceptionContainerExistsGuidObj(otherBranch.ObjectGuid.ToString()));
                         }
                     }
 
                     // Prüfung end
 
                     // Es wurden die Lizenzen verändert
-                    bool priv_licenseChanged_1 = (aObject.LicenseCountFax != priv_result_1.LicenseCountFax)
-                     || (aObject.LicenseCountFoundation != priv_result_1.LicenseCountFoundation)
-                     || (aObject.LicenseCountVoicemail != priv_result_1.LicenseCountVoicemail)
-                     || (aObject.LicenseCountFeature != priv_result_1.LicenseCountFeature);
+                    bool licenseChanged = (aObject.LicenseCountFax != branch.LicenseCountFax)
+                     || (aObject.LicenseCountFoundation != branch.LicenseCountFoundation)
+                     || (aObject.LicenseCountVoicemail != branch.LicenseCountVoicemail)
+                     || (aObject.LicenseCountFeature != branch.LicenseCountFeature);
 
                     this.AdaptBranchFunctions(aObject);
 
-                    var priv_old_functions_1 = GetWorkstationTemplateFunctions(priv_result_1, "UserManager.BranchUpdate");
-                    bool priv_functionsChanged_1 = BranchFunctionsChanged(priv_old_functions_1, aObject.Functions, out var priv_sectionsChanged_1);
+                    var oldFunctions = GetWorkstationTemplateFunctions(branch, "UserManager.BranchUpdate");
+                    bool functionsChanged = BranchFunctionsChanged(oldFunctions, aObject.Functions, out var sectionsChanged);
 
                     // Zugewiesene Lizenzen des vorhandenen Objektes übernehmen
-                    aObject.LicenseCountFoundationAssigned = priv_result_1.LicenseCountFoundationAssigned;
-                    aObject.LicenseCountFeatureAssigned = priv_result_1.LicenseCountFeatureAssigned;
-                    aObject.LicenseCountVoicemailAssigned = priv_result_1.LicenseCountVoicemailAssigned;
-                    aObject.LicenseCountFaxAssigned = priv_result_1.LicenseCountFaxAssigned;
+                    aObject.LicenseCountFoundationAssigned = branch.LicenseCountFoundationAssigned;
+                    aObject.LicenseCountFeatureAssigned = branch.LicenseCountFeatureAssigned;
+                    aObject.LicenseCountVoicemailAssigned = branch.LicenseCountVoicemailAssigned;
+                    aObject.LicenseCountFaxAssigned = branch.LicenseCountFaxAssigned;
 
                     // Objekt in der Datenbank hinterlegen
                     lock (MuxDBWrite)
                     {
-                        priv_container_manager_1.ContainerSave(aObject);
-                        priv_result_1 = priv_container_manager_1.ContainerGet(aObject.ObjectGuid) as ATBranch;
+                        containerManager.ContainerSave(aObject);
+                        branch = containerManager.ContainerGet(aObject.ObjectGuid) as ATBranch;
 
-                        if (priv_result_1 == null)
+                        if (branch == null)
                         {
                             throw new ATContainerExceptionContainerNotFound(ResX.Ids_ExceptionContainerNotFoundGuidObj(aObject.ObjectGuid));
                         }
 
                         // Administratorengruppen-Name ändern
-                        if (priv_name_changed_1)
+                        if (nameChanged)
                         {
-                            this.UpdateSecurityGroupName(priv_result_1);
+                            this.UpdateSecurityGroupName(branch);
                         }
 
                         // Arbeitsplatz-Funktionsvorlagen aktualisieren
-                        priv_removed_1 = priv_old_functions_1.Except(aObject.Functions).ToList();
-                        this.UpdateWorkstationTemplateFunctions(priv_result_1, aObject.Functions, "UserManager.BranchUpdate");
-                        if (priv_removed_1.Count > 0)
+                        removedFunctions = oldFunctions.Except(aObject.Functions).ToList();
+                        this.UpdateWorkstationTemplateFunctions(branch, aObject.Functions, "UserManager.BranchUpdate");
+                        if (removedFunctions.Count > 0)
                         {
                             // einfach für alle gleiches Programm
-                            this.GetAndRemoveWorkstationTemplateFunctions(priv_container_manager_1, priv_result_1.GuidConfigGroupDefault, priv_removed_1, false, "UserManager.BranchUpdate");
+                            this.GetAndRemoveWorkstationTemplateFunctions(containerManager, branch.GuidConfigGroupDefault, removedFunctions, false, "UserManager.BranchUpdate");
                         }
 
-                        if (priv_name_changed_1)
+                        if (nameChanged)
                         {
-                            ATConfigGroup priv_configGroupDefault = priv_container_manager_1.ContainerGet(priv_result_1.GuidConfigGroupDefault) as ATConfigGroup;
+                            ATConfigGroup configGroupDefault = containerManager.ContainerGet(branch.GuidConfigGroupDefault) as ATConfigGroup;
 
-                            if (priv_configGroupDefault == null)
+                            if (configGroupDefault == null)
                             {
-                                throw new ATContainerExceptionContainerNotFound(ResX.Ids_ExceptionContainerNotFoundGuidObj(priv_result_1.GuidConfigGroupDefault));
+                                throw new ATContainerExceptionContainerNotFound(ResX.Ids_ExceptionContainerNotFoundGuidObj(branch.GuidConfigGroupDefault));
                             }
 
-                            this.UpdateSecurityGroupName(priv_configGroupDefault, priv_result_1.Name);
+                            this.UpdateSecurityGroupName(configGroupDefault, branch.Name);
                         }
 
-                        if (priv_removed_1.Count > 0 || priv_name_changed_1)
+                        if (removedFunctions.Count > 0 || nameChanged)
                         {
-                            var priv_configGroupList_1 = priv_container_manager_1.ConfigGroupGetAll(priv_result_1.GuidConfigGroupDefault);
+                            var configGroupList = containerManager.ConfigGroupGetAll(branch.GuidConfigGroupDefault);
 
                             // Arbeitsplatz-Funktionsvorlagen aktualisieren
-                            if (priv_removed_1.Count > 0)
+                            if (removedFunctions.Count > 0)
                             {
                                 // einfach für alle gleiches Programm
-                                foreach (var priv_inherited_config_group_1 in priv_configGroupList_1)
+                                foreach (var inheritedConfigGroup in configGroupList)
                                 {
-                                    this.GetAndRemoveWorkstationTemplateFunctions(priv_container_manager_1, priv_inherited_config_group_1.ObjectGuid, priv_removed_1, true, "UserManager.BranchUpdate");
+                                    this.GetAndRemoveWorkstationTemplateFunctions(containerManager, inheritedConfigGroup.ObjectGuid, removedFunctions, true, "UserManager.BranchUpdate");
                                 }
                             }
 
                             // Administratorengruppen-Name ändern
 #pragma warning disable IDE0054 // Verwendung der Zuweisung für zusammengesetzte Elemente
-                            if (priv_name_changed_1)
+                            if (nameChanged)
                             {
-                                foreach (var priv_inherited_config_group_1 in priv_configGroupList_1)
+                                foreach (var inheritedConfigGroup in configGroupList)
                                 {
-                                    this.UpdateSecurityGroupName(priv_inherited_config_group_1, priv_result_1.Name);
+                                    this.UpdateSecurityGroupName(inheritedConfigGroup, branch.Name);
                                 }
                             }
 #pragma warning restore IDE0054 // Verwendung der Zuweisung für zusammengesetzte Elemente
                         }
 
                         // Lizenz updaten
-                        if (priv_licenseChanged_1)
+                        if (licenseChanged)
                         {
                             UserLogServices.LOG_DEBUG("UserManager.BranchUpdate", "Licence contingent changed.");
 
                             try
                             {
-                                this.License.OnBranchContingentChanged(this, priv_result_1);
+                                this.License.OnBranchContingentChanged(this, branch);
                             }
-                            catch (Exception priv_e_1)
+                            catch (Exception ex)
                             {
-                                UserLogServices.LOG_WARNING("UserManager.BranchUpdate", "ids_EmptyResource", "Licence contingent error. Branch: " + priv_result_1.ObjectGuid.ToString() + ", " + priv_result_1.Name + ". Exception: " + priv_e_1.Message);
+                                UserLogServices.LOG_WARNING("UserManager.BranchUpdate", "ids_EmptyResource", "Licence contingent error. Branch: " + branch.ObjectGuid.ToString() + ", " + branch.Name + ". Exception: " + ex.Message);
                             }
                         }
 
                         // Feature updaten
-                        if (priv_functionsChanged_1)
+                        if (functionsChanged)
                         {
                             UserLogServices.LOG_DEBUG("UserManager.BranchUpdate", "Licence functions changed.");
 
                             try
                             {
-                                this.License.OnBranchFunctionsChanged(this, priv_result_1);
+                                this.License.OnBranchFunctionsChanged(this, branch);
                             }
-                            catch (Exception priv_e_1)
+                            catch (Exception ex)
                             {
-                                UserLogServices.LOG_WARNING("UserManager.BranchUpdate", "ids_EmptyResource", "Licence function error. Branch: " + priv_result_1.ObjectGuid.ToString() + ", " + priv_result_1.Name + ". Exception: " + priv_e_1.Message);
+                                UserLogServices.LOG_WARNING("UserManager.BranchUpdate", "ids_EmptyResource", "Licence function error. Branch: " + branch.ObjectGuid.ToString() + ", " + branch.Name + ". Exception: " + ex.Message);
                             }
                         }
 
                         // Clients über Änderung informieren
-                        if (priv_functionsChanged_1)
+                        if (functionsChanged)
                         {
-                            UserLogServices.LOG_DEBUG("UserManager.BranchUpdate", "FireOnSectionChangedBranch for sections '{0}'", priv_sectionsChanged_1);
+                            UserLogServices.LOG_DEBUG("UserManager.BranchUpdate", "FireOnSectionChangedBranch for sections '{0}'", sectionsChanged);
 
                             // Cache der Arbeitsplätze in WorkstationManager löschen
                             ATWorkstationManager.Instance.ClearCache();
 
                             try
                             {
-                                if (priv_sectionsChanged_1 != CCServerSectionType.None)
+                                if (sectionsChanged != CCServerSectionType.None)
                                 {
-                                    var priv_ccManager = GetClientConfigSrvManager();
-                                    if (priv_ccManager != null)
+                                    var ccManager = GetClientConfigSrvManager();
+                                    if (ccManager != null)
                                     {
-                                        _ = Task.Delay(5000).ContinueWith(f => priv_ccManager.FireOnSectionChangedBranch(priv_result_1.ObjectGuid, priv_sectionsChanged_1));
+                                        _ = Task.Delay(5000).ContinueWith(f => ccManager.FireOnSectionChangedBranch(branch.ObjectGuid, sectionsChanged));
                                     }
                                 }
                             }
@@ -204,9 +204,9 @@ namespace CALBEREL.Atlas.User
                     }
 
                     // Clients über Änderung informieren
-                    if (priv_removed_1.Count > 0)
+                    if (removedFunctions.Count > 0)
                     {
-                        FireOnTemplateChangedForBranch(priv_result_1, priv_removed_1);
+                        FireOnTemplateChangedForBranch(branch, removedFunctions);
                     }
 
                     UserLogServices.LOG_DEBUG("UserManager.BranchUpdate", "End '{0}'. Object '{1}'", aObject.ObjectGuid, aObject.Name);
@@ -237,26 +237,26 @@ namespace CALBEREL.Atlas.User
             {
                 try
                 {
-                    var priv_container_manager_1 = GetContainerManager();
-                    var priv_result_1 = priv_container_manager_1.ContainerGet(aGuid) as ATBranch;
+                    var containerManager = GetContainerManager();
+                    var branch = containerManager.ContainerGet(aGuid) as ATBranch;
 
-                    if (null == priv_result_1)
+                    if (null == branch)
                     {
                         throw new ATContainerExceptionContainerNotFound(ResX.Ids_ExceptionContainerNotFoundGuidObj(aGuid));
                     }
 
                     // get Configgroups to delete
-                    List<ATConfigGroup> priv_delete_configGroups_1 = this.ConfigGroupQueryAll(priv_result_1.ObjectGuid, false, false, true);
+                    List<ATConfigGroup> configGroupsToDelete = this.ConfigGroupQueryAll(branch.ObjectGuid, false, false, true);
 
                     // Löschung durchführen
                     lock (MuxDBWrite)
                     {
-                        foreach (var priv_delete_configGroup_1 in priv_delete_configGroups_1)
+                        foreach (var configGroup in configGroupsToDelete)
                         {
                             try
                             {
-                                if (priv_delete_configGroup_1.ObjectGuid != priv_result_1.GuidConfigGroupDefault) {
-                                    this.Priv_ConfigGroupDelete(priv_delete_configGroup_1.ObjectGuid, a_bUpdateAuthMap: false);
+                                if (configGroup.ObjectGuid != branch.GuidConfigGroupDefault) {
+                                    this.Priv_ConfigGroupDelete(configGroup.ObjectGuid, a_bUpdateAuthMap: false);
                                 }
                             }
                             catch
@@ -267,7 +267,7 @@ namespace CALBEREL.Atlas.User
 
                         try
                         {
-                            this.Priv_ConfigGroupDelete(priv_result_1.GuidConfigGroupDefault, a_bUpdateAuthMap: false);
+                            this.Priv_ConfigGroupDelete(branch.GuidConfigGroupDefault, a_bUpdateAuthMap: false);
                         }
                         catch
                         {
@@ -277,29 +277,29 @@ namespace CALBEREL.Atlas.User
                         try
                         {
                             // Benutzergruppe löschen
-                            this.Priv_GroupDelete(priv_result_1.GuidSecGroupUsers, false);
+                            this.Priv_GroupDelete(branch.GuidSecGroupUsers, false);
                         }
                         catch (Exception ex)
                         {
-                            UserLogServices.LOG_WARNING("UserManager.BranchDelete", "ids_EmptyResource", "Cannot delete users security group " + priv_result_1.GuidSecGroupUsers.ToString() + ". " + ex.Message);
+                            UserLogServices.LOG_WARNING("UserManager.BranchDelete", "ids_EmptyResource", "Cannot delete users security group " + branch.GuidSecGroupUsers.ToString() + ". " + ex.Message);
                         }
 
                         try
                         {
                             // Admin-Gruppe löschen
-                            this.Priv_GroupDelete(priv_result_1.GuidSecGroupAdmins, false);
+                            this.Priv_GroupDelete(branch.GuidSecGroupAdmins, false);
                         }
                         catch (Exception ex)
                         {
-                            UserLogServices.LOG_WARNING("UserManager.BranchDelete", "ids_EmptyResource", "Cannot delete admin security group " + priv_result_1.GuidSecGroupAdmins.ToString() + ". " + ex.Message);
+                            UserLogServices.LOG_WARNING("UserManager.BranchDelete", "ids_EmptyResource", "Cannot delete admin security group " + branch.GuidSecGroupAdmins.ToString() + ". " + ex.Message);
                         }
 
                         try
                         {
                             // Templates löschen
-                            if (null != priv_result_1)
+                            if (null != branch)
                             {
-                                this.DeleteTemplatesFromBranch(priv_result_1, $"UserManager.{nameof(this.BranchDelete)}");
+                                this.DeleteTemplatesFromBranch(branch, $"UserManager.{nameof(this.BranchDelete)}");
                             }
                         }
                         catch (Exception ex)
@@ -310,17 +310,17 @@ namespace CALBEREL.Atlas.User
                         try
                         {
                             // Template Container löschen
-                            priv_container_manager_1.ContainerDelete(priv_result_1.GuidTemplateContainer);
+                            containerManager.ContainerDelete(branch.GuidTemplateContainer);
                         }
                         catch (Exception ex)
                         {
-                            UserLogServices.LOG_WARNING("UserManager.BranchDelete", "ids_EmptyResource", "Cannot delete template container " + priv_result_1.GuidTemplateContainer.ToString() + ". " + ex.Message);
+                            UserLogServices.LOG_WARNING("UserManager.BranchDelete", "ids_EmptyResource", "Cannot delete template container " + branch.GuidTemplateContainer.ToString() + ". " + ex.Message);
                         }
 
                         try
                         {
                             // Container löschen
-                            priv_container_manager_1.ContainerDelete(aGuid);
+                            containerManager.ContainerDelete(aGuid);
                         }
                         catch (Exception ex)
                         {
@@ -332,15 +332,15 @@ namespace CALBEREL.Atlas.User
                             Cfg.CollectAuth.FillMapsForGroup(Cfg.CollectUser, Cfg.CollectGroup);
                         }
                         catch (Exception ex) {
-                            UserLogServices.LOG_WARNING("UserManager.BranchDelete", "ids_EmptyResource", "Authentication error. Branch: " + priv_result_1.ObjectGuid.ToString() + ", " + priv_result_1.Name + ". Exception: " + ex.Message);
+                            UserLogServices.LOG_WARNING("UserManager.BranchDelete", "ids_EmptyResource", "Authentication error. Branch: " + branch.ObjectGuid.ToString() + ", " + branch.Name + ". Exception: " + ex.Message);
                         }
 
                         try
                         {
-                            this.License.OnBranchRemoved(this, priv_result_1);
+                            this.License.OnBranchRemoved(this, branch);
                         }
                         catch (Exception ex) {
-                            UserLogServices.LOG_WARNING("UserManager.BranchDelete", "ids_EmptyResource", "Licence error. Branch: " + priv_result_1.ObjectGuid.ToString() + ", " + priv_result_1.Name + ". Exception: " + ex.Message);
+                            UserLogServices.LOG_WARNING("UserManager.BranchDelete", "ids_EmptyResource", "Licence error. Branch: " + branch.ObjectGuid.ToString() + ", " + branch.Name + ". Exception: " + ex.Message);
                         }
                     }
 
@@ -465,30 +465,30 @@ namespace CALBEREL.Atlas.User
                         result.Functions = this.GetWorkstationTemplateFunctions(result, $"UserManager.{nameof(this.GetConfigGroupFromCache)}");
                         if (result.Type == "default")
                         {
-                            var priv_branch_1 = BranchQuery(result.ParentObjectGuid);
-                            result.FunctionsAllowed = this.GetWorkstationTemplateFunctions(priv_branch_1, "UserManager.GetConfigGroupFromCache");
+                            var branch = BranchQuery(result.ParentObjectGuid);
+                            result.FunctionsAllowed = this.GetWorkstationTemplateFunctions(branch, "UserManager.GetConfigGroupFromCache");
                             result.FunctionsIndividual = result.Functions;
                             result.FunctionsDefaultGroup = result.FunctionsAllowed;
                             result.ConfigGroupDefault = null;
                         }
                         else
                         {
-                            var priv_defaultGroup_1 = container_manager.ContainerGet(result.ParentObjectGuid) as ATConfigGroup;
-                            if (null == priv_defaultGroup_1)
+                            var defaultGroup = container_manager.ContainerGet(result.ParentObjectGuid) as ATConfigGroup;
+                            if (null == defaultGroup)
                             {
-                                var priv_res_1 = ResX.Ids_ExceptionContainerNotFoundGuidObj(result.ParentObjectGuid);
-                                UserLogServices.LOG_DEBUG("UserManager.GetConfigGroupFromCache", "End. Exception '{0}'", priv_res_1.ToString());
+                                var message = ResX.Ids_ExceptionContainerNotFoundGuidObj(result.ParentObjectGuid);
+                                UserLogServices.LOG_DEBUG("UserManager.GetConfigGroupFromCache", "End. Exception '{0}'", message.ToString());
 
-                                throw new ATContainerExceptionContainerNotFound(priv_res_1);
+                                throw new ATContainerExceptionContainerNotFound(message);
                             }
 
-                            var priv_branch_1 = BranchQuery(priv_defaultGroup_1.ParentObjectGuid);
+                            var branch = BranchQuery(defaultGroup.ParentObjectGuid);
 
-                            result.FunctionsAllowed = this.GetWorkstationTemplateFunctions(priv_branch_1, "UserManager.GetConfigGroupFromCache");
+                            result.FunctionsAllowed = this.GetWorkstationTemplateFunctions(branch, "UserManager.GetConfigGroupFromCache");
                             result.FunctionsIndividual = this.GetTemplateCollectorList(result, "UserManager.GetConfigGroupFromCache");
-                            result.FunctionsDefaultGroup = this.GetWorkstationTemplateFunctions(priv_defaultGroup_1, "UserManager.GetConfigGroupFromCache");
+                            result.FunctionsDefaultGroup = this.GetWorkstationTemplateFunctions(defaultGroup, "UserManager.GetConfigGroupFromCache");
 
-                            result.ConfigGroupDefault = priv_defaultGroup_1;
+                            result.ConfigGroupDefault = defaultGroup;
                         }
                     }
                     else
@@ -499,16 +499,16 @@ namespace CALBEREL.Atlas.User
                         }
                         else
                         {
-                            var priv_defaultGroup_1 = container_manager.ContainerGet(result.ParentObjectGuid) as ATConfigGroup;
-                            if (null == priv_defaultGroup_1)
+                            var defaultGroup = container_manager.ContainerGet(result.ParentObjectGuid) as ATConfigGroup;
+                            if (null == defaultGroup)
                             {
-                                var priv_res_1 = ResX.Ids_ExceptionContainerNotFoundGuidObj(result.ParentObjectGuid);
-                                UserLogServices.LOG_DEBUG("UserManager.GetConfigGroupFromCache", "End. Exception '{0}'", priv_res_1.ToString());
+                                var message = ResX.Ids_ExceptionContainerNotFoundGuidObj(result.ParentObjectGuid);
+                                UserLogServices.LOG_DEBUG("UserManager.GetConfigGroupFromCache", "End. Exception '{0}'", message.ToString());
 
-                                throw new ATContainerExceptionContainerNotFound(priv_res_1);
+                                throw new ATContainerExceptionContainerNotFound(message);
                             }
 
-                            result.ConfigGroupDefault = priv_defaultGroup_1;
+                            result.ConfigGroupDefault = defaultGroup;
                         }
                     }
 
@@ -536,71 +536,71 @@ namespace CALBEREL.Atlas.User
 
             try
             {
-                var priv_container_manager_1 = GetContainerManager();
+                var containerManager = GetContainerManager();
 
-                var priv_result_1 = priv_container_manager_1.ContainerGet(a_guid) as ATConfigGroup;
-                if (null == priv_result_1)
+                var configGroup = containerManager.ContainerGet(a_guid) as ATConfigGroup;
+                if (null == configGroup)
                 {
                     throw new ATContainerExceptionContainerNotFound(ResX.Ids_ExceptionContainerNotFoundGuidObj(a_guid));
                 }
 
                 if (aIncludeFunctions) {
-                    priv_result_1.Functions = this.GetWorkstationTemplateFunctions(priv_result_1, "UserManager.GetConfigGroupFromCacheNoLock");
+                    configGroup.Functions = this.GetWorkstationTemplateFunctions(configGroup, "UserManager.GetConfigGroupFromCacheNoLock");
 
-                    if (priv_result_1.Type == "default")
+                    if (configGroup.Type == "default")
                     {
-                        var priv_branch_1 = GetBranchFromCacheNoLock(priv_result_1.ParentObjectGuid);
+                        var branch = GetBranchFromCacheNoLock(configGroup.ParentObjectGuid);
 
-                        priv_result_1.FunctionsAllowed = this.GetWorkstationTemplateFunctions(priv_branch_1, "UserManager.GetConfigGroupFromCacheNoLock");
-                        priv_result_1.FunctionsIndividual = priv_result_1.Functions;
-                        priv_result_1.FunctionsDefaultGroup = priv_result_1.FunctionsAllowed;
+                        configGroup.FunctionsAllowed = this.GetWorkstationTemplateFunctions(branch, "UserManager.GetConfigGroupFromCacheNoLock");
+                        configGroup.FunctionsIndividual = configGroup.Functions;
+                        configGroup.FunctionsDefaultGroup = configGroup.FunctionsAllowed;
 
-                        priv_result_1.ConfigGroupDefault = null;
+                        configGroup.ConfigGroupDefault = null;
                     }
                     else
                     {
-                        var priv_defaultGroup_1 = priv_container_manager_1.ContainerGet(priv_result_1.ParentObjectGuid) as ATConfigGroup;
-                        if (null == priv_defaultGroup_1)
+                        var defaultGroup = containerManager.ContainerGet(configGroup.ParentObjectGuid) as ATConfigGroup;
+                        if (null == defaultGroup)
                         {
-                            var priv_res_1 = ResX.Ids_ExceptionContainerNotFoundGuidObj(priv_result_1.ParentObjectGuid);
-                            UserLogServices.LOG_DEBUG("UserManager.GetConfigGroupFromCacheNoLock", "End. Exception '{0}'", priv_res_1.ToString());
+                            var message = ResX.Ids_ExceptionContainerNotFoundGuidObj(configGroup.ParentObjectGuid);
+                            UserLogServices.LOG_DEBUG("UserManager.GetConfigGroupFromCacheNoLock", "End. Exception '{0}'", message.ToString());
 
-                            throw new ATContainerExceptionContainerNotFound(priv_res_1);
+                            throw new ATContainerExceptionContainerNotFound(message);
                         }
 
-                        var priv_branch_1 = GetBranchFromCacheNoLock(priv_defaultGroup_1.ParentObjectGuid);
+                        var branch = GetBranchFromCacheNoLock(defaultGroup.ParentObjectGuid);
 
-                        priv_result_1.FunctionsAllowed = this.GetWorkstationTemplateFunctions(priv_branch_1, "UserManager.GetConfigGroupFromCacheNoLock");
-                        priv_result_1.FunctionsIndividual = this.GetTemplateCollectorList(priv_result_1, "UserManager.GetConfigGroupFromCacheNoLock");
-                        priv_result_1.FunctionsDefaultGroup = this.GetWorkstationTemplateFunctions(priv_defaultGroup_1, "UserManager.GetConfigGroupFromCacheNoLock");
+                        configGroup.FunctionsAllowed = this.GetWorkstationTemplateFunctions(branch, "UserManager.GetConfigGroupFromCacheNoLock");
+                        configGroup.FunctionsIndividual = this.GetTemplateCollectorList(configGroup, "UserManager.GetConfigGroupFromCacheNoLock");
+                        configGroup.FunctionsDefaultGroup = this.GetWorkstationTemplateFunctions(defaultGroup, "UserManager.GetConfigGroupFromCacheNoLock");
 
-                        priv_result_1.ConfigGroupDefault = priv_defaultGroup_1;
+                        configGroup.ConfigGroupDefault = defaultGroup;
                     }
                 }
                 else
                 {
-                    if (priv_result_1.Type == "default")
+                    if (configGroup.Type == "default")
                     {
-                        priv_result_1.ConfigGroupDefault = null;
+                        configGroup.ConfigGroupDefault = null;
                         }
                         else
                         {
-                            var priv_defaultGroup_1 = priv_container_manager_1.ContainerGet(priv_result_1.ParentObjectGuid) as ATConfigGroup;
-                            if (null == priv_defaultGroup_1)
+                            var defaultGroup = containerManager.ContainerGet(configGroup.ParentObjectGuid) as ATConfigGroup;
+                            if (null == defaultGroup)
                             {
-                                var priv_res_1 = ResX.Ids_ExceptionContainerNotFoundGuidObj(priv_result_1.ParentObjectGuid);
-                                UserLogServices.LOG_DEBUG("UserManager.GetConfigGroupFromCacheNoLock", "End. Exception '{0}'", priv_res_1.ToString());
+                                var message = ResX.Ids_ExceptionContainerNotFoundGuidObj(configGroup.ParentObjectGuid);
+                                UserLogServices.LOG_DEBUG("UserManager.GetConfigGroupFromCacheNoLock", "End. Exception '{0}'", message.ToString());
 
-                                throw new ATContainerExceptionContainerNotFound(priv_res_1);
+                                throw new ATContainerExceptionContainerNotFound(message);
                             }
 
-                            priv_result_1.ConfigGroupDefault = priv_defaultGroup_1;
+                            configGroup.ConfigGroupDefault = defaultGroup;
                         }
                 }
 
-                UserLogServices.LOG_DEBUG("UserManager.GetConfigGroupFromCacheNoLock", "End '{0}'. Object '{1}'", a_guid, priv_result_1.Name);
+                UserLogServices.LOG_DEBUG("UserManager.GetConfigGroupFromCacheNoLock", "End '{0}'. Object '{1}'", a_guid, configGroup.Name);
 
-                return priv_result_1;
+                return configGroup;
             }
             catch (Exception ex)
             {
