@@ -25,7 +25,7 @@ namespace CALBEREL.Atlas.User.MIS {
 
       protected int handleSearchResultsDebugImpl(ADNamingContext a_nc, SearchResultCollection a_searchResults, object a_attr, StringBuilder a_out) {
          if (a_searchResults == null) {
-            return -1/*Error*/;
+            return ErrorUnknown;
          }
 
          int count = a_searchResults.Count;
@@ -36,11 +36,11 @@ namespace CALBEREL.Atlas.User.MIS {
 
          MISMessageParam param = a_attr as MISMessageParam;
          if (param == null) {
-            return -1;
+            return ErrorUnknown;
          }
 
          if (param.Email == null) {
-            return -1;
+            return ErrorUnknown;
          }
 
          if (count > 1) {
@@ -65,7 +65,7 @@ namespace CALBEREL.Atlas.User.MIS {
             return 0;
          }
 
-         int ret = -201;
+         int ret = ErrorOpenProps;
          List<string> proxyAddresses = null;
          List<string> transformedAddrs = null;
          DirectoryEntry de = null;
@@ -127,7 +127,7 @@ namespace CALBEREL.Atlas.User.MIS {
                bool bSetVal = setValDebug(de, "proxyAddresses", createSip, a_out);
                mclose(ref de);
                if (bSetVal == false) {
-                  return -1;
+                  return ErrorUnknown;
                }
                return 0;
             }
@@ -143,7 +143,7 @@ namespace CALBEREL.Atlas.User.MIS {
          bool bSetVals = setValsDebug(de, "proxyAddresses", transformedAddrs, a_out);
          mclose(ref de);
          if (bSetVals == false) {
-            return -1;
+            return ErrorUnknown;
          }
          return 0;
       }

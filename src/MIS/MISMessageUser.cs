@@ -47,7 +47,7 @@ namespace CALBEREL.Atlas.User.MIS {
       public int Execute(MISSignalMessage a_signal) {
          m_signal = a_signal;
          if (m_signal == null) {
-            return -3;//ERROR
+            return ErrorInvalidArg;
          }
          int ret = 0;
          
@@ -249,7 +249,7 @@ namespace CALBEREL.Atlas.User.MIS {
             if (m_signal.DoCancel() == true) {
                break;
             }
-            Thread.Sleep(200);
+            Thread.Sleep(TimeoutGetNextUser);
             if (m_signal.DoCancel() == true) {
                break;
             }
