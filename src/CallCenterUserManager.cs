@@ -175,11 +175,11 @@ namespace CALBEREL.Atlas.User
 
 			try
 			{
-				var cachedUser = a_main.Cfg.CollectUser.GetUserFromMap(a_guid, ATUserIncludeFlag.All, false, (ATUserIncludeFlag)0);
+				var cachedUser = a_main.Cfg.CollectUser.GetUserFromMap(a_guid, ATUserIncludeFlag.All, false, ATUserIncludeFlag.None);
 				if (cachedUser == null)
 					return null;
 
-				var existingUser = a_main.UserGet(cachedUser.ObjectGuid, ATUserIncludeFlag.All, false, (ATUserIncludeFlag)0);
+				var existingUser = a_main.UserGet(cachedUser.ObjectGuid, ATUserIncludeFlag.All, false, ATUserIncludeFlag.None);
 				return existingUser;
 			}
 			catch (Exception ex)
@@ -198,7 +198,7 @@ namespace CALBEREL.Atlas.User
 			var deleted = false;
 			try
 			{
-				var user = a_main.Cfg.CollectUser.GetUserFromMap(a_guid, ATUserIncludeFlag.All, false, (ATUserIncludeFlag)0);
+				var user = a_main.Cfg.CollectUser.GetUserFromMap(a_guid, ATUserIncludeFlag.All, false, ATUserIncludeFlag.None);
 				if (user == null)
 					return false;
 

@@ -1005,7 +1005,7 @@ namespace CALBEREL.Atlas.User
 						return;
 					}
 				
-					USRUser user = aCollectUser.GetUserFromMap(aUserGuid, a_userIncludeFlag, false, 0);
+					USRUser user = aCollectUser.GetUserFromMap(aUserGuid, a_userIncludeFlag, false, ATUserIncludeFlag.None);
 					if (user == null)
 					{
 						ATResourceString msg = ResX.Ids_ExceptionLoginObj;
