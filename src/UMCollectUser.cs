@@ -691,7 +691,6 @@ namespace CALBEREL.Atlas.User
 					m_mapWebId2User[a_obj.ObjectGuid] = a_obj;
 				}
 
-				//ATUSR-SettingsFederationExtUserSipXMPPLookup
 				if (a_userIncludeFlag.HasFlag(ATUserIncludeFlag.FederationExtUser))
 				{
 					if (accountLower.Length != 0)
@@ -713,7 +712,6 @@ namespace CALBEREL.Atlas.User
 			}
 		}
 
-		// CALBERELUserSoftDeletesUser
 		/// <param name="a_userAccountName">Nicht erforderlich, aber wenn das object existiert, sollte es übergeben werden.</param>
 		internal void RemoveNormalUserFromMap(string a_userAccountName, ATGuid a_userGuid)
 		{
