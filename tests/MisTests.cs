@@ -79,6 +79,7 @@ namespace Tests
       {
         main.SetSyncADProxyAddressesFlag(true);
         Assert.Equal(MISError.Success, MISUpdater.PostUserCheckMessage());
+        Assert.Equal(MISError.Success, thread.AddMessage(new ProbeMessage(true, true)));
         Assert.Equal(MISError.Success, thread.AddMessage(after));
         Environment.SetEnvironmentVariable("ATLAS_LOGLEVEL", "DEBUG");
         log = TestData.CaptureErrors(() =>
@@ -134,22 +135,34 @@ namespace Tests
       return false;
     }
 
-    // A message of the test's own: records that the thread ran it; holds the thread until released.
+    // A message of the test's own: records that the thread ran it; holds the thread until released;
+    // a failing one throws then.
     private sealed class ProbeMessage : IMISMessage
     {
       private readonly ManualResetEventSlim m_release;
+      private readonly bool m_fails;
       public volatile bool Started;
 
-      public ProbeMessage(bool released)
+      public ProbeMessage(bool released, bool fails = false)
       {
         m_release = new ManualResetEventSlim(released);
+        m_fails = fails;
       }
 
       public void Release() { m_release.Set(); }
       public MISMessageType MessageType { get { return MISMessageType.User; } }
       public MISMessagePriority Priority { get { return MISMessagePriority.Normal; } }
       public int Count { get { return 0; } }
-      public int Execute(MISSignalMessage a_signal) { Started = true; m_release.Wait(); return 0; }
+      public int Execute(MISSignalMessage a_signal)
+      {
+        Started = true;
+        m_release.Wait();
+        if (m_fails)
+        {
+          throw new InvalidOperationException("The probe fails.");
+        }
+        return 0;
+      }
       public void Cleanup() { }
     }
   }

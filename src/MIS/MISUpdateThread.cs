@@ -420,7 +420,15 @@ namespace CALBEREL.Atlas.User.MIS
       exchange(ref _refMessage, m_messages.NextMessage());
       if (_refMessage == null) { return true; }
 
-      result = _refMessage.Execute(m_signal);
+      try
+      {
+        result = _refMessage.Execute(m_signal);
+      }
+      catch (Exception x)
+      {
+        result = MISMessageBase.ErrorException;
+        logex("onWaitMessage()", x);
+      }
 
       exchange(ref _refMessage, null);
       m_signal.Reset();
