@@ -221,8 +221,6 @@ namespace CALBEREL.Atlas.User.MIS {
             _vals = cvals.ToArray();
          }
          try {
-            dire.InvokeSet(PropName, _vals);
-
             a_out.Append("setValsDebug().DirecoryEntry.InvokeSet(");
             a_out.Append(PropName);
             a_out.AppendLine(")");
@@ -239,8 +237,6 @@ namespace CALBEREL.Atlas.User.MIS {
          }
 
          try {
-            dire.CommitChanges();
-            
             a_out.Append("setValsDebug().DirecoryEntry.CommitChanges(");
             a_out.Append(PropName);
             a_out.AppendLine(")");
