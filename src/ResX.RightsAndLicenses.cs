@@ -326,27 +326,29 @@ namespace CALBEREL.Atlas.User
         
         //------------------------------------------------------------------
         // Ids="ids_Connection_TimeDifference" Text="Zeitdifferenz vom aktuellen Server\r\ndes Users (%1:%2) auf diesem PC ist %3 Sekunden."
-        public static string Ids_Connection_TimeDifference(object arg0, object arg1)        
+        public static string Ids_Connection_TimeDifference(object arg0, object arg1, object arg2)        
 
         {
             return CALBEREL.Atlas.Resource.ATResourceServices.Format(
                 "AtlasClt",
                 "ids_Connection_TimeDifference",
                 arg0,
-                arg1
+                arg1,
+                arg2
                 ); 
         }
         
         //------------------------------------------------------------------
         // Ids="ids_Connection_TimeDifference" Text="Zeitdifferenz vom aktuellen Server\r\ndes Users (%1:%2) auf diesem PC ist %3 Sekunden."
-        public static CALBEREL.Atlas.Resource.ATResourceString Ids_Connection_TimeDifferenceObj(object arg0, object arg1)        
+        public static CALBEREL.Atlas.Resource.ATResourceString Ids_Connection_TimeDifferenceObj(object arg0, object arg1, object arg2)        
 
         {
             return new CALBEREL.Atlas.Resource.ATResourceString(
                 "AtlasClt",
                 "ids_Connection_TimeDifference",
                 arg0,
-                arg1
+                arg1,
+                arg2
                 ); 
         }
         

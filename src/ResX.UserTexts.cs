@@ -302,19 +302,17 @@ namespace CALBEREL.Atlas.User {
         /// <summary>
         ///    Looks up a localized string similar to Reload of contact roster failed (userId: {0}).
         /// </summary>
-        public static string Ids_UserContactListReloadException {
-            get {
-                return CALBEREL.Atlas.Resource.ATResourceServices.GetString("AtlasSrv", "ids_UserContactListReloadException");
-            }
+        public static string Ids_UserContactListReloadException(object arg0) {
+            return CALBEREL.Atlas.Resource.ATResourceServices.Format("AtlasSrv", "ids_UserContactListReloadException", new object[] { arg0});
         }
         
         /// <summary>
         ///    (Cached) Reload of contact roster failed (userId: {0}). 
         /// </summary>
-        public static global::CALBEREL.Atlas.Resource.ATResourceString Ids_UserContactListReloadExceptionObj {
-            get {
-                return new global::CALBEREL.Atlas.Resource.ATResourceString("AtlasSrv", "ids_UserContactListReloadException");
-            }
+        public static global::CALBEREL.Atlas.Resource.ATResourceString Ids_UserContactListReloadExceptionObj(object arg0) {
+            return new global::CALBEREL.Atlas.Resource.ATResourceString("AtlasSrv", "ids_UserContactListReloadException", new object[]
+                    {
+                        arg0});
         }
 
         /// <summary>
